@@ -1,0 +1,10 @@
+namespace SelviRo.Core.DTOs
+{
+    /// <summary>
+    /// Another form of IRequest; the property names differ.
+    /// </summary>
+    public interface IRequestDto
+    {
+        UserVerificationDTO UserVerficationDTO { get; set; }        
+    }
+}

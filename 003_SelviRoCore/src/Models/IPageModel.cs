@@ -1,0 +1,10 @@
+namespace SelviRo.Core.Models
+{
+    /// <summary>
+    /// Page model that also exposes a title.
+    /// </summary>
+    public interface IPageModel<T> : IModel<T>
+    {
+        string Title { get; }
+    }
+}

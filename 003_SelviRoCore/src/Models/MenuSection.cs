@@ -1,0 +1,15 @@
+namespace SelviRo.Core.Models
+{
+    /// <summary>
+    /// Groups the side menu entries.
+    /// </summary>
+    public enum MenuSection
+    {
+        Main,
+        MyInformation,
+        Reservations,
+        BoardOverview,
+        AdditionalItems,
+        SignOff
+    }
+}

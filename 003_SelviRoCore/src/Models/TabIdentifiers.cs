@@ -1,0 +1,14 @@
+namespace SelviRo.Core.Models
+{
+    /// <summary>
+    /// Bottom tabs; their order sets the numbering.
+    /// </summary>
+    public enum TabIdentifiers
+    {
+        Dashboard,
+        Payments,
+        Calendar,
+        Documents,
+        Menu
+    }
+}

@@ -1,0 +1,7 @@
+namespace SelviRo.BoardOverview.Models
+{
+    public class PortfolioBoardTaskMessageRequestModel
+    {
+        public string PortfolioBoardTaskID { get; set; }
+    }
+}

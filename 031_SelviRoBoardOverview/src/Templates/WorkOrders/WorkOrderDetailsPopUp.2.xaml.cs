@@ -1,0 +1,6 @@
+namespace SelviRo.BoardOverview.Templates.WorkOrders
+{
+    public partial class WorkOrderDetailsPopUp : Xamarin.CommunityToolkit.UI.Views.Popup
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using SelviRo.Core.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SelviRo.BoardOverview.Views.InvoiceApproval
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class InvoiceApprovalApprovePage : PageBase
+    {
+
+    }
+}

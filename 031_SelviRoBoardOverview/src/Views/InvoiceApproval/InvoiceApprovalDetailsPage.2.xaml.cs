@@ -1,0 +1,15 @@
+using System.Diagnostics.CodeAnalysis;
+using SelviRo.BoardOverview.ViewModels.InvoiceApproval;
+using SelviRo.Core.Utils;
+using SelviRo.Core.Views;
+using Xamarin.CommunityToolkit.ObjectModel;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SelviRo.BoardOverview.Views.InvoiceApproval
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class InvoiceApprovalDetailsPage : PageBase
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using SelviRo.Core.Views;
+using Xamarin.Forms.Xaml;
+
+namespace SelviRo.Common.Views.Account
+{
+    [XamlFilePath("Views/Account/AccountInfoPage.xaml")]
+    public partial class AccountInfoPage : PageBase
+    {
+        public AccountInfoPage()
+        {
+            // Loads the layout from AccountInfoPage.xaml; this page adds no code-behind logic.
+            InitializeComponent();
+        }
+    }
+}

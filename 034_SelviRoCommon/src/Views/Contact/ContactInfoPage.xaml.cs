@@ -1,0 +1,15 @@
+using SelviRo.Core.Views;
+using Xamarin.Forms.Xaml;
+
+namespace SelviRo.Common.Views.Contact
+{
+    [XamlFilePath("Views/Contact/ContactInfoPage.xaml")]
+    public partial class ContactInfoPage : PageBase
+    {
+        public ContactInfoPage()
+        {
+            // Loads the layout from ContactInfoPage.xaml; this page adds no code-behind logic.
+            InitializeComponent();
+        }
+    }
+}

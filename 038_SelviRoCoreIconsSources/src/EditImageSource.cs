@@ -1,0 +1,14 @@
+namespace SelviRo.Core.Icons.Sources;
+
+/// <summary>
+/// Draws the Edit glyph.
+/// </summary>
+public class EditImageSource : FontImageSourceBase
+{
+    public EditImageSource()
+        : base(CustomIcons.Edit)
+    {
+
+    }
+
+}

@@ -1,0 +1,14 @@
+namespace SelviRo.Core.Icons.Sources;
+
+/// <summary>
+/// Shares LocationDashboard with LocationDotImageSource.
+/// </summary>
+public class MapMarkerImageSourceSolid : FontImageSourceBase
+{
+    public MapMarkerImageSourceSolid()
+        : base(CustomIcons.LocationDashboard)
+    {
+
+    }
+
+}

@@ -1,0 +1,14 @@
+namespace SelviRo.Core.Icons.Sources;
+
+/// <summary>
+/// Draws the ThumbsUp glyph.
+/// </summary>
+public class ThumbsUpImageSource : FontImageSourceBase
+{
+    public ThumbsUpImageSource()
+        : base(CustomIcons.ThumbsUp)
+    {
+
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace SelviRo.Core.Services
+{
+    public class ResponseStatusCodeService : ServiceBase, IResponseStatusCodeService
+    {
+        public ResponseStatusCodeService(IUserDataService userDataService) : base (userDataService)
+        {
+
+        }
+    }
+}

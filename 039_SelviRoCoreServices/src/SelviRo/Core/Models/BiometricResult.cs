@@ -1,0 +1,13 @@
+namespace SelviRo.Core.Models
+{
+    /// <summary>
+    /// Outcome of a biometric sign-in attempt.
+    /// </summary>
+    public enum BiometricResult
+    {
+        Cancelled,
+        Failed,
+        Success,
+        UnAvailable
+    }
+}

@@ -1,0 +1,15 @@
+#pragma warning disable
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SelviRo.Payments.Templates {
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	[XamlFilePath("Templates/ECheckDetailBody.xaml")]
+	public partial class ECheckDetailBody : StackLayout {
+		public ECheckDetailBody ()
+		{
+			// Builds the XAML; bindings use the BindingContext inherited from the host page.
+			InitializeComponent ();
+		}
+	}
+}
