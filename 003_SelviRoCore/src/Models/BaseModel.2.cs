@@ -9,15 +9,9 @@ namespace SelviRo.Core.Models
     /// <summary>
     /// Common base for bindable models. Fody weaves change notification into auto-properties.
     /// </summary>
-    [ImplementPropertyChanged]
-    public class BaseModel : BindableBase, ICacheable, IResponseModel
+    [AddINotifyPropertyChangedInterface]
+    public partial class BaseModel : BindableBase, ICacheable, IResponseModel
     {
-        public Guid Guid { get; set; }
-        /// <summary>
-        /// The runtime type name comes first, so two types with the same Guid still get different
-        /// keys.
-        /// </summary>
-        public string GuidKey => $"{this.GetType()}_{Guid}";
         /// <summary>
         /// Not initialized, so null until assigned.
         /// </summary>

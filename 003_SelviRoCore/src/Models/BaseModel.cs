@@ -10,7 +10,7 @@ namespace SelviRo.Core.Models
     /// <summary>
     /// Base for bindable models. Every instance gets a new Guid on construction.
     /// </summary>
-    public abstract class BaseModel : BindableBase, ICacheable
+    public abstract partial class BaseModel : BindableBase, ICacheable
     {
         #region Variables
         private Guid _guid;

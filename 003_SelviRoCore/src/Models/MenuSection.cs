@@ -10,6 +10,18 @@ namespace SelviRo.Core.Models
         Reservations,
         BoardOverview,
         AdditionalItems,
-        SignOff
+        SignOff,
+
+        // The builders name the sections the menu builds under these other names.
+        MyAssociation = Main,
+        MainFeatures = Main,
+        More = Main,
+        Tools = Main,
+        Shared = Main,
+        TabBasedSection = Main,
+        Account = MyInformation,
+        WORK = BoardOverview,
+        AdditionalInfo = AdditionalItems,
+        Sidebar = AdditionalItems
     }
 }

@@ -9,6 +9,12 @@ namespace SelviRo.Core.Models
         Payments,
         Calendar,
         Documents,
-        Menu
+        Menu,
+        More,
+        CustomContent,
+        FAQ,
+        HOAstPage,
+        WorkOrder,
+        AIBotMenu
     }
 }

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using SelviRo.Core.Models;
-using SelviRo.Core.Models.TabParentTypes;
+using static SelviRo.Core.Models.TabParentTypes;
 using Prism.Navigation;
 
 namespace SelviRo.Core.ViewModels

@@ -1,5 +1,4 @@
 using SelviRo.Core.Models;
-using SelviRo.Core.Models.PageParameters;
 using Prism.Navigation;
 
 namespace SelviRo.Core.ViewModels

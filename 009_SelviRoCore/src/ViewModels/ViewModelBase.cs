@@ -50,7 +50,7 @@ namespace SelviRo.Core.ViewModels
         #endregion
 
         #region Unity and Prism Services Properties
-        [Dependency]
+        [Unity.Dependency]
         public IDialogService DialogService
         {
             get => dialogService;
@@ -69,7 +69,7 @@ namespace SelviRo.Core.ViewModels
             }
         }
 
-        [Dependency]
+        [Unity.Dependency]
         public IEventService EventService
         {
             get => eventService;
@@ -85,7 +85,7 @@ namespace SelviRo.Core.ViewModels
             }
         }
 
-        [Dependency]
+        [Unity.Dependency]
         public INavigationService NavigationService
         {
             get => navigationService;
@@ -101,7 +101,7 @@ namespace SelviRo.Core.ViewModels
             }
         }
 
-        [Dependency]
+        [Unity.Dependency]
         public IExceptionHandlingService ExceptionHandlingSvc
         {
             get => exceptionHandlingSvc;
@@ -116,7 +116,7 @@ namespace SelviRo.Core.ViewModels
             }
         }
 
-        [Dependency]
+        [Unity.Dependency]
         public ILogger Logger
         {
             get => logger;
@@ -131,7 +131,7 @@ namespace SelviRo.Core.ViewModels
             }
         }
 
-        [Dependency]
+        [Unity.Dependency]
         public IEncryptionService EncryptionService
         {
             get => encryptionService;

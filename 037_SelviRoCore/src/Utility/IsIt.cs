@@ -7,7 +7,7 @@ namespace SelviRo.Core.Utility
     /// <summary>
     /// Strings count as empty when blank; other objects only when an empty ICollection.
     /// </summary>
-    public static bool NullOrEmpty(object obj)
+    public static bool NullOrEmpty(this object obj)
     {
       if (obj == null)
         return true;

@@ -12,7 +12,6 @@ namespace SelviRo.Core.Views
     {
     }
 
-    [XamlFilePath("Views/TabbedItemsPage.xaml")]
     public partial class TabbedItemsPage : SelectableTabbedPage
     {
         #region Private Fields

@@ -1,0 +1,11 @@
+using System;
+
+namespace SelviRo.Core.Exceptions
+{
+    public class RequestException : Exception
+    {
+        public RequestException(string message) : base(message)
+        {
+        }
+    }
+}

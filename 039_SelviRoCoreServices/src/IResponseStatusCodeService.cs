@@ -1,0 +1,6 @@
+namespace SelviRo.Core.Services
+{
+    public interface IResponseStatusCodeService
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace SelviRo.Core.Controls
+{
+    /// <summary>
+    /// Button drawn as text only.
+    /// </summary>
+    public class TextButton : Button
+    {
+    }
+}

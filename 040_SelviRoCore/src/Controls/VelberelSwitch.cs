@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace SelviRo.Core.Controls
+{
+    /// <summary>
+    /// Switch of the app's forms.
+    /// </summary>
+    public class VelberelSwitch : Switch
+    {
+    }
+}
