@@ -8,12 +8,17 @@ using SelviRo.Core.Services;
 using SelviRo.Core.Services.HttpClients;
 using SelviRo.Core.Utility;
 using SelviRo.Core.Views;
-using SelviRo.Dashboard.Views;
-using SelviRo.Calendar.Views;
-using SelviRo.Documents.Views;
-using SelviRo.MessageCenter.Services;
+// TODO: Dashboard
+// using SelviRo.Dashboard.Views;
+// TODO: Calendar
+// using SelviRo.Calendar.Views;
+// TODO: Documents
+// using SelviRo.Documents.Views;
+// TODO: MessageCenter
+// using SelviRo.MessageCenter.Services;
 using SelviRo.Modules;
-using SelviRo.Payments.Views;
+// TODO: Payments
+// using SelviRo.Payments.Views;
 using Prism;
 using Prism.Ioc;
 using Prism.Modularity;
@@ -34,7 +39,6 @@ using System.Threading;
 
 namespace SelviRo
 {
-    [XamlFilePath("App.xaml")]
     public partial class App : PrismExtender
     {
         private IUnityContainer _appContainer;
@@ -126,9 +130,20 @@ namespace SelviRo
             return false;
         }
 
+        protected override void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            _appContainer = containerRegistry.GetContainer();
+            AppCache.AppContainer = _appContainer;
+            RegisterModules(containerRegistry);
+            RegisterServices(containerRegistry);
+            RegisterMappings(containerRegistry);
+        }
+
         protected override void OnInitialized()
         {
             InitializeComponent();
+            Resources["ActivityIndicatorTemplate"] = new ControlTemplate(() => (View)LoadBusyContentTemplate());
+            Resources["ListItemTemplate"] = new ControlTemplate(() => (View)LoadChevronItemTemplate());
             LoadAppCustomization();
         }
         
@@ -172,10 +187,14 @@ namespace SelviRo
             #region TabbedPageRegistrations for appshell features
             // Each tab page is registered under its own name, so several TabbedBasePage
             // implementations can coexist and be resolved by page name.
-            containerRegistry.GetContainer().RegisterType<TabbedBasePage, DashboardPage>(nameof(DashboardPage));
-            containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
-            containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
-            containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
+            // TODO: Dashboard
+            // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DashboardPage>(nameof(DashboardPage));
+            // TODO: Payments
+            // containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
+            // TODO: Calendar
+            // containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
+            // TODO: Documents
+            // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, MainMenuPage>(nameof(MainMenuPage));
             #endregion
         }
@@ -208,25 +227,43 @@ namespace SelviRo
             registry.Register<IModule, AppCustomizationModule>(nameof(AppCustomizationModule));
             registry.Register<IModule, CoreModule>(nameof(CoreModule));
             registry.Register<IModule, ConfigModule>(nameof(ConfigModule));
-            registry.Register<IModule, PhotosModule>(nameof(PhotosModule));
-            registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
-            registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
-            registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
-            registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
-            registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
-            registry.Register<IModule, FAQModule>(nameof(FAQModule));
-            registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
-            registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
-            registry.Register<IModule, NewsModule>(nameof(NewsModule));
+            // TODO: Photos
+            // registry.Register<IModule, PhotosModule>(nameof(PhotosModule));
+            // TODO: Calendar
+            // registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
+            // TODO: Dashboard
+            // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
+            // TODO: Directory
+            // registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
+            // TODO: Documents
+            // registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
+            // TODO: HOAst
+            // registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
+            // TODO: FAQs
+            // registry.Register<IModule, FAQModule>(nameof(FAQModule));
+            // TODO: MessageCenter
+            // registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
+            // TODO: Profile
+            // registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
+            // TODO: News
+            // registry.Register<IModule, NewsModule>(nameof(NewsModule));
             registry.Register<IModule, CommonModule>(nameof(CommonModule));
-            registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule)); 
-            registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
-            registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
-            registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
-            registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
-            registry.Register<IModule, ReservationModule>(nameof(ReservationModule));
-            registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
-            registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
+            // TODO: Payments
+            // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
+            // TODO: Violations
+            // registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
+            // TODO: WorkOrder
+            // registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
+            // TODO: AccRequests
+            // registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
+            // TODO: BoardOverview
+            // registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
+            // TODO: Reservation
+            // registry.Register<IModule, ReservationModule>(nameof(ReservationModule));
+            // TODO: HomeOwners
+            // registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
+            // TODO: AIBot
+            // registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
             registry.Register<IModule, ContentHubModule>(nameof(ContentHubModule));
         }
         private void RunInBackground()
@@ -239,7 +276,8 @@ namespace SelviRo
                 {
                     try
                     {
-                        await _appContainer.Resolve<BackGroundSync>().AppBadgeMessageCountThread();
+                        // TODO: MessageCenter
+                        // await _appContainer.Resolve<BackGroundSync>().AppBadgeMessageCountThread();
                     }
                     catch (Exception)
                     { }

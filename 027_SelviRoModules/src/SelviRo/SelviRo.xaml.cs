@@ -1,34 +1,11 @@
 using Xamarin.Forms.Xaml;
 using SelviRo;
-using SelviRo.Core.Services.Sessions;
 using Prism.Ioc;
-using SelviRo.Config.Module;
-using SelviRo.AccRequests.Module;
-using SelviRo.News.Module;
-using SelviRo.BoardOverview.Module;
-using SelviRo.Core.Services.REST;
-using SelviRo.Reservation.Module;
-using SelviRo.Calendar.Module;
-using SelviRo.Violations.Module;
-using ServiceModule = SelviRo.Core.Module.CoreModule;
-using SelviRo.Dashboard.Module;
 using Xamarin.Forms;
-using SelviRo.Profile.Module;
-using SelviRo.FAQs.Module;
-using SelviRo.HOAst;
-using SelviRo.WorkOrder.Module;
-using SelviRo.MessageCenter.Module;
-using SelviRo.HomeOwners.Module;
-using SelviRo.Directory.Module;
 using Prism;
 using Prism.Unity;
 using SelviRo.Core.Services;
-using SelviRo.Photos.Module;
-using SelviRo.AIBot.Module;
-using SelviRo.Documents.Module;
 using SelviRo.Core.ViewModels;
-using SelviRo.Payments.Module;
-using SelviRo.Core.Module;
 
 namespace SelviRo
 {

@@ -1,0 +1,28 @@
+// Stand-in for the app's REST backend: builds the web application and maps each area's endpoints
+// under /MobileAPI, the path that the app's API base ends with.
+using SelviRo.Server.Areas;
+
+namespace SelviRo.Server;
+
+public static class ServerApp
+{
+    /// <summary>
+    /// The web application over a new store seeded from dataDir (default: data/ beside the program).
+    /// </summary>
+    public static WebApplication Create(string[] args, string dataDir = null)
+    {
+        var builder = WebApplication.CreateBuilder(new WebApplicationOptions
+        {
+            Args = args,
+            ContentRootPath = AppContext.BaseDirectory
+        });
+        builder.Logging.SetMinimumLevel(LogLevel.Warning);
+        var app = builder.Build();
+        var store = Store.Load(dataDir ?? Path.Combine(AppContext.BaseDirectory, "data"));
+        app.Services.GetRequiredService<IHostApplicationLifetime>();
+
+        var api = app.MapGroup("/MobileAPI");
+        CoreEndpoints.Map(api, store);
+        return app;
+    }
+}
