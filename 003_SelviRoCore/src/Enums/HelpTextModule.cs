@@ -7,7 +7,7 @@ namespace SelviRo.Core.Enums
     public enum HelpTextModule
     {
         None,
-        AccountInfo,
+        AccountInformation,
         ACCRequest,
         BoardACC,
         BoardAccountsReceivable,
@@ -22,7 +22,7 @@ namespace SelviRo.Core.Enums
         DirectoryInfo,
         Document,
         Faq,
-        HOAstVoting,
+        HoastVoting,
         HomeOwnerList,
         MessageCenter,
         MyReservation,

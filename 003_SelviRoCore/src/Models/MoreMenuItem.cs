@@ -18,7 +18,7 @@ namespace SelviRo.Core.Models
 		public MoreMenuItem(string title, string iconPath, string navPath, int order, bool isParentTab = false,  TabIdentifiers tab = TabIdentifiers.Menu , bool isModal = false)
 			: this(title, ImageSource.FromFile(iconPath), navPath, order, isParentTab, tab, isModal) { }
 
-		public MoreMenuItem(string title, ImageSource iconSource, string navPath, int order, bool isParentTab = false, TabIdentifiers tab = TabIdentifiers.Menu , bool isModal = false)
+		public MoreMenuItem(string title, ImageSource iconSource, string navPath, int order = 0, bool isParentTab = false, TabIdentifiers tab = TabIdentifiers.Menu , bool isModal = false)
 			: this(title, iconSource, navPath, order, null, null, isParentTab,tab ,isModal)
 		{}
 
@@ -52,7 +52,7 @@ namespace SelviRo.Core.Models
 		/// For items driven by a Navigate action: there is no navigation path and there are no
 		/// parameters.
 		/// </summary>
-		public MoreMenuItem(string title, FontImageSource contentHub, Action<MoreMenuItem> navigate, int v) : this(title, (ImageSource) contentHub, (string)null, v, null, navigate)
+		public MoreMenuItem(string title, FontImageSource contentHub, Action<MoreMenuItem> navigate, int v = 0) : this(title, (ImageSource) contentHub, (string)null, v, null, navigate)
 		{
 			this.Title = title;
 		}

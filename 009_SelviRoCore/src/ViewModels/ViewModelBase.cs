@@ -498,11 +498,11 @@ namespace SelviRo.Core.ViewModels
                 // Every document is written to the same temp file name per extension, so each open
                 // overwrites the previous copy of that type.
                 var localFilePath = Path.Combine(FileSystem.AppDataDirectory, $"temp.{attachment.FileExtension}");
-                await File.WriteAllBytesAsync(localFilePath, attachment.Attachment);
+                File.WriteAllBytes(localFilePath, attachment.Attachment);
 
                 using (var ms = new MemoryStream())
                 {
-                    await using (var fs = File.OpenRead(localFilePath))
+                    using (var fs = File.OpenRead(localFilePath))
                     {
                         await fs.CopyToAsync(ms);
                     }

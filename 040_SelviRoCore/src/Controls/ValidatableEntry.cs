@@ -61,7 +61,7 @@ namespace SelviRo.Core.Controls
         public ValidatableEntry()
         {
             _label.IsVisible = false;
-            _error.SetBinding(IsVisibleProperty, new Binding(nameof(Label.Text), source: _error, converter: new NotEmptyConverter()));
+            _error.SetBinding(IsVisibleProperty, new Binding(nameof(Xamarin.Forms.Label.Text), source: _error, converter: new NotEmptyConverter()));
             Content = new StackLayout { Spacing = 0, Children = { _label, _entry, _error } };
         }
 
