@@ -23,6 +23,8 @@ public static class ServerApp
 
         var api = app.MapGroup("/MobileAPI");
         CoreEndpoints.Map(api, store);
+        // Each area maps its own endpoints here, one line an area.
+
         return app;
     }
 }
