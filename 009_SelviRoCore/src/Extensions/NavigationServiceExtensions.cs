@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using SelviRo.Core.Localization;
+using SelviRo.Core.Models;
 using Prism.Navigation;
 using Xamarin.Forms;
 
@@ -29,6 +30,32 @@ namespace SelviRo.Core.Extensions
                 });
             }
             return result;
+        }
+
+        /// <summary>
+        /// Opens the add-note page for the item parentId (its id, as a number or numeric text); the
+        /// page hands the note back to attachedViewModel.AddNote.
+        /// </summary>
+        public static Task<INavigationResult> NavigateToAddNotePageAsync(this INavigationService navigationService, IAddNote attachedViewModel, object parentId)
+        {
+            return NavigateToAddNoteTitlePageAsync(navigationService, attachedViewModel, parentId, null);
+        }
+
+        /// <summary>
+        /// Opens the add-note page with its own title.
+        /// </summary>
+        public static Task<INavigationResult> NavigateToAddNoteTitlePageAsync(this INavigationService navigationService, IAddNote attachedViewModel, object parentId, string title)
+        {
+            var parameters = new NavigationParameters
+            {
+                { "AttachedViewModel", attachedViewModel },
+                { "ParentId", Convert.ToInt32(parentId) }
+            };
+            if (title != null)
+            {
+                parameters.Add("Title", title);
+            }
+            return navigationService.NavigateAsync("AddNotePage", parameters);
         }
     }
 }
