@@ -55,7 +55,7 @@ namespace SelviRo.Core.Extensions
             {
                 parameters.Add("Title", title);
             }
-            return navigationService.NavigateAsync("AddNotePage", parameters);
+            return navigationService.NavigateAsync(nameof(Views.AddNotePage), parameters);
         }
     }
 }
