@@ -1,6 +1,7 @@
 using SelviRo.Core;
 using SelviRo.Core.Services;
 using SelviRo.HomeOwners.Services;
+using SelviRo.HomeOwners.ServiceClients;
 using SelviRo.HomeOwners.ViewModels;
 using SelviRo.HomeOwners.Views;
 using Prism.Ioc;
@@ -26,6 +27,8 @@ namespace SelviRo.Modules
             // A singleton, so every view model that resolves it gets the same HomeOwnerService and
             // its state.
             registry.RegisterSingleton<IHomeOwnerService, HomeOwnerService>();
+
+            registry.Register<IHomeOwnerServiceClient, HomeOwnerServiceClient>();
 
             base.RegisterServices(registry);
         }

@@ -40,6 +40,10 @@ namespace SelviRo.Core.Enums
         SunnyAI,
         Violation,
         WorkOrder,
-        CurrentBalanceMessage
+        CurrentBalanceMessage,
+
+        // Names the view models use for the members above.
+        Directory = DirectoryInfo,
+        HoaMemberInformation = HomeOwnerList
     }
 }

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Directory.Templates
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DirectoryListItemTemplate : ContentView
     {
         /// <summary>

@@ -379,8 +379,7 @@ namespace SelviRo.Directory.ViewModels
                 {
                     var clone = new List<DirectoryUserListDTO>();
                     // Entries are changed in place: phone, work and mobile numbers are decrypted
-                    // in that order, each non-empty one replacing Phone, so Phone ends up with the
-                    // last one present.
+                    // each into its own field.
                     for (var i = 0; i <= response.DirectoryUserListDTO.Count - 1; ++i)
                     {
                         var item = response.DirectoryUserListDTO[i];
@@ -394,13 +393,13 @@ namespace SelviRo.Directory.ViewModels
                         if (!string.IsNullOrWhiteSpace(item.WorkPhoneNumber))
                         {
                             var decryptedPhoneNumber = EncryptionService.Decrypt(item.WorkPhoneNumber);
-                            item.Phone = !string.IsNullOrWhiteSpace(decryptedPhoneNumber) ? "W - " + decryptedPhoneNumber : "";
+                            item.WorkPhoneNumber = !string.IsNullOrWhiteSpace(decryptedPhoneNumber) ? "W - " + decryptedPhoneNumber : "";
 
                         }
                         if (!string.IsNullOrWhiteSpace(item.MobileNumber))
                         {
                             var decryptedPhoneNumber = EncryptionService.Decrypt(item.MobileNumber);
-                            item.Phone = !string.IsNullOrWhiteSpace(decryptedPhoneNumber) ? "M - " + decryptedPhoneNumber : "";
+                            item.MobileNumber = !string.IsNullOrWhiteSpace(decryptedPhoneNumber) ? "M - " + decryptedPhoneNumber : "";
                         }
                         if (!string.IsNullOrWhiteSpace(item.Email))
                         {

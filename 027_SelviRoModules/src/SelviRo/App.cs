@@ -233,8 +233,7 @@ namespace SelviRo
             // registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
             // TODO: Dashboard
             // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
-            // TODO: Directory
-            // registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
+            registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
             // TODO: Documents
             // registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
             // TODO: HOAst
@@ -260,8 +259,7 @@ namespace SelviRo
             // registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
             // TODO: Reservation
             // registry.Register<IModule, ReservationModule>(nameof(ReservationModule));
-            // TODO: HomeOwners
-            // registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
+            registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
             // TODO: AIBot
             // registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
             registry.Register<IModule, ContentHubModule>(nameof(ContentHubModule));

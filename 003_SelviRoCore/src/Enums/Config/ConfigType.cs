@@ -45,6 +45,9 @@ namespace SelviRo.Core.Enums.Config
         WorkOrder,
         ContentHub,
         AssessmentBalanceMessage,
-        CurrentBalanceMessage
+        CurrentBalanceMessage,
+
+        // Names the menu builders use for the members above.
+        Directory = DirectoryInfo
     }
 }

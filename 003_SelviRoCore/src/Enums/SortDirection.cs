@@ -1,0 +1,11 @@
+namespace SelviRo.Core.Enums
+{
+    /// <summary>
+    /// Order of a sorted list.
+    /// </summary>
+    public enum SortDirection
+    {
+        Ascending,
+        Descending
+    }
+}

@@ -1,0 +1,11 @@
+using SelviRo.HomeOwners.Models;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace SelviRo.HomeOwners.Services
+{
+    public interface IHomeOwnerService
+    {
+        Task<List<HomeOwnerModel>> ReadAll();
+    }
+}
