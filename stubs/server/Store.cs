@@ -14,7 +14,7 @@ public class Store
     public static Store Load(string dataDir)
     {
         var store = new Store();
-        foreach (var file in Directory.GetFiles(dataDir, "*.json"))
+        foreach (var file in System.IO.Directory.GetFiles(dataDir, "*.json"))
         {
             var token = JToken.Parse(File.ReadAllText(file));
             var rows = token is JArray array ? array.OfType<JObject>().ToList() : new List<JObject> { (JObject)token };
