@@ -14,9 +14,9 @@ namespace SelviRo.Core
 
     /// <summary>
     /// BaseApiUrl and NoAuthUrl both read this value, so changing it moves authenticated and
-    /// unauthenticated calls together.
+    /// unauthenticated calls together. The environment variable SELVIRO_API_URL, when set, names it.
     /// </summary>
-    private static readonly string BaseUrl = "https://api.hoaportal.example/MobileAPI/";
+    private static readonly string BaseUrl = System.Environment.GetEnvironmentVariable("SELVIRO_API_URL") ?? "https://api.hoaportal.example/MobileAPI/";
 
     /// <summary>
     /// Base API Url to connect to.

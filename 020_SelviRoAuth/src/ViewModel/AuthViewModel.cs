@@ -226,7 +226,7 @@ namespace SelviRo.Auth.ViewModel
                 // page writes it after a choice is made.
                 if (numberOfLogins > 1)
                 {
-                    AppCache.PMILogins = logins;
+                    AppCache.JALVEVOLogins = logins;
                     AppCache.IsRememberMe = RememberMe;
 
                     // The keys "items", "rememberMe" and "username" must match what

@@ -1,5 +1,6 @@
 using System;
 using AutoMapper;
+using AutoMapper.Configuration;
 using SelviRo.Common.Views;
 using SelviRo.Core;
 using SelviRo.Core.Enums;
@@ -201,7 +202,7 @@ namespace SelviRo
 
         private static void RegisterMappings(IContainerRegistry containerRegistry)
         {
-            Enum.Parse<HelpTextModule>("None", true);
+            Enum.Parse(typeof(HelpTextModule), "None", true);
             var mapperConfigExpression = new MapperConfigurationExpression();
 
             //Create mapping for all modules
@@ -220,7 +221,7 @@ namespace SelviRo
 
         private static void RegisterModules(IContainerRegistry registry)
         {
-            registry.RegisterSingleton<IHttpClient, VelberelHttpClient>();
+            registry.RegisterSingleton<IHttpClient, SelviRo.Core.Services.HttpClients.VelberelHttpClient>();
             registry.RegisterSingleton<INoAuthHttpClient, NoAuthHttpClient>();
 
             registry.Register<IModule, AuthModule>(nameof(AuthModule));

@@ -64,8 +64,9 @@ namespace SelviRo.Common.Services
                             content.DocumentTitle,
                             ImageSources.CustomContent,
                             "CustomContentDetailsPage",
+                            order: content.OrderID.GetValueOrDefault(),
                             navigationParameters: (new NavigationParameters()).SetData(content),
-                            navigateAction: GetNavigateAction()) { Data = content });
+                            navigate: GetNavigateAction()) { Data = content });
                     }
                 }
             });

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Common.Views
 {
-    [XamlFilePath("Views/MainMenuPage.xaml")]
     public partial class MainMenuPage : TabbedBasePage
     {
         public MainMenuPage()

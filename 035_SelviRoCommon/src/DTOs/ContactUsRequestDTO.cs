@@ -1,13 +1,13 @@
 using SelviRo.Core.DTOs;
 
-namespace SelviRo.Common.DTOs
+namespace SelviRo.Common.Models.Contact
 {
-    public class ContactUsRequestDTO
+    public class ContactUsRequestDto
     {
         /// <summary>
         /// The verification object is created up front so callers can fill it without a null check.
         /// </summary>
-        public ContactUsRequestDTO()
+        public ContactUsRequestDto()
         {
             UserVerfication = new UserVerificationDTO();
         }

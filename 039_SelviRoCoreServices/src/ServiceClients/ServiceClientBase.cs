@@ -73,6 +73,11 @@ namespace SelviRo.Core.ServiceClients
             return JsonConvert.DeserializeObject<T>(value);
         }
 
+        protected Task<TOut> Post<TIn, TOut>(string url, TIn request, bool authenticated = false)
+        {
+            return Post<TOut>(url, request, authenticated);
+        }
+
         /// <summary>
         /// The signed-in user's verification with its ids encrypted, for request bodies.
         /// </summary>

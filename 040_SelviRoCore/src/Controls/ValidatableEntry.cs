@@ -54,6 +54,10 @@ namespace SelviRo.Core.Controls
             nameof(IsEmailEntry), typeof(bool), typeof(ValidatableEntry), false,
             propertyChanged: (bindable, oldValue, newValue) => ((ValidatableEntry)bindable).OnEntryKindChanged((bool)newValue, Keyboard.Email, null));
 
+        public static readonly BindableProperty IsPasswordProperty = BindableProperty.Create(
+            nameof(IsPassword), typeof(bool), typeof(ValidatableEntry), false,
+            propertyChanged: (bindable, oldValue, newValue) => ((ValidatableEntry)bindable)._entry.IsPassword = (bool)newValue);
+
         private readonly Label _label = new Label();
         private readonly ValidatableEntryBase _entry = new ValidatableEntryBase();
         private readonly Label _error = new Label { TextColor = Color.Red, FontSize = 12 };
@@ -129,6 +133,12 @@ namespace SelviRo.Core.Controls
         {
             get => (bool)GetValue(IsEmailEntryProperty);
             set => SetValue(IsEmailEntryProperty, value);
+        }
+
+        public bool IsPassword
+        {
+            get => (bool)GetValue(IsPasswordProperty);
+            set => SetValue(IsPasswordProperty, value);
         }
 
         private void OnValidatableObjectChanged(IValidatable validatable)

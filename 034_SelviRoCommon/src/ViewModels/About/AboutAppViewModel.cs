@@ -40,9 +40,9 @@ namespace SelviRo.Common.ViewModels.About
 
                 _aboutApp = value;
 
-                OnPropertyChanged(() => OnPrivacyPolicyTapped);
-                OnPropertyChanged(() => OnTermsAndConditionsTapped);
-                OnPropertyChanged(() => AboutApp);
+                RaisePropertyChanged(() => OnPrivacyPolicyTapped);
+                RaisePropertyChanged(() => OnTermsAndConditionsTapped);
+                RaisePropertyChanged(() => AboutApp);
             }
         }
 

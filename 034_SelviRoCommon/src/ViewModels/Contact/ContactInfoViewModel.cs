@@ -144,7 +144,7 @@ namespace SelviRo.Common.ViewModels.Contact
                 }
                 catch (Exception exception)
                 {
-                    ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactInfoViewModel), nameof(OnNavigatedTo)), isShowAlert: true);
+                    ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactInfoViewModel), nameof(OnNavigatedTo)), showMessage: true);
                 }
                 finally
                 {

@@ -184,7 +184,7 @@ namespace SelviRo.Common.ViewModels.Contact
             }
             catch (Exception exception)
             {
-                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(Destroy)), isShowAlert: true);
+                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(Destroy)), showMessage: true);
             }
         }
         
@@ -200,7 +200,7 @@ namespace SelviRo.Common.ViewModels.Contact
             }
             catch (Exception exception)
             {
-                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(OnNavigatedTo)), isShowAlert: true);
+                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(OnNavigatedTo)), showMessage: true);
             }
         }
 
@@ -217,7 +217,7 @@ namespace SelviRo.Common.ViewModels.Contact
             }
             catch (Exception exception)
             {
-                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(InitializeUser)), isShowAlert: true);
+                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(InitializeUser)), showMessage: true);
             }
         }
 
@@ -254,7 +254,7 @@ namespace SelviRo.Common.ViewModels.Contact
             }
             catch (Exception exception)
             {
-                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(ResetForm)), isShowAlert: true);
+                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(ResetForm)), showMessage: true);
             }
         }
 
@@ -267,7 +267,7 @@ namespace SelviRo.Common.ViewModels.Contact
             }
             catch (Exception exception)
             {
-                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(OnValidated)), isShowAlert: true);
+                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(OnValidated)), showMessage: true);
             }
         }
 
@@ -291,7 +291,7 @@ namespace SelviRo.Common.ViewModels.Contact
             }
             catch (Exception exception)
             {
-                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(SubmitRequest)), isShowAlert: true);
+                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(ContactUsViewModel), nameof(SubmitRequest)), showMessage: true);
             }
         }
     }

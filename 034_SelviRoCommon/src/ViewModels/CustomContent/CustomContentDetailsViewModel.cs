@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using SelviRo.Core.ViewModels;
 using SelviRo.Config.Services;
 using SelviRo.Core;
-using SelviRo.Core.ExceptionHandler;
 using SelviRo.Core.Extensions;
 using SelviRo.Core.Logging;
 using SelviRo.Core.Models;
@@ -90,7 +89,7 @@ namespace SelviRo.Common.ViewModels.CustomContent
             }
             catch (Exception exception)
             {
-                ExceptionHandlingSvc.HandleException(exception, source: nameof(CustomContentDetailsViewModel) + "." + nameof(OnNavigatedTo), isShowAlert: true);
+                ExceptionHandlingSvc.HandleException(exception, source: nameof(CustomContentDetailsViewModel) + "." + nameof(OnNavigatedTo), showMessage: true);
                 IsBusy = false;
             }
         }
@@ -118,7 +117,7 @@ namespace SelviRo.Common.ViewModels.CustomContent
             }
             catch (Exception exception)
             {
-                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(CustomContentDetailsViewModel), nameof(GetCustomContentDataByDocumentId)), isShowAlert: true);
+                ExceptionHandlingSvc.HandleException(exception, source: GetExceptionSource(nameof(CustomContentDetailsViewModel), nameof(GetCustomContentDataByDocumentId)), showMessage: true);
             }
         }
 

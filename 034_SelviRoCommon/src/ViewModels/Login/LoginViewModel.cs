@@ -7,7 +7,6 @@ using SelviRo.Core.Icons;
 using SelviRo.Core.Localization;
 using SelviRo.Core.Models;
 using SelviRo.Core.Models.Accounts;
-using SelviRo.Core.Security;
 using SelviRo.Core.Services;
 using SelviRo.Core.Utility;
 using SelviRo.Core.Validation;
@@ -338,7 +337,7 @@ namespace SelviRo.Common.ViewModels.Login
             }
             catch (Exception ex)
             {
-                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(LoginViewModel), nameof(OnNavigatedTo)), captureAppCenterEvent: true);
+                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(LoginViewModel), nameof(OnNavigatedTo)), persistError: true);
             }
 
             // This runs on every navigation, including back navigation and after a caught
@@ -382,7 +381,7 @@ namespace SelviRo.Common.ViewModels.Login
             }
             catch (Exception ex)
             {
-                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(LoginViewModel), nameof(SubscribeToMessages)), captureAppCenterEvent: true);
+                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(LoginViewModel), nameof(SubscribeToMessages)), persistError: true);
             }
         }
 
@@ -410,7 +409,7 @@ namespace SelviRo.Common.ViewModels.Login
             }
             catch (Exception ex)
             {
-                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(LoginViewModel), nameof(UnsubscribeToMessages)), captureAppCenterEvent: true);
+                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(LoginViewModel), nameof(UnsubscribeToMessages)), persistError: true);
             }
         }
 
@@ -475,7 +474,7 @@ namespace SelviRo.Common.ViewModels.Login
             }
             catch (Exception ex)
             {
-                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(LoginViewModel), nameof(ResetPassword)), captureAppCenterEvent: true);
+                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(LoginViewModel), nameof(ResetPassword)), persistError: true);
             }
         }
 
@@ -536,7 +535,7 @@ namespace SelviRo.Common.ViewModels.Login
                 {
                     ex = new LoginEmailPasswordException(ex.Message, ex.InnerException);
                 }
-                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(LoginViewModel), nameof(ProcessLoginRequest)), captureAppCenterEvent: true);
+                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(LoginViewModel), nameof(ProcessLoginRequest)), persistError: true);
             }
             finally
             {

@@ -4,7 +4,6 @@ using SelviRo.Config.Services;
 using SelviRo.Core;
 using SelviRo.Core.AppCustomization.DTOs;
 using SelviRo.Core.Localization;
-using SelviRo.Core.Models.OnBoarding;
 using SelviRo.Core.Services;
 using SelviRo.Core.Utility;
 using SelviRo.Core.ViewModels;
@@ -16,7 +15,6 @@ using System.Windows.Input;
 using Prism.Mvvm;
 using Prism.Navigation;
 using Xamarin.Forms;
-using static SelviRo.Core.Constants.Constants;
 using Xamarin.Essentials;
 
 namespace SelviRo.Common.ViewModels.OnBoarding

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Common.Views.Account
 {
-    [XamlFilePath("Views/Account/AccountInfoPage.xaml")]
     public partial class AccountInfoPage : PageBase
     {
         public AccountInfoPage()

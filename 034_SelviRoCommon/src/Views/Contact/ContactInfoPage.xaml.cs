@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Common.Views.Contact
 {
-    [XamlFilePath("Views/Contact/ContactInfoPage.xaml")]
     public partial class ContactInfoPage : PageBase
     {
         public ContactInfoPage()

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Common.Views.CustomContent
 {
-    [XamlFilePath("Views/CustomContent/CustomContentDetailsPage.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomContentDetailsPage : PageBase
     {

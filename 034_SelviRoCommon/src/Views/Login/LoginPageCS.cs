@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Common.Views.Login
 {
-    [XamlFilePath("Views/Login/LoginPage.xaml")]
     public partial class LoginPage : ContentPage
     {
         public LoginPage()

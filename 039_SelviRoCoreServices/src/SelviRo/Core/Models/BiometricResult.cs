@@ -8,6 +8,10 @@ namespace SelviRo.Core.Models
         Cancelled,
         Failed,
         Success,
-        UnAvailable
+        UnAvailable,
+
+        // The biometric service names two of them in another spelling.
+        Canceled = Cancelled,
+        Unavailable = UnAvailable
     }
 }
