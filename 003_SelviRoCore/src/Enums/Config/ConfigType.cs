@@ -45,6 +45,21 @@ namespace SelviRo.Core.Enums.Config
         WorkOrder,
         ContentHub,
         AssessmentBalanceMessage,
-        CurrentBalanceMessage
+        CurrentBalanceMessage,
+
+        // Names the menu builders use for the members above.
+        Directory = DirectoryInfo,
+        Documents = Document,
+        Photos = PhotoGallery,
+        Violations = Violation,
+        WorkOrders = WorkOrder,
+        BroadcastMessages = News,
+        MakeOnlinePayment = PaymentModAvailable,
+        AIBotWidget = SunnyAI,
+        BoardTasks = BoardTask,
+        Invoices = BoardInvoiceApproval,
+        AccountReceivables = BoardAccountsReceivable,
+        AccountsReviews = BoardACC,
+        PortfolioBoardActionItems = PortfolioBoardTask
     }
 }
