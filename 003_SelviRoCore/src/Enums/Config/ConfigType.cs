@@ -48,6 +48,18 @@ namespace SelviRo.Core.Enums.Config
         CurrentBalanceMessage,
 
         // Names the menu builders use for the members above.
-        Directory = DirectoryInfo
+        Directory = DirectoryInfo,
+        Documents = Document,
+        Photos = PhotoGallery,
+        Violations = Violation,
+        WorkOrders = WorkOrder,
+        BroadcastMessages = News,
+        MakeOnlinePayment = PaymentModAvailable,
+        AIBotWidget = SunnyAI,
+        BoardTasks = BoardTask,
+        Invoices = BoardInvoiceApproval,
+        AccountReceivables = BoardAccountsReceivable,
+        AccountsReviews = BoardACC,
+        PortfolioBoardActionItems = PortfolioBoardTask
     }
 }
