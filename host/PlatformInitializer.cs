@@ -2,6 +2,7 @@
 // app, here the host's device stand-ins (host/Devices).
 using Prism;
 using Prism.Ioc;
+using SelviRo.Common.Services;
 using SelviRo.Core.Services;
 using SelviRo.Core.Views;
 using SelviRo.Host.Devices;
@@ -27,6 +28,7 @@ namespace SelviRo.Host
             containerRegistry.RegisterSingleton<IImageOptimizer, ImageOptimizer>();
             containerRegistry.RegisterInstance<ISpeechRecognition>(new SpeechRecognition(_dialogs));
             containerRegistry.RegisterSingleton<IToast, Toast>();
+            containerRegistry.RegisterSingleton<IAppStore, AppStore>();
         }
     }
 }

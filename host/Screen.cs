@@ -213,9 +213,18 @@ namespace SelviRo.Host
                     s.Control(editor, Field(editor.Placeholder, editor.Text?.Replace("\n", " / ")) + (editor.IsReadOnly ? " (read-only)" : string.Empty), editor.Placeholder);
                     break;
                 case Button button:
-                    var name = !string.IsNullOrEmpty(button.Text) ? button.Text : Describe(button.ImageSource) ?? NameOf(button);
-                    s.Piece($"<{name}>" + (button.IsEnabled ? string.Empty : " (disabled)"));
-                    s.Taps.Add(new Tap(name, button.IsEnabled, button.SendClicked));
+                    var shownName = !string.IsNullOrEmpty(button.Text) ? TextTransformUtilites.GetTransformedText(button.Text, button.TextTransform) : Describe(button.ImageSource);
+                    if (shownName != null)
+                    {
+                        s.Piece($"<{shownName}>" + (button.IsEnabled ? string.Empty : " (disabled)"));
+                    }
+
+                    var name = shownName ?? NameOf(button);
+                    if (name != null)
+                    {
+                        s.Taps.Add(new Tap(name, button.IsEnabled, button.SendClicked));
+                    }
+
                     break;
                 case ImageButton imageButton:
                     var imageName = Describe(imageButton.Source) ?? NameOf(imageButton);
@@ -487,6 +496,13 @@ namespace SelviRo.Host
             }
 
             var source = itemsView.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+            if (itemsView is CarouselView carousel && source.Count > 0)
+            {
+                // A carousel shows one item at a time: the one at its position.
+                s.Line($"  ({Math.Min(Math.Max(carousel.Position, 0), source.Count - 1) + 1} of {source.Count})");
+                source = new List<object> { source[Math.Min(Math.Max(carousel.Position, 0), source.Count - 1)] };
+            }
+
             var grouped = itemsView is GroupableItemsView groupable && groupable.IsGrouped;
             var views = _itemViews.GetOrCreateValue(itemsView);
             var used = new HashSet<object>();
@@ -649,7 +665,8 @@ namespace SelviRo.Host
 
         internal static string LabelText(Label label)
         {
-            var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(sp => sp.Text)) : label.Text;
+            var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(sp => sp.Text))
+                : TextTransformUtilites.GetTransformedText(label.Text, label.TextTransform);
             if (text != null && label.TextType == TextType.Html)
             {
                 text = System.Net.WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]+>", " "));
@@ -765,7 +782,14 @@ namespace SelviRo.Host
         public void Control(Element element, string shown, params string[] names)
         {
             Piece(shown);
-            Controls.Add(new Control(element, _labels, _labels.Count, names.Append(Screen.NameOf(element))));
+            var own = names.Append(Screen.NameOf(element)).ToList();
+            for (var parent = element.Parent as ContentView; parent != null; parent = parent.Parent as ContentView)
+            {
+                own.Add(Screen.NameOf(parent));
+            }
+
+            var siblings = (element.Parent as Layout)?.Children.OfType<Label>().Where(l => l.IsVisible).Select(Screen.LabelText) ?? Enumerable.Empty<string>();
+            Controls.Add(new Control(element, _labels, _labels.Count, own, siblings.ToList()));
         }
 
         public void BeginItem() => _item = new List<string>();
@@ -803,18 +827,22 @@ namespace SelviRo.Host
         private readonly List<string> _labels;
         private readonly int _labelIndex;
 
-        public Control(Element element, List<string> labels, int labelIndex, IEnumerable<string> names)
+        public Control(Element element, List<string> labels, int labelIndex, IEnumerable<string> names, List<string> siblings)
         {
             Element = element;
             _labels = labels;
             _labelIndex = labelIndex;
             Names = names.Where(n => !string.IsNullOrWhiteSpace(n)).ToList();
+            Siblings = siblings;
         }
 
         public Element Element { get; }
 
         /// <summary>Its own names: placeholder or title, x:Name.</summary>
         public List<string> Names { get; }
+
+        /// <summary>The labels beside it in its layout.</summary>
+        public List<string> Siblings { get; }
 
         /// <summary>The label written before it, and (for switches, check boxes and radio buttons) the one after.</summary>
         public IEnumerable<string> Labels
