@@ -114,9 +114,9 @@ namespace SelviRo.Core.ViewModels
                             new NavigationParameters { { "LoggedOutFromApp", true } });
                     }
                 }
+                // The logout item's path names no page; it is not navigated to.
+                return;
             }
-            // Runs even after the logout branch; a logout item must not be marked IsParentTab or
-            // it also switches tabs.
             if (selectedPage.IsParentTab)
             {
                 GoToTabPage(selectedPage.ParentTab);
@@ -179,6 +179,15 @@ namespace SelviRo.Core.ViewModels
                             await AppCache.AppContainer.Resolve<ITabParentViewModel<TabParentTypes.Documents>>().NavigateToPage(
                                 selectedPage.NavigationPath,
                                 !IsIt.NullOrEmpty(selectedPage.NavigationParameters) ? selectedPage.NavigationParameters : new NavigationParameters());
+                            break;
+                        // Items of the menu's own tab open inside it.
+                        case TabIdentifiers.Menu:
+                        case TabIdentifiers.More:
+                        case TabIdentifiers.FAQ:
+                        case TabIdentifiers.WorkOrder:
+                        case TabIdentifiers.HOAstPage:
+                        case TabIdentifiers.AIBotMenu:
+                            await NavigationService.NavigateAsync(selectedPage.NavigationPath, selectedPage.NavigationParameters);
                             break;
                     }
                 }

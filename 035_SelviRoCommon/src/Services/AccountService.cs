@@ -10,6 +10,7 @@ using SelviRo.Config.Models;
 using SelviRo.Core.Models;
 using SelviRo.Core.Models.Accounts;
 using SelviRo.Core.Services;
+using SelviRo.Core.Utility;
 
 namespace SelviRo.Common.Services
 {
@@ -25,6 +26,7 @@ namespace SelviRo.Common.Services
         private readonly IMapper _mapperService;
         private readonly IAccountHelper _accountHelper;
         private readonly IAccountServiceClient _serviceClient;
+        private readonly IEventService _eventService;
 
         public AccountService(
             IAccountHelper accountHelper,
@@ -33,8 +35,10 @@ namespace SelviRo.Common.Services
             IEncryptionService encryptionService,
             IIPService ipService,
             IUserDataService userDataService,
-            ILoginServiceClient loginServiceClient) : base(userDataService)
+            ILoginServiceClient loginServiceClient,
+            IEventService eventService) : base(userDataService)
         {
+            _eventService = eventService;
             _accountHelper = accountHelper;
             _serviceClient = serviceClient;
             _mapperService = mapperService;
@@ -178,6 +182,13 @@ namespace SelviRo.Common.Services
             // does not run.
             if (userDto == null || !userDto.IsLoggedIn)
             {
+                // The server refuses a tenant whose association turned tenant sign-in off with
+                // its own code and message; the sign-in page shows that message.
+                var refusal = userDto?.ValidationMessages?.FirstOrDefault(m => m.Code == ResponseCodes.TenantSignInsDisabled.GetDescription());
+                if (refusal != null)
+                {
+                    _eventService.Publish(new TenantSignInsDisabledMessage { Message = refusal.Message });
+                }
                 return false;
             }
 

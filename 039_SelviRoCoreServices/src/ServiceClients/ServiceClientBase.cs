@@ -29,7 +29,8 @@ namespace SelviRo.Core.ServiceClients
         {
             var httpClient = (HttpClientBase)AppCache.AppContainer.Resolve<IHttpClient>();
             var message = new HttpRequestMessage(HttpMethod.Post, httpClient.GetUrl(url));
-            if (authenticated)
+            // A signed-in user goes with every call; authenticated marks the calls that need one.
+            if (authenticated || AppCache.CurrentUserVerificationDTO != null)
             {
                 message.Headers.Authorization = new AuthenticationHeaderValue("Bearer", JsonConvert.SerializeObject(AppCache.AuthToken));
             }

@@ -20,7 +20,8 @@ public static class CoreEndpoints
     {
         api.MapGet("api/Settings/app", (HttpRequest request, bool includeOnboarding) =>
         {
-            var settings = store.Table("settings").First().ToObject<AppCustomizationSettingsDTO>();
+            // SELVIRO_SETTINGS names another settings seed for a run (settings-franchise: a franchise build).
+            var settings = store.Table(Environment.GetEnvironmentVariable("SELVIRO_SETTINGS") ?? "settings").First().ToObject<AppCustomizationSettingsDTO>();
             settings.RevoPayUrl = Json.Absolute(request, settings.RevoPayUrl);
             if (!includeOnboarding)
             {
@@ -61,8 +62,8 @@ public static class CoreEndpoints
             return Results.Ok();
         });
 
-        api.MapAuthPost("RegistrationService/GetStateList", store, (request, caller) =>
-            Task.FromResult(Json.Ok(new { LstStates = store.Table("states") })));
+        // Registration asks for the states before anyone has signed in.
+        api.MapPost("RegistrationService/GetStateList", () => Json.Ok(new { LstStates = store.Table("states") }));
 
         api.MapPost("CustomContentService/GetAllCustomContentString/", (HttpRequest request) =>
         {
