@@ -17,8 +17,10 @@ public static class ServerApp
             ContentRootPath = AppContext.BaseDirectory
         });
         builder.Logging.SetMinimumLevel(LogLevel.Warning);
-        var app = builder.Build();
         var store = Store.Load(dataDir ?? Path.Combine(AppContext.BaseDirectory, "data"));
+        // A service, so whoever runs the server in-process (the tests) can read and reset it.
+        builder.Services.AddSingleton(store);
+        var app = builder.Build();
         app.Services.GetRequiredService<IHostApplicationLifetime>();
 
         var api = app.MapGroup("/MobileAPI");

@@ -9,18 +9,35 @@ public class Store
 {
     private readonly Dictionary<string, List<JObject>> _tables = new(StringComparer.OrdinalIgnoreCase);
 
+    private string _dataDir;
+
     public object Sync { get; } = new();
 
     public static Store Load(string dataDir)
     {
-        var store = new Store();
-        foreach (var file in Directory.GetFiles(dataDir, "*.json"))
-        {
-            var token = JToken.Parse(File.ReadAllText(file));
-            var rows = token is JArray array ? array.OfType<JObject>().ToList() : new List<JObject> { (JObject)token };
-            store._tables[Path.GetFileNameWithoutExtension(file)] = rows;
-        }
+        var store = new Store { _dataDir = dataDir };
+        store.Reset();
         return store;
+    }
+
+    /// <summary>
+    /// Drops what was posted: every table holds its seed data again (in the same list objects).
+    /// </summary>
+    public void Reset()
+    {
+        lock (Sync)
+        {
+            foreach (var rows in _tables.Values)
+            {
+                rows.Clear();
+            }
+            foreach (var file in Directory.GetFiles(_dataDir, "*.json"))
+            {
+                var token = JToken.Parse(File.ReadAllText(file));
+                var rows = token is JArray array ? array.OfType<JObject>().ToList() : new List<JObject> { (JObject)token };
+                Table(Path.GetFileNameWithoutExtension(file)).AddRange(rows);
+            }
+        }
     }
 
     /// <summary>
