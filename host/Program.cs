@@ -13,7 +13,7 @@ namespace SelviRo.Host
             Console.WriteLine(phone.Show());
             var echo = Console.IsInputRedirected;
             string line;
-            while (!phone.HasQuit && (line = Console.ReadLine()) != null)
+            while (!phone.HasQuit && (line = Prompt()) != null)
             {
                 if (echo)
                 {
@@ -40,6 +40,16 @@ namespace SelviRo.Host
                     Console.WriteLine(phone.Show());
                 }
             }
+        }
+
+        private static string Prompt()
+        {
+            if (!Console.IsInputRedirected)
+            {
+                Console.Write("> ");
+            }
+
+            return Console.ReadLine();
         }
     }
 }

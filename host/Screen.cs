@@ -12,6 +12,7 @@ using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
 using Prism.Common;
+using SelviRo.Core.Views;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -123,9 +124,15 @@ namespace SelviRo.Host
             }
             else
             {
-                var canGoBack = chain.OfType<NavigationPage>().Any(n => n.Navigation.NavigationStack.Count > 1)
-                                || Application.Current.MainPage.Navigation.ModalStack.Count > 0;
-                snapshot.Line($"=== {(canGoBack ? "<- " : string.Empty)}{visible.Title} [{visible.GetType().Name}] ===");
+                var navigationPage = chain.OfType<NavigationPage>().LastOrDefault();
+                var canGoUp = navigationPage != null && navigationPage.Navigation.NavigationStack.Count > 1
+                              && NavigationPage.GetHasNavigationBar(navigationPage.CurrentPage) && NavigationPage.GetHasBackButton(navigationPage.CurrentPage);
+                snapshot.Line($"=== {(canGoUp ? "<- " : string.Empty)}{visible.Title} [{visible.GetType().Name}] ===");
+                if (canGoUp)
+                {
+                    snapshot.Taps.Add(new Tap("<-", true, () => Up(navigationPage)));
+                }
+
                 var titleView = NavigationPage.GetTitleView(visible);
                 if (titleView != null)
                 {
@@ -171,6 +178,21 @@ namespace SelviRo.Host
             }
 
             return snapshot;
+        }
+
+        /// <summary>
+        /// The navigation bar's back arrow, as the Android head's renderer handles it: a PageBase that overrides it
+        /// goes back through its view model, any other page is popped.
+        /// </summary>
+        private static void Up(NavigationPage navigationPage)
+        {
+            if (navigationPage.CurrentPage is PageBase page && page.NeedOverrideSoftBackButton)
+            {
+                page.OnSoftBackButtonPressed();
+                return;
+            }
+
+            _ = navigationPage.PopAsync();
         }
 
         private static string TabTitle(Page tab) =>
