@@ -244,19 +244,21 @@ namespace SelviRo.Host
                 return;
             }
 
-            var app = Application.Current;
-            if (app.GetType().GetMethod("ShouldNavigateToLogin")?.Invoke(app, null) is true)
+            if (Application.Current is App app)
             {
-                return;
+                if (app.ShouldNavigateToLogin())
+                {
+                    return;
+                }
+
+                if (app.PromptToConfirmExit)
+                {
+                    _ = Leave();
+                    return;
+                }
             }
 
-            if (app.GetType().GetProperty("PromptToConfirmExit")?.GetValue(app) is true)
-            {
-                _ = Leave();
-                return;
-            }
-
-            var main = app.MainPage;
+            var main = Application.Current.MainPage;
             var modal = main.Navigation.ModalStack;
             var top = modal.Count > 0 ? modal[modal.Count - 1] : main;
             if (!top.SendBackButtonPressed())

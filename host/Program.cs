@@ -40,6 +40,8 @@ namespace SelviRo.Host
                     Console.WriteLine(phone.Show());
                 }
             }
+
+            Console.WriteLine("[left the app]");
         }
 
         private static string Prompt()

@@ -29,10 +29,16 @@ public sealed class AppFixture : IDisposable
 {
     private static readonly int s_port = FreePort();
     private static readonly string s_dataDir = Path.Combine(Path.GetTempPath(), "selviro-tests-" + Guid.NewGuid().ToString("N"));
+    private static int s_created;
     private readonly WebApplication _server;
 
     public AppFixture()
     {
+        if (Interlocked.Exchange(ref s_created, 1) == 1)
+        {
+            throw new InvalidOperationException("The app starts once a test run: use [Collection(\"app\")] and this fixture.");
+        }
+
         _server = ServerApp.Create(new[] { "--urls", $"http://127.0.0.1:{s_port}" });
         _server.StartAsync().GetAwaiter().GetResult();
         Store = _server.Services.GetRequiredService<Store>();
