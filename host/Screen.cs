@@ -154,7 +154,7 @@ namespace SelviRo.Host
                     snapshot.Line("tabs: " + string.Join(" | ", tabbedPage.Children.Select(t => t == tabbedPage.CurrentPage ? $"*{TabTitle(t)}*" : TabTitle(t))));
                     foreach (var tab in tabbedPage.Children)
                     {
-                        snapshot.Taps.Add(new Tap(TabTitle(tab), true, () => tabbedPage.CurrentPage = tab));
+                        snapshot.Taps.Add(new Tap(TabTitle(tab), true, () => SelectTab(tabbedPage, tab)));
                     }
                 }
 
@@ -193,6 +193,31 @@ namespace SelviRo.Host
             }
 
             _ = navigationPage.PopAsync();
+        }
+
+        /// <summary>
+        /// A tab tap, as the Android head's tab renderer handles it on a SelectableTabbedPage: the active tab goes
+        /// back to its root page; a tab left with a photo screen on top gets it popped.
+        /// </summary>
+        private static void SelectTab(TabbedPage tabbedPage, Page tab)
+        {
+            var leaving = tabbedPage.CurrentPage;
+            if (tabbedPage is SelectableTabbedPage && leaving != null)
+            {
+                if (tab == leaving)
+                {
+                    _ = tab.Navigation.PopToRootAsync();
+                    return;
+                }
+
+                var stack = leaving.Navigation.NavigationStack;
+                if (stack.Count > 1 && stack[stack.Count - 1].GetType().FullName == "SelviRo.Photos.Views.PhotosPage")
+                {
+                    Device.BeginInvokeOnMainThread(async () => await leaving.Navigation.PopAsync());
+                }
+            }
+
+            tabbedPage.CurrentPage = tab;
         }
 
         private static string TabTitle(Page tab) =>
