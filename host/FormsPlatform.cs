@@ -334,11 +334,11 @@ namespace SelviRo.Host
 
             public Task CreateDirectoryAsync(string path)
             {
-                Directory.CreateDirectory(Full(path));
+                System.IO.Directory.CreateDirectory(Full(path));
                 return Task.CompletedTask;
             }
 
-            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(System.IO.Directory.Exists(Full(path)));
 
             public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
 
@@ -348,7 +348,7 @@ namespace SelviRo.Host
 
             public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(Full(path)));
+                System.IO.Directory.CreateDirectory(Path.GetDirectoryName(Full(path)));
                 return Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
             }
         }

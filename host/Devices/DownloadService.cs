@@ -18,7 +18,7 @@ namespace SelviRo.Host.Devices
         public event EventHandler<DownloadEventArgs> OnFileDownloaded;
 
         /// <summary>The folder downloads and prints go to.</summary>
-        public static string Folder => Directory.CreateDirectory(Path.GetFullPath("downloads")).FullName;
+        public static string Folder => System.IO.Directory.CreateDirectory(Path.GetFullPath("downloads")).FullName;
 
         public void DownloadFile(byte[] source, string fileName)
         {

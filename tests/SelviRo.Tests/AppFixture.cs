@@ -172,7 +172,7 @@ public sealed class AppFixture : IDisposable
         _server.StopAsync().GetAwaiter().GetResult();
         try
         {
-            Directory.Delete(s_dataDir, true);
+            System.IO.Directory.Delete(s_dataDir, true);
         }
         catch (IOException)
         {
