@@ -2,6 +2,8 @@ using AutoMapper;
 using SelviRo.Calendar.DTOs;
 using SelviRo.Calendar.ServiceClients;
 using SelviRo.Calendar.Services;
+using SelviRo.Calendar.ViewModels;
+using SelviRo.Calendar.Views;
 using SelviRo.Core;
 using SelviRo.Core.Models;
 using SelviRo.Core.Services;
@@ -35,6 +37,13 @@ namespace SelviRo.Modules
             base.RegisterMappings(expression);
         }
 
+
+        public override void RegisterNavigation(IContainerRegistry registry)
+        {
+            registry.RegisterForNavigation<CalendarPage, CalendarViewModel>();
+            registry.RegisterForNavigation<EventDetailsPage, EventDetailsViewModel>();
+            base.RegisterNavigation(registry);
+        }
 
         public override void RegisterServices(IContainerRegistry registry)
         {

@@ -138,7 +138,8 @@ namespace SelviRo.Photos.Services
                 using (FileStream newStream =
                     File.OpenWrite(_PhotoPath))
                 {
-                    await newStream.WriteAsync(stream.ToByteArray());
+                    var bytes = stream.ToByteArray();
+                    await newStream.WriteAsync(bytes, 0, bytes.Length);
 
                     newStream.Position = 0;
                 }

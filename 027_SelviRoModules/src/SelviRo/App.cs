@@ -10,8 +10,7 @@ using SelviRo.Core.Utility;
 using SelviRo.Core.Views;
 // TODO: Dashboard
 // using SelviRo.Dashboard.Views;
-// TODO: Calendar
-// using SelviRo.Calendar.Views;
+using SelviRo.Calendar.Views;
 // TODO: Documents
 // using SelviRo.Documents.Views;
 // TODO: MessageCenter
@@ -191,8 +190,7 @@ namespace SelviRo
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DashboardPage>(nameof(DashboardPage));
             // TODO: Payments
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
-            // TODO: Calendar
-            // containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
+            containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
             // TODO: Documents
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, MainMenuPage>(nameof(MainMenuPage));
@@ -227,10 +225,8 @@ namespace SelviRo
             registry.Register<IModule, AppCustomizationModule>(nameof(AppCustomizationModule));
             registry.Register<IModule, CoreModule>(nameof(CoreModule));
             registry.Register<IModule, ConfigModule>(nameof(ConfigModule));
-            // TODO: Photos
-            // registry.Register<IModule, PhotosModule>(nameof(PhotosModule));
-            // TODO: Calendar
-            // registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
+            registry.Register<IModule, PhotosModule>(nameof(PhotosModule));
+            registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
             // TODO: Dashboard
             // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
             // TODO: Directory
@@ -239,8 +235,7 @@ namespace SelviRo
             // registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
             // TODO: HOAst
             // registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
-            // TODO: FAQs
-            // registry.Register<IModule, FAQModule>(nameof(FAQModule));
+            registry.Register<IModule, FAQModule>(nameof(FAQModule));
             // TODO: MessageCenter
             // registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
             // TODO: Profile

@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 using Unity;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using SelviRo.Core.Models.TabParentTypes;
+using static SelviRo.Core.Models.TabParentTypes;
 using Prism.Navigation.TabbedPages;
 using SelviRo.Config.Models;
 using SelviRo.Core.Models;

@@ -25,6 +25,11 @@ namespace SelviRo.Core.ServiceClients
             return Post<T>(url, null, authenticated);
         }
 
+        protected Task<TOut> Post<TIn, TOut>(string url, TIn request, bool authenticated = false)
+        {
+            return Post<TOut>(url, request, authenticated);
+        }
+
         protected async Task<T> Post<T>(string url, object request, bool authenticated = false)
         {
             var httpClient = (HttpClientBase)AppCache.AppContainer.Resolve<IHttpClient>();

@@ -33,6 +33,7 @@ namespace SelviRo.Core.Enums.Config
         OneTimePayment,
         PaymentModAvailable,
         PhotoGallery,
+        Photos = PhotoGallery,
         PortfolioBoardTask,
         Profile,
         PropertyContactModule,
