@@ -107,6 +107,9 @@ namespace SelviRo.Photos.ViewModels
             }
         }
 
+        /// <summary>
+        /// The carousel's position; the photo at it becomes the current one.
+        /// </summary>
         public int Position
         {
             get => _position;
@@ -115,6 +118,10 @@ namespace SelviRo.Photos.ViewModels
                 if (_position == value) return;
                 _position = value;
                 OnPropertyChanged(nameof(Position));
+                if (Photos != null && value >= 0 && value < Photos.Count)
+                {
+                    CurrentItem = Photos[value];
+                }
             }
         }
 

@@ -87,9 +87,9 @@ namespace SelviRo.Core.Utility
     /// <summary>
     /// string.Contains with a comparison, which netstandard2.0 lacks.
     /// </summary>
-    public static bool Contains(this string value, string part, StringComparison comparisonType)
+    public static bool Contains(this string value, string text, StringComparison comparison)
     {
-      return value.IndexOf(part, comparisonType) >= 0;
+      return value.IndexOf(text, comparison) >= 0;
     }
   }
 }

@@ -25,11 +25,6 @@ namespace SelviRo.Core.ServiceClients
             return Post<T>(url, null, authenticated);
         }
 
-        protected Task<TOut> Post<TIn, TOut>(string url, TIn request, bool authenticated = false)
-        {
-            return Post<TOut>(url, request, authenticated);
-        }
-
         protected async Task<T> Post<T>(string url, object request, bool authenticated = false)
         {
             var httpClient = (HttpClientBase)AppCache.AppContainer.Resolve<IHttpClient>();
@@ -76,6 +71,11 @@ namespace SelviRo.Core.ServiceClients
             }
 
             return JsonConvert.DeserializeObject<T>(value);
+        }
+
+        protected Task<TOut> Post<TIn, TOut>(string url, TIn request, bool authenticated = false)
+        {
+            return Post<TOut>(url, request, authenticated);
         }
 
         /// <summary>
