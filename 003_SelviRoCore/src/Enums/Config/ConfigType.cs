@@ -33,7 +33,6 @@ namespace SelviRo.Core.Enums.Config
         OneTimePayment,
         PaymentModAvailable,
         PhotoGallery,
-        Photos = PhotoGallery,
         PortfolioBoardTask,
         Profile,
         PropertyContactModule,
