@@ -56,6 +56,11 @@ namespace SelviRo.Modules {
 
             expression.CreateMap<WorkOrderResponseDTO, WorkOrderResponse>();
             expression.CreateMap<ResponsibilityOfMaintenanceItemByIDResponseDTO, WorkOrderResponsibilityItemResponse>();
+            // The portfolio category and maintenance-item lists keep the server's names on both sides.
+            expression.CreateMap<PortfolioMaintenanceItemCategory, WorkOrderCategory>();
+            expression.CreateMap<PortfolioMaintenanceItemCategoryResponseDTO, WorkOrderCategories>();
+            expression.CreateMap<PortfolioUsageMaintenanceItem, WorkOrderMaintenanceItem>();
+            expression.CreateMap<PortfolioMaintenanceItemByAssocResponseDTO, WorkOrderMaintenanceItems>();
             base.RegisterMappings(expression);
         }
 

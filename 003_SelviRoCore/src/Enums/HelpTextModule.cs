@@ -40,6 +40,8 @@ namespace SelviRo.Core.Enums
         SunnyAI,
         Violation,
         WorkOrder,
-        CurrentBalanceMessage
+        CurrentBalanceMessage,
+        // The work-order list names its module so.
+        WorkOrders = WorkOrder
     }
 }

@@ -1,4 +1,4 @@
-using System.Drawing;
+using Xamarin.Forms;
 
 namespace SelviRo.WorkOrder.Models
 {

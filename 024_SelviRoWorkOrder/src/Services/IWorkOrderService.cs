@@ -1,12 +1,13 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using SelviRo.Core.Models;
+using SelviRo.Core.Services;
 using SelviRo.WorkOrder.Models;
 using WorkOrderModel = SelviRo.WorkOrder.Models.WorkOrder;
 
 namespace SelviRo.WorkOrder.Services
 {
-    public interface IWorkOrderService
+    public interface IWorkOrderService : IResponseService
     {
         Task<List<WorkOrderModel>> GetWorkOrders();
         Task<bool> CheckPortfolioModuleEnable();

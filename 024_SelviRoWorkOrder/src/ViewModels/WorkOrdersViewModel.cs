@@ -1,5 +1,4 @@
 using SelviRo.Config.Services;
-using SelviRo.Core.Data;
 using SelviRo.Core.Enums;
 using SelviRo.Core.Localization;
 using SelviRo.Core.Services;
@@ -31,6 +30,7 @@ namespace SelviRo.WorkOrder.ViewModels
         private IEnumerable<Models.WorkOrderStatus> _workOrderStatus;
         private bool _addButtonEnabled;
         private bool _showEmptyCollectionView;
+        private readonly Color _defaultStatusColor;
 
         public WorkOrdersViewModel(IWorkOrderService workOrderService, IConfigService configService) : base(configService)
         {

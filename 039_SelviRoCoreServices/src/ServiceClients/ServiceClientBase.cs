@@ -25,13 +25,32 @@ namespace SelviRo.Core.ServiceClients
             return Post<T>(url, null, authenticated);
         }
 
-        protected async Task<T> Post<T>(string url, object request, bool authenticated = false)
+        protected Task<T> Post<T>(string url, object request, bool authenticated = false)
+        {
+            return Send<T>(url, request, authenticated ? AppCache.AuthToken : null);
+        }
+
+        /// <summary>
+        /// As Post, but the token carries the association id in plain text (the portfolio lookups
+        /// read it so).
+        /// </summary>
+        protected Task<T> PostUnencryptedAssociation<T>(string url, object request, bool authenticated = false)
+        {
+            var token = authenticated ? AppCache.AuthToken : null;
+            if (token != null)
+            {
+                token.AssociationID = AppCache.CurrentUserVerificationDTO.AssociationID;
+            }
+            return Send<T>(url, request, token);
+        }
+
+        private async Task<T> Send<T>(string url, object request, UserVerificationDTO token)
         {
             var httpClient = (HttpClientBase)AppCache.AppContainer.Resolve<IHttpClient>();
             var message = new HttpRequestMessage(HttpMethod.Post, httpClient.GetUrl(url));
-            if (authenticated)
+            if (token != null)
             {
-                message.Headers.Authorization = new AuthenticationHeaderValue("Bearer", JsonConvert.SerializeObject(AppCache.AuthToken));
+                message.Headers.Authorization = new AuthenticationHeaderValue("Bearer", JsonConvert.SerializeObject(token));
             }
             if (request != null)
             {
