@@ -252,8 +252,7 @@ namespace SelviRo
             // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
             // TODO: Violations
             // registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
-            // TODO: WorkOrder
-            // registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
+            registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
             // TODO: AccRequests
             // registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
             // TODO: BoardOverview
