@@ -27,7 +27,7 @@ namespace SelviRo.Core.ServiceClients
 
         protected Task<T> Post<T>(string url, object request, bool authenticated = false)
         {
-            return Send<T>(url, request, authenticated ? AppCache.AuthToken : null);
+            return Send<T>(url, request, authenticated, false);
         }
 
         /// <summary>
@@ -36,20 +36,21 @@ namespace SelviRo.Core.ServiceClients
         /// </summary>
         protected Task<T> PostUnencryptedAssociation<T>(string url, object request, bool authenticated = false)
         {
-            var token = authenticated ? AppCache.AuthToken : null;
-            if (token != null)
-            {
-                token.AssociationID = AppCache.CurrentUserVerificationDTO.AssociationID;
-            }
-            return Send<T>(url, request, token);
+            return Send<T>(url, request, authenticated, true);
         }
 
-        private async Task<T> Send<T>(string url, object request, UserVerificationDTO token)
+        private async Task<T> Send<T>(string url, object request, bool authenticated, bool plainAssociation)
         {
             var httpClient = (HttpClientBase)AppCache.AppContainer.Resolve<IHttpClient>();
             var message = new HttpRequestMessage(HttpMethod.Post, httpClient.GetUrl(url));
-            if (token != null)
+            // A signed-in user goes with every call; authenticated marks the calls that need one.
+            if (authenticated || AppCache.CurrentUserVerificationDTO != null)
             {
+                var token = AppCache.AuthToken;
+                if (plainAssociation)
+                {
+                    token.AssociationID = AppCache.CurrentUserVerificationDTO.AssociationID;
+                }
                 message.Headers.Authorization = new AuthenticationHeaderValue("Bearer", JsonConvert.SerializeObject(token));
             }
             if (request != null)
@@ -90,6 +91,11 @@ namespace SelviRo.Core.ServiceClients
             }
 
             return JsonConvert.DeserializeObject<T>(value);
+        }
+
+        protected Task<TOut> Post<TIn, TOut>(string url, TIn request, bool authenticated = false)
+        {
+            return Post<TOut>(url, request, authenticated);
         }
 
         /// <summary>
