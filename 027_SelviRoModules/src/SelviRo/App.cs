@@ -204,6 +204,12 @@ namespace SelviRo
         {
             Enum.Parse(typeof(HelpTextModule), "None", true);
             var mapperConfigExpression = new MapperConfigurationExpression();
+            // Flattening a string member (WorkOrder.StatusColor from Status) looks through LINQ's
+            // extension methods; on newer runtimes those include generics with constraints that
+            // AutoMapper 10 can't close over char, so they are not offered.
+            mapperConfigExpression.ShouldMapMethod = method => !method.IsGenericMethodDefinition
+                || method.GetGenericArguments().All(argument => argument.GenericParameterAttributes == System.Reflection.GenericParameterAttributes.None
+                                                                && argument.GetGenericParameterConstraints().Length == 0);
 
             //Create mapping for all modules
             foreach (var module in containerRegistry.GetContainer().ResolveAll<IModule>().ToList())
