@@ -373,8 +373,10 @@ namespace SelviRo.WorkOrder.ViewModels
         {
             try
             {
-                // Refreshes Submit after each ShortDescription validation.
+                // Refreshes Submit after each ShortDescription validation; the button reads a fresh
+                // SubmitWorkOrderCommand, as after a Details change.
                 RaisePropertyChanged(() => SubmitIsEnabled);
+                RaisePropertyChanged(nameof(SubmitWorkOrderCommand));
             }
             catch (Exception e)
             {
