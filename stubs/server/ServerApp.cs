@@ -28,6 +28,7 @@ public static class ServerApp
         // Each area maps its own endpoints here, one line an area.
         PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
+        WorkOrdersEndpoints.Map(api, store);
 
         return app;
     }

@@ -202,6 +202,12 @@ namespace SelviRo
         {
             Enum.Parse(typeof(HelpTextModule), "None", true);
             var mapperConfigExpression = new MapperConfigurationExpression();
+            // Flattening a string member (WorkOrder.StatusColor from Status) looks through LINQ's
+            // extension methods; on newer runtimes those include generics with constraints that
+            // AutoMapper 10 can't close over char, so they are not offered.
+            mapperConfigExpression.ShouldMapMethod = method => !method.IsGenericMethodDefinition
+                || method.GetGenericArguments().All(argument => argument.GenericParameterAttributes == System.Reflection.GenericParameterAttributes.None
+                                                                && argument.GetGenericParameterConstraints().Length == 0);
 
             //Create mapping for all modules
             foreach (var module in containerRegistry.GetContainer().ResolveAll<IModule>().ToList())
@@ -248,8 +254,7 @@ namespace SelviRo
             // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
             // TODO: Violations
             // registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
-            // TODO: WorkOrder
-            // registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
+            registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
             // TODO: AccRequests
             // registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
             // TODO: BoardOverview

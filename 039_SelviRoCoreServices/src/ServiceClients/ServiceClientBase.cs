@@ -25,14 +25,33 @@ namespace SelviRo.Core.ServiceClients
             return Post<T>(url, null, authenticated);
         }
 
-        protected async Task<T> Post<T>(string url, object request, bool authenticated = false)
+        protected Task<T> Post<T>(string url, object request, bool authenticated = false)
+        {
+            return Send<T>(url, request, authenticated, false);
+        }
+
+        /// <summary>
+        /// As Post, but the token carries the association id in plain text (the portfolio lookups
+        /// read it so).
+        /// </summary>
+        protected Task<T> PostUnencryptedAssociation<T>(string url, object request, bool authenticated = false)
+        {
+            return Send<T>(url, request, authenticated, true);
+        }
+
+        private async Task<T> Send<T>(string url, object request, bool authenticated, bool plainAssociation)
         {
             var httpClient = (HttpClientBase)AppCache.AppContainer.Resolve<IHttpClient>();
             var message = new HttpRequestMessage(HttpMethod.Post, httpClient.GetUrl(url));
             // A signed-in user goes with every call; authenticated marks the calls that need one.
             if (authenticated || AppCache.CurrentUserVerificationDTO != null)
             {
-                message.Headers.Authorization = new AuthenticationHeaderValue("Bearer", JsonConvert.SerializeObject(AppCache.AuthToken));
+                var token = AppCache.AuthToken;
+                if (plainAssociation)
+                {
+                    token.AssociationID = AppCache.CurrentUserVerificationDTO.AssociationID;
+                }
+                message.Headers.Authorization = new AuthenticationHeaderValue("Bearer", JsonConvert.SerializeObject(token));
             }
             if (request != null)
             {
