@@ -581,6 +581,12 @@ namespace SelviRo.Host
                 switch (itemsView.EmptyView)
                 {
                     case View emptyView:
+                        // The renderers make the empty view a child of the list, so it binds to the list's context.
+                        if (emptyView.Parent == null)
+                        {
+                            emptyView.Parent = itemsView;
+                        }
+
                         Walk(emptyView, s);
                         break;
                     case null:

@@ -17,11 +17,13 @@ namespace SelviRo.Core.Enums
         BoardViolation,
         BoardWorkOrder,
         Calendar,
+        CALENDAR = Calendar,
         ContactUs,
         CreditMemo,
         DirectoryInfo,
         Document,
         Faq,
+        FAQPage = Faq,
         HoastVoting,
         HomeOwnerList,
         MessageCenter,
@@ -41,9 +43,10 @@ namespace SelviRo.Core.Enums
         Violation,
         WorkOrder,
         CurrentBalanceMessage,
-
         // Names the view models use for the members above.
         Directory = DirectoryInfo,
-        HoaMemberInformation = HomeOwnerList
+        HoaMemberInformation = HomeOwnerList,
+        // The work-order list names its module so.
+        WorkOrders = WorkOrder
     }
 }
