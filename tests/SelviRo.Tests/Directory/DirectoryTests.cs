@@ -40,6 +40,7 @@ public class DirectoryTests
     private async Task OpenDirectoryAsync(string directory)
     {
         await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        _app.Tap("Menu");
         _app.Tap("Directory");
         _app.Pick("Select Directory", directory);
     }
@@ -49,6 +50,7 @@ public class DirectoryTests
     {
         await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
 
+        _app.Tap("Menu");
         _app.Tap("Directory");
 
         var screen = _app.Screen();
@@ -104,6 +106,7 @@ public class DirectoryTests
     public async Task Members_of_another_association_are_not_listed_and_its_directories_are_its_own()
     {
         await _app.SignInAsync("carol.condo@example.com", "Cedar#2026");
+        _app.Tap("Menu");
         _app.Tap("Directory");
 
         Assert.Contains("of Owners | Committees", _app.Screen());
@@ -115,6 +118,7 @@ public class DirectoryTests
     public async Task Home_owners_are_searched_sorted_by_each_field_in_both_directions_and_refreshed()
     {
         await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        _app.Tap("Menu");
         _app.Tap("Home Owners");
 
         Assert.Equal(new[] { "Bob Board", "Arthur Kim", "Priya Natarajan", "Jane Owner", "Elena Ruiz", "Marcus Webb" }, Names());
@@ -155,6 +159,7 @@ public class DirectoryTests
         _app.Type("Email", "jane.owner@example.com");
         _app.Type("Password", "Maple#2026");
         _app.Tap("Sign In");
+        _app.Tap("Menu");
 
         var screen = _app.Screen();
         Assert.Contains("Contact Us", screen);
