@@ -19,6 +19,8 @@ namespace SelviRo.Host
             Commands = new Commands(this);
         }
 
+        private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(150);
+
         public Dialogs Dialogs { get; }
 
         public Screen Screen { get; }
@@ -46,14 +48,15 @@ namespace SelviRo.Host
             var deadline = DateTime.UtcNow + (timeout ?? TimeSpan.FromSeconds(30));
             while (DateTime.UtcNow < deadline)
             {
-                if (!FormsPlatform.WaitUntilQuiet(TimeSpan.FromMilliseconds(100), deadline - DateTime.UtcNow))
+                if (!FormsPlatform.WaitUntilQuiet(Quiet, deadline - DateTime.UtcNow))
                 {
                     return false;
                 }
 
-                if (Network.InFlight > 0)
+                // A request that just ended is often followed by work off the UI thread and the next request.
+                if (Network.InFlight > 0 || DateTime.UtcNow - Network.LastActivity < Quiet)
                 {
-                    while (Network.InFlight > 0 && DateTime.UtcNow < deadline)
+                    while ((Network.InFlight > 0 || DateTime.UtcNow - Network.LastActivity < Quiet) && DateTime.UtcNow < deadline)
                     {
                         Thread.Sleep(10);
                     }

@@ -32,11 +32,23 @@ namespace SelviRo.Host.Devices
     public static class Network
     {
         private static int s_inFlight;
+        private static long s_lastActivity;
 
         public static int InFlight => Volatile.Read(ref s_inFlight);
 
-        internal static void Begin() => Interlocked.Increment(ref s_inFlight);
+        /// <summary>When a request last started or ended.</summary>
+        public static System.DateTime LastActivity => new System.DateTime(Interlocked.Read(ref s_lastActivity), System.DateTimeKind.Utc);
 
-        internal static void End() => Interlocked.Decrement(ref s_inFlight);
+        internal static void Begin()
+        {
+            Interlocked.Increment(ref s_inFlight);
+            Interlocked.Exchange(ref s_lastActivity, System.DateTime.UtcNow.Ticks);
+        }
+
+        internal static void End()
+        {
+            Interlocked.Exchange(ref s_lastActivity, System.DateTime.UtcNow.Ticks);
+            Interlocked.Decrement(ref s_inFlight);
+        }
     }
 }

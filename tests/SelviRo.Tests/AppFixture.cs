@@ -101,6 +101,8 @@ public sealed class AppFixture : IDisposable
         }
 
         await Settle();
+        // An alert that the previous test's late work opened is not this test's.
+        FormsPlatform.Invoke(Phone.Dialogs.CancelAll);
     }
 
     /// <summary>Resets, then signs in on the login page as a user does; fails unless the main tabs show.</summary>
@@ -110,7 +112,16 @@ public sealed class AppFixture : IDisposable
         Type("Email", email);
         Type("Password", password);
         Tap("Sign In");
-        var signedIn = FormsPlatform.Invoke(() => Host.Screen.Chain().Any(p => p is TabbedPage));
+        // Sign-in runs several requests with work between them; wait for the tabs unless a dialog stops it.
+        var deadline = DateTime.UtcNow.AddSeconds(20);
+        bool signedIn;
+        while (!(signedIn = FormsPlatform.Invoke(() => Host.Screen.Chain().Any(p => p is TabbedPage)))
+               && Phone.Dialogs.Top == null && DateTime.UtcNow < deadline)
+        {
+            await Task.Delay(100);
+            await Settle();
+        }
+
         if (!signedIn)
         {
             throw new InvalidOperationException($"Sign-in as {email} did not reach the main tabs:{Environment.NewLine}{Screen()}");
