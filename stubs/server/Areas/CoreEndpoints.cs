@@ -91,7 +91,8 @@ public static class CoreEndpoints
         api.MapGet("CustomContentService/Content/{documentIdString}", (string documentIdString) =>
         {
             var item = store.Table("customcontent").FirstOrDefault(c => (string)c["DocumentIDString"] == documentIdString);
-            return item == null ? Results.NotFound() : Results.Content((string)item["PublishedContent"], "text/html");
+            // A linked page's HTML is kept in LinkedContent; an item without any serves an empty page.
+            return item == null ? Results.NotFound() : Results.Content((string)item["LinkedContent"] ?? (string)item["PublishedContent"] ?? "", "text/html");
         });
 
         api.MapPost("ExceptionLogService/LogException", async (HttpRequest request) =>

@@ -379,7 +379,7 @@ namespace SelviRo.Common.ViewModels.Registration
                 if (Equals(SelectedState, value)) return;
                 // FindIndex returns -1 when no state has a matching Id, which makes the getter
                 // return null.
-                SelectedStateIndex = States.IsNullOrEmpty() ? -1 : States.FindIndex(model => model.Id == value.Id);
+                SelectedStateIndex = States.IsNullOrEmpty() ? -1 : States.FindIndex(model => model.Id == value?.Id);
                 // The index setter has already raised this; raising it again keeps the picker
                 // binding updated.
                 RaisePropertyChanged(nameof(SelectedStateIndex));
@@ -774,9 +774,9 @@ namespace SelviRo.Common.ViewModels.Registration
 
         public bool IsHomeOwner
         {
-            // When the options hide the tenant checkbox, every user counts as a homeowner,
+            // When the options hide the tenant checkbox (or have not arrived yet), every user counts as a homeowner,
             // whatever was stored.
-            get => !DynamicOptions.ShowTenantCheckBox || _isHomeOwner;
+            get => DynamicOptions?.ShowTenantCheckBox != true || _isHomeOwner;
             set
             {
                 if (_isHomeOwner == value) return;
@@ -796,7 +796,7 @@ namespace SelviRo.Common.ViewModels.Registration
         public bool IsTenant
         {
             // When the options hide the tenant checkbox, the user is never a tenant.
-            get => DynamicOptions.ShowTenantCheckBox && _isTenant;
+            get => DynamicOptions?.ShowTenantCheckBox == true && _isTenant;
             set
             {
                 if (_isTenant == value) return;
