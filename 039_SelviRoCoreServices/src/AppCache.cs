@@ -61,7 +61,8 @@ namespace SelviRo.Core.Services
 
         public static string DeviceToken
         {
-            get => Get<string>(nameof(DeviceToken));
+            // Kept as plain text (the string overload of Set), so it is read back as it is.
+            get => Preferences.Get(nameof(DeviceToken), null);
             set => Set(nameof(DeviceToken), value);
         }
 

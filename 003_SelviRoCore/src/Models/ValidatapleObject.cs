@@ -6,7 +6,8 @@ namespace SelviRo.Core.Models
     /// </summary>
     public class ValidatablePhoneNumber : ValidatableObject<string>
     {
-        public override string Value { get => _value; }
+        // The setter is restated so bindings (which look at this declaration) can write the value.
+        public override string Value { get => _value; set => base.Value = value; }
     }
 
     /// <summary>
