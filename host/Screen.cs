@@ -12,6 +12,7 @@ using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
 using Prism.Common;
+using SelviRo.Core.Views;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -123,9 +124,15 @@ namespace SelviRo.Host
             }
             else
             {
-                var canGoBack = chain.OfType<NavigationPage>().Any(n => n.Navigation.NavigationStack.Count > 1)
-                                || Application.Current.MainPage.Navigation.ModalStack.Count > 0;
-                snapshot.Line($"=== {(canGoBack ? "<- " : string.Empty)}{visible.Title} [{visible.GetType().Name}] ===");
+                var navigationPage = chain.OfType<NavigationPage>().LastOrDefault();
+                var canGoUp = navigationPage != null && navigationPage.Navigation.NavigationStack.Count > 1
+                              && NavigationPage.GetHasNavigationBar(navigationPage.CurrentPage) && NavigationPage.GetHasBackButton(navigationPage.CurrentPage);
+                snapshot.Line($"=== {(canGoUp ? "<- " : string.Empty)}{visible.Title} [{visible.GetType().Name}] ===");
+                if (canGoUp)
+                {
+                    snapshot.Taps.Add(new Tap("<-", true, () => Up(navigationPage)));
+                }
+
                 var titleView = NavigationPage.GetTitleView(visible);
                 if (titleView != null)
                 {
@@ -147,7 +154,7 @@ namespace SelviRo.Host
                     snapshot.Line("tabs: " + string.Join(" | ", tabbedPage.Children.Select(t => t == tabbedPage.CurrentPage ? $"*{TabTitle(t)}*" : TabTitle(t))));
                     foreach (var tab in tabbedPage.Children)
                     {
-                        snapshot.Taps.Add(new Tap(TabTitle(tab), true, () => tabbedPage.CurrentPage = tab));
+                        snapshot.Taps.Add(new Tap(TabTitle(tab), true, () => SelectTab(tabbedPage, tab)));
                     }
                 }
 
@@ -171,6 +178,46 @@ namespace SelviRo.Host
             }
 
             return snapshot;
+        }
+
+        /// <summary>
+        /// The navigation bar's back arrow, as the Android head's renderer handles it: a PageBase that overrides it
+        /// goes back through its view model, any other page is popped.
+        /// </summary>
+        private static void Up(NavigationPage navigationPage)
+        {
+            if (navigationPage.CurrentPage is PageBase page && page.NeedOverrideSoftBackButton)
+            {
+                page.OnSoftBackButtonPressed();
+                return;
+            }
+
+            _ = navigationPage.PopAsync();
+        }
+
+        /// <summary>
+        /// A tab tap, as the Android head's tab renderer handles it on a SelectableTabbedPage: the active tab goes
+        /// back to its root page; a tab left with a photo screen on top gets it popped.
+        /// </summary>
+        private static void SelectTab(TabbedPage tabbedPage, Page tab)
+        {
+            var leaving = tabbedPage.CurrentPage;
+            if (tabbedPage is SelectableTabbedPage && leaving != null)
+            {
+                if (tab == leaving)
+                {
+                    _ = tab.Navigation.PopToRootAsync();
+                    return;
+                }
+
+                var stack = leaving.Navigation.NavigationStack;
+                if (stack.Count > 1 && stack[stack.Count - 1].GetType().FullName == "SelviRo.Photos.Views.PhotosPage")
+                {
+                    Device.BeginInvokeOnMainThread(async () => await leaving.Navigation.PopAsync());
+                }
+            }
+
+            tabbedPage.CurrentPage = tab;
         }
 
         private static string TabTitle(Page tab) =>
