@@ -9,6 +9,7 @@ namespace SelviRo.Core.DTOs
         public string DocumentTitle { get; set; }
         public string DocumentName { get; set; }
         public string ExternalLink { get; set; }
+        public string ExternalContentLink { get; set; }
         /// <summary>
         /// Null when no order is set; sorting code must place nulls itself.
         /// </summary>

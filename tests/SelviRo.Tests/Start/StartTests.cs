@@ -155,6 +155,7 @@ public class StartTests
             _app.Type("Email", "jane.owner@example.com");
             _app.Type("Password", "Maple#2026");
             _app.Tap("Sign In");
+            await _app.Settle();
         }
         finally
         {
