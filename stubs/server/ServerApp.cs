@@ -26,7 +26,9 @@ public static class ServerApp
         var api = app.MapGroup("/MobileAPI");
         CoreEndpoints.Map(api, store);
         // Each area maps its own endpoints here, one line an area.
+        PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
+        WorkOrdersEndpoints.Map(api, store);
 
         return app;
     }

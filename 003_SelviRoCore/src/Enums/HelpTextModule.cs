@@ -17,11 +17,13 @@ namespace SelviRo.Core.Enums
         BoardViolation,
         BoardWorkOrder,
         Calendar,
+        CALENDAR = Calendar,
         ContactUs,
         CreditMemo,
         DirectoryInfo,
         Document,
         Faq,
+        FAQPage = Faq,
         HoastVoting,
         HomeOwnerList,
         MessageCenter,
@@ -40,6 +42,8 @@ namespace SelviRo.Core.Enums
         SunnyAI,
         Violation,
         WorkOrder,
-        CurrentBalanceMessage
+        CurrentBalanceMessage,
+        // The work-order list names its module so.
+        WorkOrders = WorkOrder
     }
 }
