@@ -11,7 +11,7 @@ using Prism.Ioc;
 namespace SelviRo.Modules
 {
     /// <summary>
-    /// Adds the message center mappings, its four pages, menu entry and service with its client.
+    /// Adds the message center mappings, its five pages, menu entry and service with its client.
     /// </summary>
     public class MessageCenterModule : VelberelModuleBase
     {
@@ -35,6 +35,7 @@ namespace SelviRo.Modules
 
             // The message details page is registered with its own view model.
             registry.RegisterForNavigation<MessageDetailsPage, MessageDetailsViewModel>();
+            registry.RegisterForNavigation<AttachmentViewerPage, AttachmentViewerViewModel>();
 
             base.RegisterNavigation(registry);
         }

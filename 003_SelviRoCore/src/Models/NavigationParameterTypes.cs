@@ -13,5 +13,16 @@ namespace SelviRo.Core.Models
         AttachmentInfo,
         [Description("ShowReceivedText")]
         ShowReceivedText,
+
+        // The message center's view models name the keys so: the message to open, whether it
+        // was received (inbox), the message replied to and the attachment to view.
+        [Description("MessageDetail")]
+        BackButtonText = MessageDetail,
+        [Description("ShowReceivedText")]
+        Title = ShowReceivedText,
+        [Description("MessageDetail")]
+        ParameterObject = MessageDetail,
+        [Description("AttachmentInfo")]
+        ParameterString = AttachmentInfo,
     }
 }

@@ -1,10 +1,8 @@
 using SelviRo.Config;
-using SelviRo.Core.Constants;
 using SelviRo.Core.DTOs;
 using SelviRo.Core.Extensions;
 using SelviRo.Core.Models;
 using SelviRo.Core.Services;
-using SelviRo.Core.Services.WebService;
 using SelviRo.MessageCenter.Models;
 using Newtonsoft.Json;
 using System.Net.Http;

@@ -14,8 +14,7 @@ using SelviRo.Core.Views;
 // using SelviRo.Calendar.Views;
 // TODO: Documents
 // using SelviRo.Documents.Views;
-// TODO: MessageCenter
-// using SelviRo.MessageCenter.Services;
+using SelviRo.MessageCenter.Services;
 using SelviRo.Modules;
 // TODO: Payments
 // using SelviRo.Payments.Views;
@@ -237,16 +236,13 @@ namespace SelviRo
             // registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
             // TODO: Documents
             // registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
-            // TODO: HOAst
-            // registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
+            registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
             // TODO: FAQs
             // registry.Register<IModule, FAQModule>(nameof(FAQModule));
-            // TODO: MessageCenter
-            // registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
+            registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
             // TODO: Profile
             // registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
-            // TODO: News
-            // registry.Register<IModule, NewsModule>(nameof(NewsModule));
+            registry.Register<IModule, NewsModule>(nameof(NewsModule));
             registry.Register<IModule, CommonModule>(nameof(CommonModule));
             // TODO: Payments
             // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
@@ -262,8 +258,7 @@ namespace SelviRo
             // registry.Register<IModule, ReservationModule>(nameof(ReservationModule));
             // TODO: HomeOwners
             // registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
-            // TODO: AIBot
-            // registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
+            registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
             registry.Register<IModule, ContentHubModule>(nameof(ContentHubModule));
         }
         private void RunInBackground()
@@ -276,8 +271,7 @@ namespace SelviRo
                 {
                     try
                     {
-                        // TODO: MessageCenter
-                        // await _appContainer.Resolve<BackGroundSync>().AppBadgeMessageCountThread();
+                        await _appContainer.Resolve<BackGroundSync>().AppBadgeMessageCountThread();
                     }
                     catch (Exception)
                     { }

@@ -83,5 +83,13 @@ namespace SelviRo.Core.Utility
 
       return dblValue;
     }
+
+    /// <summary>
+    /// string.Contains with a comparison, which netstandard2.0 lacks.
+    /// </summary>
+    public static bool Contains(this string value, string part, StringComparison comparisonType)
+    {
+      return value.IndexOf(part, comparisonType) >= 0;
+    }
   }
 }

@@ -89,3 +89,16 @@ namespace Xamarin.CommunityToolkit.Converters
             throw new NotSupportedException();
     }
 }
+
+namespace Xamarin.CommunityToolkit.Converters
+{
+    /// <summary>The bytes of an image as an image source; null for anything else.</summary>
+    public class ByteArrayToImageSourceConverter : ValueConverterExtension, IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) =>
+            value is byte[] bytes ? ImageSource.FromStream(() => new System.IO.MemoryStream(bytes)) : null;
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) =>
+            throw new NotSupportedException();
+    }
+}

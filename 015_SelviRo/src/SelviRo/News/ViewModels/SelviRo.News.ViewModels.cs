@@ -2,7 +2,6 @@ namespace SelviRo.News.ViewModels {
     using SelviRo.Config.Services;
     using SelviRo.Core.ViewModels;
     using SelviRo.Core.Services.HttpClients;
-    using SelviRo.Core.Services.Exception;
     using SelviRo.Core;
     using SelviRo.News.Models;
     using SelviRo.News.Services;

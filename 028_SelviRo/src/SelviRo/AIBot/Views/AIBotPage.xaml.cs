@@ -58,7 +58,7 @@ namespace SelviRo.AIBot.Views
             // continuation, so it is marshalled here.
             Device.BeginInvokeOnMainThread(() =>
             {
-                ListView.ScrollTo(scrollTo, position: ScrollToPosition.End, animate: true);
+                ListView.ScrollTo(scrollTo, position: ScrollToPosition.End, animated: true);
             });
 
         }
