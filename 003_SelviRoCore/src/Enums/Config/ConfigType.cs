@@ -30,7 +30,6 @@ namespace SelviRo.Core.Enums.Config
         MISCItem,
         MyReservation,
         News,
-        BroadcastMessages = News,
         OneTimePayment,
         PaymentModAvailable,
         PhotoGallery,
@@ -42,11 +41,25 @@ namespace SelviRo.Core.Enums.Config
         ReservationCalendar,
         Reservation,
         SunnyAI,
-        AIBotWidget = SunnyAI,
         Violation,
         WorkOrder,
         ContentHub,
         AssessmentBalanceMessage,
-        CurrentBalanceMessage
+        CurrentBalanceMessage,
+
+        // Names the menu builders use for the members above.
+        Directory = DirectoryInfo,
+        Documents = Document,
+        Photos = PhotoGallery,
+        Violations = Violation,
+        WorkOrders = WorkOrder,
+        BroadcastMessages = News,
+        MakeOnlinePayment = PaymentModAvailable,
+        AIBotWidget = SunnyAI,
+        BoardTasks = BoardTask,
+        Invoices = BoardInvoiceApproval,
+        AccountReceivables = BoardAccountsReceivable,
+        AccountsReviews = BoardACC,
+        PortfolioBoardActionItems = PortfolioBoardTask
     }
 }
