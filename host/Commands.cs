@@ -318,7 +318,8 @@ namespace SelviRo.Host
         {
             var snapshot = Current(out var from);
             var controls = snapshot.Controls.Skip(from.Controls).Where(c => kind(c.Element)).ToList();
-            var control = Best(controls, c => c.Names, c => c.Siblings.Concat(c.Labels), name, c => c.Siblings.Contains(name, StringComparer.OrdinalIgnoreCase) ? 0 : 1)
+            var control = Best(controls, c => c.Names, c => c.Siblings.Concat(c.Labels), name,
+                              c => c.Labels.Contains(name, StringComparer.OrdinalIgnoreCase) ? 0 : c.Siblings.Contains(name, StringComparer.OrdinalIgnoreCase) ? 1 : 2)
                           ?? throw new InvalidOperationException($"No {what} is named '{name}'.");
             return control.Element;
         }

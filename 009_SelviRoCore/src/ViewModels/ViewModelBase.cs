@@ -419,6 +419,8 @@ namespace SelviRo.Core.ViewModels
                     return configDetails.Reservation;
                 case HelpTextModule.ReservationCalendar:
                     return configDetails.ReservationCalendar;
+                case HelpTextModule.SunnyAI:
+                    return configDetails.SunnyAI;
                 case HelpTextModule.Violation:
                     return configDetails.Violation;
                 case HelpTextModule.WorkOrder:
