@@ -30,6 +30,7 @@ public static class ServerApp
         PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
         WorkOrdersEndpoints.Map(api, store);
+        MessagesEndpoints.Map(api, store);
 
         return app;
     }
