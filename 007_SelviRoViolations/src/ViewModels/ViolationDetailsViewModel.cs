@@ -13,7 +13,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using SelviRo.Core;
 using SelviRo.Config.Services;
 namespace SelviRo.Violations.ViewModels

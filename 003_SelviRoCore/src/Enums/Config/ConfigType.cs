@@ -45,6 +45,7 @@ namespace SelviRo.Core.Enums.Config
         WorkOrder,
         ContentHub,
         AssessmentBalanceMessage,
-        CurrentBalanceMessage
+        CurrentBalanceMessage,
+        Violations = Violation
     }
 }
