@@ -250,8 +250,7 @@ namespace SelviRo
             registry.Register<IModule, CommonModule>(nameof(CommonModule));
             // TODO: Payments
             // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
-            // TODO: Violations
-            // registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
+            registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
             // TODO: WorkOrder
             // registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
             // TODO: AccRequests
