@@ -27,7 +27,9 @@ public static class ServerApp
         CoreEndpoints.Map(api, store);
         // Each area maps its own endpoints here, one line an area.
         ViolationsEndpoints.Map(api, store);
+        PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
+        WorkOrdersEndpoints.Map(api, store);
 
         return app;
     }

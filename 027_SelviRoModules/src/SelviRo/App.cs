@@ -11,8 +11,7 @@ using SelviRo.Core.Utility;
 using SelviRo.Core.Views;
 // TODO: Dashboard
 // using SelviRo.Dashboard.Views;
-// TODO: Calendar
-// using SelviRo.Calendar.Views;
+using SelviRo.Calendar.Views;
 // TODO: Documents
 // using SelviRo.Documents.Views;
 // TODO: MessageCenter
@@ -192,8 +191,7 @@ namespace SelviRo
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DashboardPage>(nameof(DashboardPage));
             // TODO: Payments
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
-            // TODO: Calendar
-            // containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
+            containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
             // TODO: Documents
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, MainMenuPage>(nameof(MainMenuPage));
@@ -204,6 +202,12 @@ namespace SelviRo
         {
             Enum.Parse(typeof(HelpTextModule), "None", true);
             var mapperConfigExpression = new MapperConfigurationExpression();
+            // Flattening a string member (WorkOrder.StatusColor from Status) looks through LINQ's
+            // extension methods; on newer runtimes those include generics with constraints that
+            // AutoMapper 10 can't close over char, so they are not offered.
+            mapperConfigExpression.ShouldMapMethod = method => !method.IsGenericMethodDefinition
+                || method.GetGenericArguments().All(argument => argument.GenericParameterAttributes == System.Reflection.GenericParameterAttributes.None
+                                                                && argument.GetGenericParameterConstraints().Length == 0);
 
             //Create mapping for all modules
             foreach (var module in containerRegistry.GetContainer().ResolveAll<IModule>().ToList())
@@ -228,10 +232,8 @@ namespace SelviRo
             registry.Register<IModule, AppCustomizationModule>(nameof(AppCustomizationModule));
             registry.Register<IModule, CoreModule>(nameof(CoreModule));
             registry.Register<IModule, ConfigModule>(nameof(ConfigModule));
-            // TODO: Photos
-            // registry.Register<IModule, PhotosModule>(nameof(PhotosModule));
-            // TODO: Calendar
-            // registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
+            registry.Register<IModule, PhotosModule>(nameof(PhotosModule));
+            registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
             // TODO: Dashboard
             // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
             // TODO: Directory
@@ -240,8 +242,7 @@ namespace SelviRo
             // registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
             // TODO: HOAst
             // registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
-            // TODO: FAQs
-            // registry.Register<IModule, FAQModule>(nameof(FAQModule));
+            registry.Register<IModule, FAQModule>(nameof(FAQModule));
             // TODO: MessageCenter
             // registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
             // TODO: Profile
@@ -252,8 +253,7 @@ namespace SelviRo
             // TODO: Payments
             // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
             registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
-            // TODO: WorkOrder
-            // registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
+            registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
             // TODO: AccRequests
             // registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
             // TODO: BoardOverview
