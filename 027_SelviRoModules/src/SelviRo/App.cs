@@ -11,13 +11,16 @@ using SelviRo.Core.Utility;
 using SelviRo.Core.Views;
 // TODO: Dashboard
 // using SelviRo.Dashboard.Views;
+
 using SelviRo.Calendar.Views;
 // TODO: Documents
 // using SelviRo.Documents.Views;
+
 using SelviRo.MessageCenter.Services;
 using SelviRo.Modules;
 // TODO: Payments
 // using SelviRo.Payments.Views;
+
 using Prism;
 using Prism.Ioc;
 using Prism.Modularity;
@@ -188,11 +191,13 @@ namespace SelviRo
             // implementations can coexist and be resolved by page name.
             // TODO: Dashboard
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DashboardPage>(nameof(DashboardPage));
+
             // TODO: Payments
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
             // TODO: Documents
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
+
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, MainMenuPage>(nameof(MainMenuPage));
             #endregion
         }
@@ -235,26 +240,33 @@ namespace SelviRo
             registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
             // TODO: Dashboard
             // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
+
             registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
             // TODO: Documents
             // registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
+
             registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
             registry.Register<IModule, FAQModule>(nameof(FAQModule));
             registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
             // TODO: Profile
             // registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
+
             registry.Register<IModule, NewsModule>(nameof(NewsModule));
             registry.Register<IModule, CommonModule>(nameof(CommonModule));
             // TODO: Payments
             // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
+
             registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
             registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
             // TODO: AccRequests
             // registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
+
             // TODO: BoardOverview
             // registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
+
             // TODO: Reservation
             // registry.Register<IModule, ReservationModule>(nameof(ReservationModule));
+
             registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
             registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
             registry.Register<IModule, ContentHubModule>(nameof(ContentHubModule));

@@ -259,7 +259,11 @@ public class MessagesTests
     private IMessageCenterService Messages() => (IMessageCenterService)_app.App.Container.Resolve(typeof(IMessageCenterService));
 
     /// <summary>Taps the main menu's entry with this title.</summary>
-    private void OpenMenu(string title) => OpenItem(title);
+    private void OpenMenu(string title)
+    {
+        _app.Tap("Menu");
+        OpenItem(title);
+    }
 
     /// <summary>Taps the list item whose line starts with (or, for the menu, is) this text.</summary>
     private void OpenItem(string text)
