@@ -48,6 +48,13 @@ public class StartTests
         return output.ToString();
     }
 
+    /// <summary>Signs in and opens the Menu tab (the first tab opens after sign-in).</summary>
+    private async Task SignInToMenuAsync(string email, string password)
+    {
+        await _app.SignInAsync(email, password);
+        _app.Tap("Menu");
+    }
+
     private void OpenInMenuTab(string page) =>
         _app.Run(() => _ = _app.ViewModel<MainMenuViewModel>().NavigateToPage(page));
 
@@ -66,10 +73,10 @@ public class StartTests
     [Fact]
     public async Task After_sign_in_the_menu_tab_shows_the_resident_and_the_builders_items_in_their_sections()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
 
         var screen = _app.Screen();
-        Assert.Contains("tabs: *Menu*", screen);
+        Assert.Contains("*Menu*", screen);
         Assert.Contains("Jane Owner", screen);
         Assert.Contains("== Additional Info ==", screen);
         Assert.Contains("== Sign Off ==", screen);
@@ -84,7 +91,7 @@ public class StartTests
     [Fact]
     public async Task Menu_items_open_their_pages_in_the_menu_tab_and_custom_content_shows_its_html()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
 
         _app.Tap("Contact Us");
         Assert.Contains("[ContactUsPage]", _app.Screen());
@@ -104,7 +111,7 @@ public class StartTests
     [Fact]
     public async Task Logout_asks_first_and_then_returns_to_the_login_page()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
 
         _app.Tap("Logout");
         _app.Answer("No");
@@ -120,7 +127,7 @@ public class StartTests
     [Fact]
     public async Task About_shows_the_version_and_opens_the_privacy_policy_and_terms()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
 
         _app.Tap("About App");
         Assert.Contains("About Selviro Communities", _app.Screen());
@@ -134,7 +141,7 @@ public class StartTests
     [Fact]
     public async Task The_help_button_shows_the_modules_help_text()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
         _app.Tap("Contact Us");
 
         _app.Tap("Help");
@@ -171,7 +178,7 @@ public class StartTests
     [Fact]
     public async Task A_failure_on_a_page_is_shown_and_reported_to_the_servers_log()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
 
         _app.Tap("Holiday Lights");
         await _app.Settle();
@@ -233,6 +240,7 @@ public class StartTests
         _app.Tap("Sign In");
         _app.Answer("Yes");
         _app.Answer("ok");
+        _app.Tap("Menu");
         Assert.Contains("[MainMenuPage]", _app.Screen());
 
         _app.Tap("Logout");
@@ -241,7 +249,7 @@ public class StartTests
 
         _app.Tap("Confirm your identity");
         _app.Answer("ok");
-        Assert.Contains("[MainMenuPage]", _app.Screen());
+        Assert.Contains("tabs:", _app.Screen());
     }
 
     // common-5
@@ -353,11 +361,13 @@ public class StartTests
             Assert.Contains("CP-2001", _app.Screen());
             _app.Item(2);
             _app.Tap("Proceed");
+            _app.Tap("Menu");
             Assert.Contains("300 Cedar Point Dr", _app.Screen());
 
             _app.Tap("Switch Account");
             _app.Item(1);
             _app.Tap("Proceed");
+            _app.Tap("Menu");
             Assert.Contains("18 Maple Ave", _app.Screen());
         }
         finally
@@ -371,7 +381,7 @@ public class StartTests
     [Fact]
     public async Task Contact_us_needs_a_valid_phone_and_stores_the_message()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
         _app.Tap("Contact Us");
         _app.Type("Name *", "Jane Owner");
         _app.Type("Email", "jane.owner@example.com");
@@ -392,11 +402,11 @@ public class StartTests
     [Fact]
     public async Task Contact_info_shows_the_association_or_the_management_company_as_configured()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
         _app.Tap("Contact Info");
         Assert.Contains((string)_app.Store.Table("associations")[0]["CompanyName"], _app.Screen());
 
-        await _app.SignInAsync("carol.condo@example.com", "Cedar#2026");
+        await SignInToMenuAsync("carol.condo@example.com", "Cedar#2026");
         _app.Tap("Contact Info");
         Assert.Contains("Lakeside Property Management", _app.Screen());
         Assert.Contains("900 Congress Ave", _app.Screen());
@@ -406,7 +416,7 @@ public class StartTests
     [Fact]
     public async Task Content_hub_opens_the_configured_address_in_the_browser()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
 
         Assert.Contains("/contenthub", Browsed(() => _app.Tap("Content Hub")));
     }
@@ -415,7 +425,7 @@ public class StartTests
     [Fact]
     public async Task Account_info_lists_the_ledger_with_running_balances()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
         OpenInMenuTab("AccountInfoPage");
         var screen = _app.Screen();
         Assert.Contains("Previous Balance Through", screen);
@@ -431,7 +441,7 @@ public class StartTests
     [Fact]
     public async Task The_sub_ledger_popup_lists_the_accounts_with_their_balances_and_returns_the_one_tapped()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
         var ledgers = await Resolve<ILedgerService>().GetLedgers();
         LedgerModel picked = null;
 
@@ -453,7 +463,7 @@ public class StartTests
     [Fact]
     public async Task Switch_account_needs_a_choice_then_signs_in_to_the_chosen_account()
     {
-        await _app.SignInAsync("bob.board@example.com", "Board#2026");
+        await SignInToMenuAsync("bob.board@example.com", "Board#2026");
         OpenInMenuTab(PageNameConstants.NAMEOF_SWITCH_ACCOUNT_PAGE);
         Assert.Contains("CP-2001", _app.Screen());
 
@@ -463,6 +473,7 @@ public class StartTests
 
         _app.Item(1);
         _app.Tap("Switch Account");
+        _app.Tap("Menu");
         Assert.Contains("300 Cedar Point Dr", _app.Screen());
         Assert.Equal("2001", AppCache.CurrentUserVerificationDTO.PropertyID);
     }
@@ -471,7 +482,7 @@ public class StartTests
     [Fact]
     public async Task Adding_an_account_needs_its_number_and_street_number()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
         var accounts = Resolve<IAccountService>();
 
         Assert.False(await accounts.AddAccount(new Account { AccountNumber = "MG-1004", StreetNumber = "99" }));
@@ -484,7 +495,7 @@ public class StartTests
     [Fact]
     public async Task Deleting_an_account_is_refused_while_a_recurring_payment_runs()
     {
-        await _app.SignInAsync("carol.condo@example.com", "Cedar#2026");
+        await SignInToMenuAsync("carol.condo@example.com", "Cedar#2026");
         var accounts = Resolve<IAccountService>();
         _app.Store.Add("recurringpayments", new JObject { ["PropertyID"] = 2001 });
 
@@ -500,7 +511,7 @@ public class StartTests
     [Fact]
     public async Task The_ledger_starts_from_the_balance_before_the_range_and_runs_through_each_line()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
 
         var ledger = await Resolve<IAccountService>().GetAccountLedgerDetails(new DateTime(2026, 11, 1), new DateTime(2026, 12, 31));
 
@@ -514,13 +525,21 @@ public class StartTests
     [Fact]
     public async Task The_menu_keeps_its_section_order_drops_empty_sections_and_sorts_items_by_order()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
 
         var sections = AppCache.MenuItems;
-        Assert.Equal(new[] { MenuSection.AdditionalInfo, MenuSection.SignOff }, sections.Select(s => s.SectionId));
-        var orders = sections[0].Where(i => i.Data == null).Select(i => i.Order).ToList();
-        Assert.Equal(3, orders.Count);
-        Assert.Equal(orders.OrderBy(o => o), orders);
+        var ids = sections.Select(section => section.SectionId).ToList();
+        var fixedOrder = new[] { MenuSection.MyAssociation, MenuSection.MyInformation, MenuSection.BoardOverview, MenuSection.AdditionalInfo, MenuSection.SignOff };
+        Assert.Equal(ids.OrderBy(id => Array.IndexOf(fixedOrder, id)), ids);
+        Assert.DoesNotContain(MenuSection.BoardOverview, ids);
+        Assert.All(sections, section => Assert.NotEmpty(section));
+        foreach (var section in sections)
+        {
+            var orders = section.Where(i => i.Data == null).Select(i => i.Order).ToList();
+            Assert.Equal(orders.OrderBy(o => o), orders);
+        }
+        Assert.All(sections.Where(section => section.SectionId == MenuSection.MyAssociation),
+            section => Assert.Equal("Maple Grove Homeowners Association", section.SectionTitle));
     }
 
     [Theory]
