@@ -34,6 +34,8 @@ namespace SelviRo.Host
         public T Start<T>(Func<T> createApp) where T : Application
         {
             var app = FormsPlatform.Invoke(createApp);
+            // The phone's push service hands the app its device token once the device is registered.
+            SelviRo.Common.Services.AccountService.CacheDeviceToken("host-push-" + Environment.MachineName.ToLowerInvariant());
             FormsPlatform.Invoke(app.SendStart);
             Settle();
             return app;

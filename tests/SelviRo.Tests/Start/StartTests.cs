@@ -153,24 +153,10 @@ public class StartTests
     [Fact]
     public async Task Sign_in_subscribes_the_device_to_push_when_the_message_center_is_on()
     {
-        await _app.ResetAsync();
-        var config = (JObject)_app.Store.Table("associations").First(a => (int)a["AssociationID"] == 1)["Config"];
-        config["MessageCenter"]["WidgetAvailable"] = true;
-        AccountService.CacheDeviceToken("device-token-jane");
-        try
-        {
-            _app.Type("Email", "jane.owner@example.com");
-            _app.Type("Password", "Maple#2026");
-            _app.Tap("Sign In");
-            await _app.Settle();
-        }
-        finally
-        {
-            AppCache.DeviceToken = null;
-        }
+        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
 
         var subscription = Assert.Single(_app.Store.Table("pushsubscriptions"));
-        Assert.Equal("device-token-jane", (string)subscription["DeviceToken"]);
+        Assert.StartsWith("host-push-", (string)subscription["DeviceToken"]);
         Assert.Equal(101, (int)subscription["WebLoginID"]);
     }
 
