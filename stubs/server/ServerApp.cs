@@ -26,8 +26,10 @@ public static class ServerApp
         var api = app.MapGroup("/MobileAPI");
         CoreEndpoints.Map(api, store);
         // Each area maps its own endpoints here, one line an area.
+        PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
         MessagesEndpoints.Map(api, store);
+        WorkOrdersEndpoints.Map(api, store);
 
         return app;
     }

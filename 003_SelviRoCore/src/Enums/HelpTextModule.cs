@@ -17,11 +17,13 @@ namespace SelviRo.Core.Enums
         BoardViolation,
         BoardWorkOrder,
         Calendar,
+        CALENDAR = Calendar,
         ContactUs,
         CreditMemo,
         DirectoryInfo,
         Document,
         Faq,
+        FAQPage = Faq,
         HoastVoting,
         HOAst = HoastVoting,
         HomeOwnerList,
@@ -43,6 +45,8 @@ namespace SelviRo.Core.Enums
         AIBotViewModel = SunnyAI,
         Violation,
         WorkOrder,
-        CurrentBalanceMessage
+        CurrentBalanceMessage,
+        // The work-order list names its module so.
+        WorkOrders = WorkOrder
     }
 }
