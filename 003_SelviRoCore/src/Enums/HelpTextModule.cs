@@ -46,6 +46,9 @@ namespace SelviRo.Core.Enums
         Violation,
         WorkOrder,
         CurrentBalanceMessage,
+        // Names the view models use for the members above.
+        Directory = DirectoryInfo,
+        HoaMemberInformation = HomeOwnerList,
         // The work-order list names its module so.
         WorkOrders = WorkOrder
     }

@@ -235,8 +235,7 @@ namespace SelviRo
             registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
             // TODO: Dashboard
             // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
-            // TODO: Directory
-            // registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
+            registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
             // TODO: Documents
             // registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
             registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
@@ -248,8 +247,7 @@ namespace SelviRo
             registry.Register<IModule, CommonModule>(nameof(CommonModule));
             // TODO: Payments
             // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
-            // TODO: Violations
-            // registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
+            registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
             registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
             // TODO: AccRequests
             // registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
@@ -257,8 +255,7 @@ namespace SelviRo
             // registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
             // TODO: Reservation
             // registry.Register<IModule, ReservationModule>(nameof(ReservationModule));
-            // TODO: HomeOwners
-            // registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
+            registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
             registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
             registry.Register<IModule, ContentHubModule>(nameof(ContentHubModule));
         }
