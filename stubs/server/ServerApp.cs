@@ -30,8 +30,8 @@ public static class ServerApp
         ViolationsEndpoints.Map(api, store);
         PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
-        WorkOrdersEndpoints.Map(api, store);
         MessagesEndpoints.Map(api, store);
+        WorkOrdersEndpoints.Map(api, store);
 
         return app;
     }

@@ -258,11 +258,11 @@ public class MessagesTests
 
     private IMessageCenterService Messages() => (IMessageCenterService)_app.App.Container.Resolve(typeof(IMessageCenterService));
 
-    /// <summary>Taps the main menu's entry with this title.</summary>
+    /// <summary>Opens the Menu tab and taps its entry with this title.</summary>
     private void OpenMenu(string title)
     {
         _app.Tap("Menu");
-        OpenItem(title);
+        _app.Tap(title);
     }
 
     /// <summary>Taps the list item whose line starts with (or, for the menu, is) this text.</summary>
