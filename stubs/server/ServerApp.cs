@@ -24,6 +24,7 @@ public static class ServerApp
         var api = app.MapGroup("/MobileAPI");
         CoreEndpoints.Map(api, store);
         // Each area maps its own endpoints here, one line an area.
+        AccRequestsEndpoints.Map(api, store);
 
         return app;
     }

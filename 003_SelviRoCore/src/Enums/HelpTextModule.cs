@@ -40,6 +40,9 @@ namespace SelviRo.Core.Enums
         SunnyAI,
         Violation,
         WorkOrder,
-        CurrentBalanceMessage
+        CurrentBalanceMessage,
+        // Other names the ACC request screens use for the ACCRequest help text.
+        Service = ACCRequest,
+        ACC = ACCRequest
     }
 }

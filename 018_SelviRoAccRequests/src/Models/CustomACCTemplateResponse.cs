@@ -76,6 +76,13 @@ namespace SelviRo.AccRequests.Models
         public bool IsCheckedAcknowledgement1 { get; set; }
         public bool IsCheckedAcknowledgement2 { get; set; }
         public bool IsCheckedAcknowledgement3 { get; set; }
+        /// <summary>
+        /// The owner's answer to each acknowledgement; form validation reports a missing one under
+        /// these names.
+        /// </summary>
+        public bool Acknowledgement1 { get => IsCheckedAcknowledgement1; set => IsCheckedAcknowledgement1 = value; }
+        public bool Acknowledgement2 { get => IsCheckedAcknowledgement2; set => IsCheckedAcknowledgement2 = value; }
+        public bool Acknowledgement3 { get => IsCheckedAcknowledgement3; set => IsCheckedAcknowledgement3 = value; }
         public bool IsActive { get; set; }
         public int CustomACCRequestTemplateID { get; set; }
         public string CustomACCRequestTemplateName { get; set; }

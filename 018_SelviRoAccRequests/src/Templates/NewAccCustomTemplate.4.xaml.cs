@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace SelviRo.AccRequests.Templates
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewAccCustomTemplate : StackLayout
     {
         /// <summary>

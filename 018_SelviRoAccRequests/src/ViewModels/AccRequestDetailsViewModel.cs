@@ -47,7 +47,7 @@ namespace SelviRo.AccRequests.ViewModels
         /// </summary>
         public async Task<bool> AddNote(string note, int parentId)
         {
-            AccRequestStatus result = await _service.AddACCRequestComment(note, parentId.ToString());
+            ACCRequestResponseNoteDTO result = await _service.AddACCRequestComment(note, parentId.ToString());
             return result.Saved;
         }
 

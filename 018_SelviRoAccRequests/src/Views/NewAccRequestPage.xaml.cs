@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 using SelviRo.Core.Services;
 using SelviRo.Core.Views;
 using SelviRo.AccRequests.ViewModels;
-using SelviRo.Core.CustomRenderers;
 using SelviRo.AccRequests.Services;
 using SelviRo.Config.Services;
 

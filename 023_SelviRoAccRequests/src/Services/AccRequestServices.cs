@@ -100,6 +100,20 @@ namespace SelviRo.AccRequests.Services
             return _mapperService.Map<ACCRequestResponseModel>(response);
         }
 
+        /// <summary>
+        /// Sends the request with no attachments; the caller uploads them afterwards with the
+        /// returned request ID.
+        /// </summary>
+        public Task<ACCRequestResponseModel> AddACCRequest(string requestType, string description)
+        {
+            return AddACCRequest(requestType, description, null);
+        }
+
+        public Task<ACCRequestResponseModel> AddACCRequestWithPDF(string requestType, string description, string descriptionForPdf)
+        {
+            return AddACCRequestWithPDF(requestType, description, descriptionForPdf, null);
+        }
+
         public async Task<ACCRequestTempResponseModel> SaveTempACCRequest(string requestType, string description)
         {
             ACCRequestTempResponseDTO response = await _accRequestServiceClient.SaveTempACCRequest(requestType, description);
