@@ -290,7 +290,7 @@ namespace SelviRo.Host
                     walkChildren = false;
                     break;
                 case Picker picker:
-                    s.Control(picker, $"{picker.Title}: [{picker.SelectedItem ?? (picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : null)}] of {string.Join(" | ", picker.Items)}", picker.Title);
+                    s.Control(picker, $"{picker.Title}: [{(picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : picker.SelectedItem)}] of {string.Join(" | ", picker.Items)}", picker.Title);
                     break;
                 case DatePicker datePicker:
                     s.Control(datePicker, $"[date {datePicker.Date.ToString(string.IsNullOrEmpty(datePicker.Format) ? "d" : datePicker.Format)}]");

@@ -204,6 +204,12 @@ namespace SelviRo
         {
             Enum.Parse(typeof(HelpTextModule), "None", true);
             var mapperConfigExpression = new MapperConfigurationExpression();
+            // LINQ's generic methods whose type arguments carry constraints (e.g. MaxInteger<T>)
+            // can't be closed over a source collection's element type on newer runtimes; AutoMapper
+            // would try while matching a member such as ValidationMessagesResponse, so it skips them.
+            var shouldMapMethod = mapperConfigExpression.ShouldMapMethod;
+            mapperConfigExpression.ShouldMapMethod = method => (shouldMapMethod?.Invoke(method) ?? true)
+                && !(method.IsGenericMethodDefinition && method.GetGenericArguments().Any(argument => argument.GetGenericParameterConstraints().Length > 0 || argument.GenericParameterAttributes != System.Reflection.GenericParameterAttributes.None));
 
             //Create mapping for all modules
             foreach (var module in containerRegistry.GetContainer().ResolveAll<IModule>().ToList())

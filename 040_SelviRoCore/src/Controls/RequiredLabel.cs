@@ -7,16 +7,23 @@ namespace SelviRo.Core.Controls
     /// </summary>
     public class RequiredLabel : Label
     {
-        protected override void OnPropertyChanged(string propertyName = null)
-        {
-            base.OnPropertyChanged(propertyName);
-            if (propertyName == TextProperty.PropertyName && Text != null)
+        /// <summary>
+        /// The text without the asterisk. It is kept apart from Label.Text, which a label clears
+        /// (and with it any binding) when its formatted text is set.
+        /// </summary>
+        public new static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(RequiredLabel), null,
+            propertyChanged: (bindable, oldValue, newValue) =>
             {
                 var formatted = new FormattedString();
-                formatted.Spans.Add(new Span { Text = Text });
+                formatted.Spans.Add(new Span { Text = (string)newValue });
                 formatted.Spans.Add(new Span { Text = " *", TextColor = Color.Red });
-                FormattedText = formatted;
-            }
+                ((RequiredLabel)bindable).FormattedText = newValue == null ? null : formatted;
+            });
+
+        public new string Text
+        {
+            get => (string)GetValue(TextProperty);
+            set => SetValue(TextProperty, value);
         }
     }
 }

@@ -203,7 +203,8 @@ public static class AccRequestsEndpoints
             ["RequestDate"] = DateTime.Now,
             ["Status"] = "Open",
             ["StatusID"] = 1,
-            ["Description"] = description,
+            // The app marks the summary's line breaks as "<br>"; they are kept as text line breaks.
+            ["Description"] = description.Replace("<br>", "\n"),
             ["DescriptionHTMLForPDF"] = body["DescriptionHTMLForPDF"],
             ["Notes"] = new JArray(),
             ["Attachments"] = new JArray()
