@@ -27,9 +27,12 @@ public static class ServerApp
         CoreEndpoints.Map(api, store);
         // Each area maps its own endpoints here, one line an area.
         AccRequestsEndpoints.Map(api, store);
+        DirectoryEndpoints.Map(api, store);
+        ViolationsEndpoints.Map(api, store);
         PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
         WorkOrdersEndpoints.Map(api, store);
+        MessagesEndpoints.Map(api, store);
 
         return app;
     }

@@ -25,10 +25,12 @@ namespace SelviRo.Core.Enums
         Faq,
         FAQPage = Faq,
         HoastVoting,
+        HOAst = HoastVoting,
         HomeOwnerList,
         MessageCenter,
         MyReservation,
         News,
+        NewsPage = News,
         OneTimePayment,
         AssessmentBalanceMessage,
         PaymentModAvailable,
@@ -40,9 +42,13 @@ namespace SelviRo.Core.Enums
         Reservation,
         ReservationCalendar,
         SunnyAI,
+        AIBotViewModel = SunnyAI,
         Violation,
         WorkOrder,
         CurrentBalanceMessage,
+        // Names the view models use for the members above.
+        Directory = DirectoryInfo,
+        HoaMemberInformation = HomeOwnerList,
         // The work-order list names its module so.
         WorkOrders = WorkOrder,
         // Other names the ACC request screens use for the ACCRequest help text.

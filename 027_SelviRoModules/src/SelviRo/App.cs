@@ -14,8 +14,7 @@ using SelviRo.Core.Views;
 using SelviRo.Calendar.Views;
 // TODO: Documents
 // using SelviRo.Documents.Views;
-// TODO: MessageCenter
-// using SelviRo.MessageCenter.Services;
+using SelviRo.MessageCenter.Services;
 using SelviRo.Modules;
 // TODO: Payments
 // using SelviRo.Payments.Views;
@@ -236,24 +235,19 @@ namespace SelviRo
             registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
             // TODO: Dashboard
             // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
-            // TODO: Directory
-            // registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
+            registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
             // TODO: Documents
             // registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
-            // TODO: HOAst
-            // registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
+            registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
             registry.Register<IModule, FAQModule>(nameof(FAQModule));
-            // TODO: MessageCenter
-            // registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
+            registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
             // TODO: Profile
             // registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
-            // TODO: News
-            // registry.Register<IModule, NewsModule>(nameof(NewsModule));
+            registry.Register<IModule, NewsModule>(nameof(NewsModule));
             registry.Register<IModule, CommonModule>(nameof(CommonModule));
             // TODO: Payments
             // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
-            // TODO: Violations
-            // registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
+            registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
             registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
             // TODO: AccRequests
             // registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
@@ -261,10 +255,8 @@ namespace SelviRo
             // registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
             // TODO: Reservation
             // registry.Register<IModule, ReservationModule>(nameof(ReservationModule));
-            // TODO: HomeOwners
-            // registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
-            // TODO: AIBot
-            // registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
+            registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
+            registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
             registry.Register<IModule, ContentHubModule>(nameof(ContentHubModule));
         }
         private void RunInBackground()
@@ -277,8 +269,7 @@ namespace SelviRo
                 {
                     try
                     {
-                        // TODO: MessageCenter
-                        // await _appContainer.Resolve<BackGroundSync>().AppBadgeMessageCountThread();
+                        await _appContainer.Resolve<BackGroundSync>().AppBadgeMessageCountThread();
                     }
                     catch (Exception)
                     { }
