@@ -249,8 +249,7 @@ namespace SelviRo
             // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
             registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
             registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
-            // TODO: AccRequests
-            // registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
+            registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
             // TODO: BoardOverview
             // registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
             // TODO: Reservation

@@ -17,6 +17,7 @@ public class AccRequestsTests
     private async Task OpenListAsync(string email = "jane.owner@example.com", string password = "Maple#2026")
     {
         await _app.SignInAsync(email, password);
+        _app.Tap("Menu");
         _app.Tap("ACC Requests");
     }
 
@@ -235,6 +236,7 @@ public class AccRequestsTests
         _app.Type("Email", "jane.owner@example.com");
         _app.Type("Password", "Maple#2026");
         _app.Tap("Sign In");
+        _app.Tap("Menu");
         _app.Tap("ACC Requests");
 
         Assert.Contains("Exterior paint", _app.Screen());
