@@ -26,6 +26,7 @@ public static class ServerApp
         var api = app.MapGroup("/MobileAPI");
         CoreEndpoints.Map(api, store);
         // Each area maps its own endpoints here, one line an area.
+        AccRequestsEndpoints.Map(api, store);
         DirectoryEndpoints.Map(api, store);
         ViolationsEndpoints.Map(api, store);
         PhotosCalendarEndpoints.Map(api, store);

@@ -50,6 +50,9 @@ namespace SelviRo.Core.Enums
         Directory = DirectoryInfo,
         HoaMemberInformation = HomeOwnerList,
         // The work-order list names its module so.
-        WorkOrders = WorkOrder
+        WorkOrders = WorkOrder,
+        // Other names the ACC request screens use for the ACCRequest help text.
+        Service = ACCRequest,
+        ACC = ACCRequest
     }
 }
