@@ -26,8 +26,12 @@ public static class ServerApp
         var api = app.MapGroup("/MobileAPI");
         CoreEndpoints.Map(api, store);
         // Each area maps its own endpoints here, one line an area.
+        DirectoryEndpoints.Map(api, store);
+        ViolationsEndpoints.Map(api, store);
+        PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
         WorkOrdersEndpoints.Map(api, store);
+        MessagesEndpoints.Map(api, store);
 
         return app;
     }
