@@ -1,4 +1,3 @@
-using SelviRo.Core.ViewModels;
 using SelviRo.Host.Devices;
 using SelviRo.Violations.ViewModels;
 using Xunit;
@@ -16,11 +15,18 @@ public class ViolationsTests
         _app = app;
     }
 
-    /// <summary>Signs in as Jane and opens her lawn violation (the second of her list, newest first).</summary>
-    private async Task OpenJanesLawnViolation()
+    /// <summary>Signs in as Jane and opens her violations from the main menu.</summary>
+    private async Task OpenJanesViolations()
     {
         await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        _app.Tap("Menu");
         _app.Tap("Violations");
+    }
+
+    /// <summary>Opens Jane's lawn violation (the second of her list, newest first).</summary>
+    private async Task OpenJanesLawnViolation()
+    {
+        await OpenJanesViolations();
         _app.Item(2);
     }
 
@@ -30,9 +36,7 @@ public class ViolationsTests
     [Fact]
     public async Task The_list_shows_the_violations_of_the_owners_own_account()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
-
-        _app.Tap("Violations");
+        await OpenJanesViolations();
 
         var screen = _app.Screen();
         Assert.Contains("[ViolationsPage]", screen);
@@ -148,8 +152,7 @@ public class ViolationsTests
     [Fact]
     public async Task A_closed_violation_offers_no_add_note()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
-        _app.Tap("Violations");
+        await OpenJanesViolations();
 
         _app.Item(3);
 
@@ -162,13 +165,12 @@ public class ViolationsTests
     [Fact]
     public async Task An_attachment_of_a_kind_the_app_cannot_show_is_refused_with_a_message()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        await OpenJanesViolations();
         _app.Store.Add("violationattachments", new Newtonsoft.Json.Linq.JObject
         {
             ["ViolationID"] = 1, ["Filename"] = "photos.zip", ["FileSize"] = 3, ["CreatedDate"] = DateTime.Now,
             ["DocType"] = "zip", ["FileExtension"] = "zip", ["AttachmentToBase64String"] = "UEsF"
         }, "ImageLinkID");
-        _app.Tap("Violations");
         _app.Item(2);
         _app.Tap("Attachments");
 
