@@ -27,6 +27,7 @@ public static class ServerApp
         CoreEndpoints.Map(api, store);
         // Each area maps its own endpoints here, one line an area.
         CommonEndpoints.Map(api, store);
+        DocumentsEndpoints.Map(api, store);
 
         return app;
     }

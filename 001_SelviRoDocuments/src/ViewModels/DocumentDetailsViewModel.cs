@@ -1,6 +1,5 @@
 using SelviRo.Config.Services;
 using SelviRo.Core;
-using SelviRo.Core.Constants;
 using SelviRo.Core.Models;
 using SelviRo.Core.Services;
 using SelviRo.Core.ViewModels;
@@ -19,7 +18,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.Xaml;
-using SelviRo.Core.ExtensionMethods;
 
 namespace SelviRo.Documents.ViewModels
 {

@@ -48,6 +48,19 @@ namespace SelviRo.Documents.ViewModels
                     {
                         MainThread.BeginInvokeOnMainThread(async () =>
                         {
+                            // A file of the top level opens as in a folder's list.
+                            if (!documentChild.IsFolder)
+                            {
+                                try
+                                {
+                                    await ViewAttachment(await _documentService.GetDocumentDetail(documentChild.FileId, documentChild.DocumentId));
+                                }
+                                catch (Exception ex)
+                                {
+                                    ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(DocumentsViewModel), nameof(OnDocumentItemSelected)), true);
+                                }
+                                return;
+                            }
                             await NavigationService.NavigateAsync("DocumentDetailsPage", new NavigationParameters
                             {
                                 {"documentId", documentChild.DocumentId },

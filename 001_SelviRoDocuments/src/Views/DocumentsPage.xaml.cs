@@ -1,4 +1,3 @@
-using SelviRo.Core.Constants;
 using SelviRo.Core.ViewModels;
 using SelviRo.Core.Views;
 using System;

@@ -40,6 +40,7 @@ namespace SelviRo.Core.Enums
         SunnyAI,
         Violation,
         WorkOrder,
-        CurrentBalanceMessage
+        CurrentBalanceMessage,
+        Documents = Document
     }
 }

@@ -13,8 +13,7 @@ using SelviRo.Core.Views;
 // using SelviRo.Dashboard.Views;
 // TODO: Calendar
 // using SelviRo.Calendar.Views;
-// TODO: Documents
-// using SelviRo.Documents.Views;
+using SelviRo.Documents.Views;
 // TODO: MessageCenter
 // using SelviRo.MessageCenter.Services;
 using SelviRo.Modules;
@@ -194,8 +193,7 @@ namespace SelviRo
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
             // TODO: Calendar
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
-            // TODO: Documents
-            // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
+            containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, MainMenuPage>(nameof(MainMenuPage));
             #endregion
         }
@@ -236,8 +234,7 @@ namespace SelviRo
             // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
             // TODO: Directory
             // registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
-            // TODO: Documents
-            // registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
+            registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
             // TODO: HOAst
             // registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
             // TODO: FAQs
