@@ -28,6 +28,7 @@ public static class ServerApp
         // Each area maps its own endpoints here, one line an area.
         CommonEndpoints.Map(api, store);
         DocumentsEndpoints.Map(api, store);
+        DashboardEndpoints.Map(api, store);
 
         return app;
     }

@@ -9,7 +9,6 @@ using SelviRo.MessageCenter.Models;
 using SelviRo.MessageCenter.Services;
 using SelviRo.Payments.Models;
 using SelviRo.Payments.Services;
-using SelviRo.Utilities.Helpers;
 using Prism.Navigation;
 using System;
 using System.Collections.Generic;
