@@ -17,9 +17,7 @@ public class DashboardTests
     [Fact]
     public async Task Documents_tab_lists_the_associations_top_level_folders_by_name_then_its_files()
     {
-        await _app.SignInAsync("carol.condo@example.com", "Cedar#2026");
-
-        _app.Tap("Documents");
+        await OpenDocumentsAs("carol.condo@example.com", "Cedar#2026");
 
         var screen = _app.Screen();
         Assert.Contains("[DocumentsPage]", screen);
@@ -30,8 +28,7 @@ public class DashboardTests
     [Fact]
     public async Task Opening_a_folder_lists_its_subfolders_and_files()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
-        _app.Tap("Documents");
+        await OpenDocumentsAs("jane.owner@example.com", "Maple#2026");
 
         OpenItem("Governing Documents");
         var screen = _app.Screen();
@@ -46,8 +43,7 @@ public class DashboardTests
     [Fact]
     public async Task An_image_opens_on_the_attachment_page_and_downloads_the_servers_bytes()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
-        _app.Tap("Documents");
+        await OpenDocumentsAs("jane.owner@example.com", "Maple#2026");
         OpenItem("Community Photos");
         var target = Path.Combine(DownloadService.Folder, "Pool Opening 2025.png");
         File.Delete(target);
@@ -64,8 +60,7 @@ public class DashboardTests
     [Fact]
     public async Task A_pdf_at_the_top_level_opens_in_the_launcher_with_the_servers_bytes()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
-        _app.Tap("Documents");
+        await OpenDocumentsAs("jane.owner@example.com", "Maple#2026");
         var launched = Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "temp.pdf");
         File.Delete(launched);
 
@@ -78,8 +73,7 @@ public class DashboardTests
     [Fact]
     public async Task A_file_type_the_phone_cannot_open_is_refused_with_a_message()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
-        _app.Tap("Documents");
+        await OpenDocumentsAs("jane.owner@example.com", "Maple#2026");
         OpenItem("Governing Documents");
 
         OpenItem("Clubhouse Floor Plan.dwg");
@@ -91,15 +85,19 @@ public class DashboardTests
     [Fact]
     public async Task Private_folders_show_to_the_associations_board_members_only()
     {
-        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
-        _app.Tap("Documents");
+        await OpenDocumentsAs("jane.owner@example.com", "Maple#2026");
         Assert.DoesNotContain("Board Only", _app.Screen());
 
-        await _app.SignInAsync("bob.board@example.com", "Board#2026");
-        _app.Tap("Documents");
+        await OpenDocumentsAs("bob.board@example.com", "Board#2026");
         OpenItem("Board Only");
 
         Assert.Contains("Reserve Study 2025.pdf", _app.Screen());
+    }
+
+    private async Task OpenDocumentsAs(string email, string password)
+    {
+        await _app.SignInAsync(email, password);
+        _app.Tap("Documents");
     }
 
     /// <summary>Taps the list item whose line shows text.</summary>
