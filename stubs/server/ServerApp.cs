@@ -26,9 +26,11 @@ public static class ServerApp
         var api = app.MapGroup("/MobileAPI");
         CoreEndpoints.Map(api, store);
         // Each area maps its own endpoints here, one line an area.
+        PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
         DocumentsEndpoints.Map(api, store);
         DashboardEndpoints.Map(api, store);
+        WorkOrdersEndpoints.Map(api, store);
 
         return app;
     }

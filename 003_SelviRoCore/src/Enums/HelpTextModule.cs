@@ -17,11 +17,13 @@ namespace SelviRo.Core.Enums
         BoardViolation,
         BoardWorkOrder,
         Calendar,
+        CALENDAR = Calendar,
         ContactUs,
         CreditMemo,
         DirectoryInfo,
         Document,
         Faq,
+        FAQPage = Faq,
         HoastVoting,
         HomeOwnerList,
         MessageCenter,
@@ -41,6 +43,8 @@ namespace SelviRo.Core.Enums
         Violation,
         WorkOrder,
         CurrentBalanceMessage,
+        // The work-order list names its module so.
+        WorkOrders = WorkOrder,
         Documents = Document
     }
 }
