@@ -11,13 +11,15 @@ using SelviRo.Core.Utility;
 using SelviRo.Core.Views;
 // TODO: Dashboard
 // using SelviRo.Dashboard.Views;
+
 using SelviRo.Calendar.Views;
 using SelviRo.Documents.Views;
-// TODO: MessageCenter
-// using SelviRo.MessageCenter.Services;
+
+using SelviRo.MessageCenter.Services;
 using SelviRo.Modules;
 // TODO: Payments
 // using SelviRo.Payments.Views;
+
 using Prism;
 using Prism.Ioc;
 using Prism.Modularity;
@@ -188,10 +190,12 @@ namespace SelviRo
             // implementations can coexist and be resolved by page name.
             // TODO: Dashboard
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DashboardPage>(nameof(DashboardPage));
+
             // TODO: Payments
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
+
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, MainMenuPage>(nameof(MainMenuPage));
             #endregion
         }
@@ -234,34 +238,34 @@ namespace SelviRo
             registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
             // TODO: Dashboard
             // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
-            // TODO: Directory
-            // registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
+
+            registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
             registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
-            // TODO: HOAst
-            // registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
+
+            registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
             registry.Register<IModule, FAQModule>(nameof(FAQModule));
-            // TODO: MessageCenter
-            // registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
+            registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
             // TODO: Profile
             // registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
-            // TODO: News
-            // registry.Register<IModule, NewsModule>(nameof(NewsModule));
+
+            registry.Register<IModule, NewsModule>(nameof(NewsModule));
             registry.Register<IModule, CommonModule>(nameof(CommonModule));
             // TODO: Payments
             // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
-            // TODO: Violations
-            // registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
+
+            registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
             registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
             // TODO: AccRequests
             // registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
+
             // TODO: BoardOverview
             // registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
+
             // TODO: Reservation
             // registry.Register<IModule, ReservationModule>(nameof(ReservationModule));
-            // TODO: HomeOwners
-            // registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
-            // TODO: AIBot
-            // registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
+
+            registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
+            registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
             registry.Register<IModule, ContentHubModule>(nameof(ContentHubModule));
         }
         private void RunInBackground()
@@ -274,8 +278,7 @@ namespace SelviRo
                 {
                     try
                     {
-                        // TODO: MessageCenter
-                        // await _appContainer.Resolve<BackGroundSync>().AppBadgeMessageCountThread();
+                        await _appContainer.Resolve<BackGroundSync>().AppBadgeMessageCountThread();
                     }
                     catch (Exception)
                     { }
