@@ -31,6 +31,9 @@ public static class ServerApp
         ViolationsEndpoints.Map(api, store);
         PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
+        DocumentsEndpoints.Map(api, store);
+        DashboardEndpoints.Map(api, store);
+        WorkOrdersEndpoints.Map(api, store);
         MessagesEndpoints.Map(api, store);
         WorkOrdersEndpoints.Map(api, store);
 

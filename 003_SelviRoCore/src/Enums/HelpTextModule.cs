@@ -53,6 +53,7 @@ namespace SelviRo.Core.Enums
         WorkOrders = WorkOrder,
         // Other names the ACC request screens use for the ACCRequest help text.
         Service = ACCRequest,
-        ACC = ACCRequest
+        ACC = ACCRequest,
+        Documents = Document
     }
 }

@@ -13,8 +13,7 @@ using SelviRo.Core.Views;
 // using SelviRo.Dashboard.Views;
 
 using SelviRo.Calendar.Views;
-// TODO: Documents
-// using SelviRo.Documents.Views;
+using SelviRo.Documents.Views;
 
 using SelviRo.MessageCenter.Services;
 using SelviRo.Modules;
@@ -195,8 +194,7 @@ namespace SelviRo
             // TODO: Payments
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
-            // TODO: Documents
-            // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
+            containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
 
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, MainMenuPage>(nameof(MainMenuPage));
             #endregion
@@ -242,8 +240,7 @@ namespace SelviRo
             // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
 
             registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
-            // TODO: Documents
-            // registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
+            registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
 
             registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
             registry.Register<IModule, FAQModule>(nameof(FAQModule));
