@@ -44,6 +44,8 @@ namespace SelviRo.Core.Enums
         WorkOrder,
         CurrentBalanceMessage,
         // The work-order list names its module so.
-        WorkOrders = WorkOrder
+        WorkOrders = WorkOrder,
+        // The profile page names its module so.
+        UpdateMyProfile = Profile
     }
 }

@@ -245,8 +245,7 @@ namespace SelviRo
             registry.Register<IModule, FAQModule>(nameof(FAQModule));
             // TODO: MessageCenter
             // registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
-            // TODO: Profile
-            // registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
+            registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
             // TODO: News
             // registry.Register<IModule, NewsModule>(nameof(NewsModule));
             registry.Register<IModule, CommonModule>(nameof(CommonModule));

@@ -11,6 +11,10 @@ namespace SelviRo.Profile.Models
         EventsSubHeader,
         Events,
         Invoice,
-        Save
+        Save,
+
+        // ProfileService names the event rows and the invoice notice row so.
+        Category = Events,
+        ReceiveCommunityDescription = Invoice
     }
 }

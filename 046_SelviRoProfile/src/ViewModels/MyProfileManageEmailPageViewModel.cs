@@ -205,7 +205,7 @@ namespace SelviRo.Profile.ViewModels
         {
             // Each popup gets the loaded record and the current flag. Dismissing it with a true
             // result triggers a re-login and reload.
-            var popup = new ManageEmailDetailsPopup(_email, isPrimaryEmail: true, isAdd: false, IsSecondaryUsedForComm, _apiService, _dialogService);
+            var popup = new ManageEmailDetailsPopup(_email, isPrimary: true, isAdd: false, IsSecondaryUsedForComm, _apiService, _dialogService);
             popup.Dismissed += Popup_Dismissed;
 
             Xamarin.Forms.Application.Current.MainPage.Navigation.ShowPopup(popup);
@@ -213,7 +213,7 @@ namespace SelviRo.Profile.ViewModels
 
         private void EditSecondaryEmail()
         {
-            var popup = new ManageEmailDetailsPopup(_email, isPrimaryEmail: false, isAdd: false, IsSecondaryUsedForComm, _apiService, _dialogService);
+            var popup = new ManageEmailDetailsPopup(_email, isPrimary: false, isAdd: false, IsSecondaryUsedForComm, _apiService, _dialogService);
             popup.Dismissed += Popup_Dismissed;
 
             Xamarin.Forms.Application.Current.MainPage.Navigation.ShowPopup(popup);
@@ -221,7 +221,7 @@ namespace SelviRo.Profile.ViewModels
 
         private void AddSecondaryEmail()
         {
-            var popup = new ManageEmailDetailsPopup(_email, isPrimaryEmail: false, isAdd: true, IsSecondaryUsedForComm, _apiService, _dialogService);
+            var popup = new ManageEmailDetailsPopup(_email, isPrimary: false, isAdd: true, IsSecondaryUsedForComm, _apiService, _dialogService);
             popup.Dismissed += Popup_Dismissed;
 
             Xamarin.Forms.Application.Current.MainPage.Navigation.ShowPopup(popup);

@@ -5,11 +5,9 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using AutoMapper;
 using SelviRo.Config.Services;
-using SelviRo.Core.Constants;
 using SelviRo.Core.DTOs;
 using SelviRo.Core.Enums;
 using SelviRo.Core.Extensions;
-using SelviRo.Core.Helpers;
 using SelviRo.Core.Localization;
 using SelviRo.Core.Models;
 using SelviRo.Core.Services;
@@ -19,6 +17,7 @@ using SelviRo.Core.Validation;
 using SelviRo.Core.ViewModels;
 using SelviRo.Profile.Services;
 using Prism.Common;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 
 namespace SelviRo.Profile.ViewModels
@@ -709,11 +708,11 @@ namespace SelviRo.Profile.ViewModels
                     bool profileUpdateResponse = await _profileService.UpdateProfile(MyProfile);
                     if (profileUpdateResponse)
                     {
-                        await DialogService.ShowNotification(StringResources.SaveProfileSuccessful);
+                        await DialogService.ShowNotification(StringResources.SaveProfileSuccessful, StringResources.DialogOKButton);
                     }
                     else
                     {
-                        await DialogService.ShowNotification(StringResources.SaveProfileUnSuccessful);
+                        await DialogService.ShowNotification(StringResources.SaveProfileUnSuccessful, StringResources.DialogOKButton);
                     }
                 }
                 

@@ -1,6 +1,5 @@
 using SelviRo.Config.Services;
 using SelviRo.Core;
-using SelviRo.Core.Constants;
 using SelviRo.Core.DTOs;
 using SelviRo.Core.Extensions;
 using SelviRo.Core.Localization;
@@ -8,7 +7,6 @@ using SelviRo.Core.Models;
 using SelviRo.Core.Services;
 using SelviRo.Core.ViewModels;
 using SelviRo.Core.Views;
-using SelviRo.Core.Views.Inputs;
 using SelviRo.Profile.Models;
 using SelviRo.Profile.Services;
 using SelviRo.Profile.Validation;

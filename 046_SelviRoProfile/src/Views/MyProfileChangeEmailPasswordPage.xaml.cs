@@ -6,7 +6,7 @@ namespace SelviRo.Profile.Views
     {
         public MyProfileChangeEmailPasswordPage()
         {
-            // Its XAML declares no child views; this loads it and assigns Page.
+            // Loads the form declared in its XAML and assigns Page.
             InitializeComponent();
         }
     }

@@ -256,11 +256,11 @@ namespace SelviRo.Profile.ViewModels.PropertyAddress
 
         public StateModel SelectedState
         {
-            // Returns null unless the states are loaded and one has an Id equal to the current
-            // index. The index is then used to read from the list.
+            // Returns null unless the states are loaded and the current index lies within them.
+            // The index is then used to read from the list.
             get => SelectedStateIndex >= 0 &&
                    !IsIt.NullOrEmpty(States) &&
-                   States.Any(x => x.Id == SelectedStateIndex)
+                   SelectedStateIndex < States.Count
                     ? States[SelectedStateIndex]
                     : null;
             set

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelviRo.Common.Services.Dialog;
 using SelviRo.Config.Services;
 using SelviRo.Core.Localization;
 using SelviRo.Core.Models;

@@ -12,6 +12,8 @@ namespace SelviRo.Core.Models
 
         // The biometric service names two of them in another spelling.
         Canceled = Cancelled,
-        Unavailable = UnAvailable
+        Unavailable = UnAvailable,
+        // The login preferences page names the missing sensor so.
+        NotAvailableOnDevice = UnAvailable
     }
 }
