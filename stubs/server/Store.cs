@@ -31,7 +31,7 @@ public class Store
             {
                 rows.Clear();
             }
-            foreach (var file in Directory.GetFiles(_dataDir, "*.json"))
+            foreach (var file in System.IO.Directory.GetFiles(_dataDir, "*.json"))
             {
                 var token = JToken.Parse(File.ReadAllText(file));
                 var rows = token is JArray array ? array.OfType<JObject>().ToList() : new List<JObject> { (JObject)token };
