@@ -54,6 +54,8 @@ namespace SelviRo.Core.Enums
         // Other names the ACC request screens use for the ACCRequest help text.
         Service = ACCRequest,
         ACC = ACCRequest,
-        Documents = Document
+        Documents = Document,
+        // The profile page names its module so.
+        UpdateMyProfile = Profile
     }
 }

@@ -245,8 +245,7 @@ namespace SelviRo
             registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
             registry.Register<IModule, FAQModule>(nameof(FAQModule));
             registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
-            // TODO: Profile
-            // registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
+            registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
 
             registry.Register<IModule, NewsModule>(nameof(NewsModule));
             registry.Register<IModule, CommonModule>(nameof(CommonModule));
