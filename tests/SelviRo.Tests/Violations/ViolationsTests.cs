@@ -134,9 +134,9 @@ public class ViolationsTests
 
         _app.Item(1);
         Assert.Contains("front-lawn.png [AttachmentPage]", _app.Screen());
-        var before = Directory.GetFiles(DownloadService.Folder);
+        var before = System.IO.Directory.GetFiles(DownloadService.Folder);
         _app.Tap("Download");
-        var downloaded = Directory.GetFiles(DownloadService.Folder).Except(before).Single();
+        var downloaded = System.IO.Directory.GetFiles(DownloadService.Folder).Except(before).Single();
         Assert.Equal(StoredBytes("front-lawn.png"), File.ReadAllBytes(downloaded));
         Assert.Contains("front-lawn.png was saved.", _app.Screen());
         _app.Back();
