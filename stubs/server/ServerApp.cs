@@ -26,12 +26,16 @@ public static class ServerApp
         var api = app.MapGroup("/MobileAPI");
         CoreEndpoints.Map(api, store);
         // Each area maps its own endpoints here, one line an area.
+        AccRequestsEndpoints.Map(api, store);
         DirectoryEndpoints.Map(api, store);
         ViolationsEndpoints.Map(api, store);
         PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
+        DocumentsEndpoints.Map(api, store);
+        DashboardEndpoints.Map(api, store);
         WorkOrdersEndpoints.Map(api, store);
         MessagesEndpoints.Map(api, store);
+        WorkOrdersEndpoints.Map(api, store);
 
         return app;
     }
