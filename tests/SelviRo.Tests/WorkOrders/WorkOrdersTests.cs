@@ -29,6 +29,7 @@ public class WorkOrdersTests
         {
             await _app.SignInAsync("carol.condo@example.com", "Cedar#2026");
         }
+        _app.Tap("Menu");
         _app.Tap("Work Orders");
     }
 
