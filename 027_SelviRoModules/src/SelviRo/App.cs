@@ -13,8 +13,7 @@ using SelviRo.Core.Views;
 // using SelviRo.Dashboard.Views;
 
 using SelviRo.Calendar.Views;
-// TODO: Documents
-// using SelviRo.Documents.Views;
+using SelviRo.Documents.Views;
 
 using SelviRo.MessageCenter.Services;
 using SelviRo.Modules;
@@ -195,8 +194,7 @@ namespace SelviRo
             // TODO: Payments
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
-            // TODO: Documents
-            // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
+            containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
 
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, MainMenuPage>(nameof(MainMenuPage));
             #endregion
@@ -242,14 +240,12 @@ namespace SelviRo
             // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
 
             registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
-            // TODO: Documents
-            // registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
+            registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
 
             registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
             registry.Register<IModule, FAQModule>(nameof(FAQModule));
             registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
-            // TODO: Profile
-            // registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
+            registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
 
             registry.Register<IModule, NewsModule>(nameof(NewsModule));
             registry.Register<IModule, CommonModule>(nameof(CommonModule));
@@ -258,8 +254,7 @@ namespace SelviRo
 
             registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
             registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
-            // TODO: AccRequests
-            // registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
+            registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
 
             // TODO: BoardOverview
             // registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
