@@ -5,7 +5,6 @@ using SelviRo.BoardOverview.DTOs;
 using SelviRo.BoardOverview.Models;
 using SelviRo.BoardOverview.Models.BoardAccountReceivables;
 using SelviRo.BoardOverview.Models.BoardAccReview;
-using SelviRo.BoardOverview.Models.BoardBudgetVsActual;
 using SelviRo.BoardOverview.Models.BoardInvoiceApproval;
 using SelviRo.BoardOverview.Models.BoardWorkOrdersReview;
 using SelviRo.Core;
@@ -230,7 +229,7 @@ namespace SelviRo.Modules
             // WorkOrderListResponseModel specifically.
             expression
               .CreateMap<WorkOrderListResponseDTO, SelviRo.BoardOverview.Models.BoardAccountReceivables.WorkOrderListResponseModel>()
-            .ForMember(tar => tar.WorkOrderListModel ,act => act.MapFrom(src => src.ListWorkOrder));
+            .ForMember(tar => tar.WorkOrderListModel ,act => act.MapFrom(src => src.WorkOrderDtoList));
             #endregion
 
             #region Board Collection

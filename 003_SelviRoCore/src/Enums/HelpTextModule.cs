@@ -56,6 +56,12 @@ namespace SelviRo.Core.Enums
         ACC = ACCRequest,
         Documents = Document,
         // The profile page names its module so.
-        UpdateMyProfile = Profile
+        UpdateMyProfile = Profile,
+        // Names the board screens use.
+        BoardOverviewTasks = BoardTask,
+        AccountsReceivable = BoardAccountsReceivable,
+        BoardOverviewViolationsPortfolioBoardTask = PortfolioBoardTask,
+        boardViolations = BoardViolation,
+        BoardWOReview = BoardWorkOrder
     }
 }

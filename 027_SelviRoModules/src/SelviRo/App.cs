@@ -256,8 +256,7 @@ namespace SelviRo
             registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
             registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
 
-            // TODO: BoardOverview
-            // registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
+            registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
 
             // TODO: Reservation
             // registry.Register<IModule, ReservationModule>(nameof(ReservationModule));

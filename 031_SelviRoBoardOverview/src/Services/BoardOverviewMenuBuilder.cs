@@ -28,7 +28,7 @@ namespace SelviRo.BoardOverview.Services
                         ? StringResources.MenuItemBoardTasks
                         : task.Title,
                     ImageSources.BoardTasks,
-                    nameof(Views.BoardOverviewTasksPage)));
+                    nameof(Views.Tasks.BoardOverviewTasksPage)));
 
             // The same pattern applies to receivables and to each block that follows. The
             // navigation key is the page type's name, so renaming a view class changes the route.
@@ -39,7 +39,7 @@ namespace SelviRo.BoardOverview.Services
                         ? StringResources.MenuItemBoardAccountsReceivable
                         : accountRecievables.Title,
                     ImageSources.BoardAccountsReceivable,
-                    nameof(Views.AccountsReceivablePage)));
+                    nameof(Views.AccountReceivable.AccountsReceivablePage)));
 
             var porfolioBoardActionItems = configDetails.GetConfigDetail(ConfigType.PortfolioBoardActionItems);
             if (porfolioBoardActionItems?.WidgetAvailable ?? false)
@@ -48,7 +48,7 @@ namespace SelviRo.BoardOverview.Services
                         ? StringResources.DashboardPagePortfolioBoardActionItems
                         : porfolioBoardActionItems.Title,
                     ImageSources.PortfolioBoardTasks,
-                    nameof(Views.BoardOverviewPortfolioBoardActionItemsPage)));
+                    nameof(Views.ActionItems.BoardOverviewPortfolioBoardActionItemsPage)));
 
             var accountReviews = configDetails.GetConfigDetail(ConfigType.AccountsReviews);
             if (accountReviews?.WidgetAvailable ?? false)
@@ -57,25 +57,25 @@ namespace SelviRo.BoardOverview.Services
                         ? StringResources.MenuItemACCReview
                         : accountReviews.Title,
                     ImageSources.AccReview,
-                    nameof(Views.AccReviewsPage)));
+                    nameof(Views.AccReview.AccReviewsPage)));
 
-            var violations = configDetails.GetConfigDetail(ConfigType.Violations);
+            var violations = configDetails.GetConfigDetail(ConfigType.BoardViolation);
             if (violations?.WidgetAvailable ?? false)
                 mainMenuItems.FirstOrDefault(item => item.SectionId == MenuSection.WORK)?.Add(new MoreMenuItem(
                     string.IsNullOrWhiteSpace(violations.Title)
                         ? StringResources.MenuItemViolationsReview
                         : violations.Title,
                     ImageSources.Violations,
-                    nameof(Views.BoardOverviewViolationsPage)));
+                    nameof(Views.Violations.BoardOverviewViolationsPage)));
 
-            var workOrders = configDetails.GetConfigDetail(ConfigType.WorkOrders);
+            var workOrders = configDetails.GetConfigDetail(ConfigType.BoardWorkOrder);
             if (workOrders?.WidgetAvailable ?? false)
                 mainMenuItems.FirstOrDefault(item => item.SectionId == MenuSection.WORK)?.Add(new MoreMenuItem(
                     string.IsNullOrWhiteSpace(workOrders.Title)
                         ? StringResources.MenuItemBoardWorkOrdersReview
                         : workOrders.Title,
                     ImageSources.WorkOrder,
-                    nameof(Views.BoardWorkOrdersPage)));
+                    nameof(Views.WorkOrders.BoardWorkOrdersPage)));
             
             var invoices = configDetails.GetConfigDetail(ConfigType.Invoices);
             if (invoices?.WidgetAvailable ?? false)
@@ -84,7 +84,7 @@ namespace SelviRo.BoardOverview.Services
                         ? StringResources.MenuItemBoardInvoiceApproval
                         : invoices.Title,
                     ImageSources.BoardInvoiceApproval,
-                    nameof(Views.InvoiceApprovalsPage)));
+                    nameof(Views.InvoiceApproval.InvoiceApprovalsPage)));
         }
     }
 }

@@ -93,6 +93,7 @@ namespace SelviRo.Core.Controls
             set => SetValue(IsRequiredProperty, value);
         }
 
+        [TypeConverter(typeof(FontSizeConverter))]
         public double LabelFontSize
         {
             get => (double)GetValue(LabelFontSizeProperty);

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.BoardOverview.Templates.Tasks
 {
-        [XamlFilePath("Templates/Tasks/BoardTaskMessageListItemTemplate.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BoardTaskMessageListItemTemplate : ContentView
     {

@@ -9,6 +9,7 @@ using SelviRo.BoardOverview.Services.ActionItems;
 using SelviRo.Config.Services;
 using SelviRo.Core.ViewModels;
 using Xamarin.Essentials;
+using DeviceInfo = Xamarin.Essentials.DeviceInfo;
 using SelviRo.Core;
 
 namespace SelviRo.BoardOverview.ViewModels.ActionItems

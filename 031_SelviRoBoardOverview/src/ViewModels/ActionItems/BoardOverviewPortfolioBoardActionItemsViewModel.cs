@@ -6,12 +6,8 @@ using System.Threading.Tasks;
 using SelviRo.BoardOverview.Models;
 using SelviRo.BoardOverview.Services.ActionItems;
 using SelviRo.Config.Services;
-using SelviRo.Core.Constants;
 using SelviRo.Core.Enums;
-using SelviRo.Core.ExtensionMethods;
-using SelviRo.Core.Interface;
 using SelviRo.Core.Localization;
-using SelviRo.Core.Model;
 using SelviRo.Core.Models;
 using SelviRo.Core.Utility;
 using SelviRo.Core.ViewModels;
@@ -217,19 +213,19 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
         });
         public Command OnViolationsTapped => new Command(item =>
         {
-            OpenHomeownerDataPage(nameof(Views.ActionItems.BoardOverviewTaskViolationsPage), item);
+            OpenHomeownerDataPage(nameof(Views.Tasks.BoardOverviewTaskViolationsPage), item);
         });
         public Command OnWorkOrdersTapped => new Command(item =>
         {
-            OpenHomeownerDataPage(nameof(Views.ActionItems.BoardOverviewTaskWorkOrdersPage), item);
+            OpenHomeownerDataPage(nameof(Views.Tasks.BoardOverviewTaskWorkOrdersPage), item);
         });
         public Command OnCollectionsTapped => new Command(item =>
         {
-            OpenHomeownerDataPage(nameof(Views.ActionItems.CollectionActivityPage), item);
+            OpenHomeownerDataPage(nameof(Views.AccountReceivable.CollectionActivityPage), item);
         });
         public Command OnLedgerTapped => new Command(item =>
         {
-            OpenHomeownerDataPage(nameof(Views.ActionItems.AccountReceivableLedgerPage), item);
+            OpenHomeownerDataPage(nameof(Views.AccountReceivable.AccountReceivableLedgerPage), item);
         });
 
         /// <summary>

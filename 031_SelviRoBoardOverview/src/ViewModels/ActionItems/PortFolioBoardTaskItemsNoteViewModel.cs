@@ -3,8 +3,6 @@ using System;
 using SelviRo.Config.Services;
 using SelviRo.Core.ViewModels;
 using Prism.Mvvm;
-using SelviRo.Core.ExtensionMethods;
-using SelviRo.Core.MVVMHelpers.Commands;
 using Xamarin.Forms;
 using Prism.Navigation;
 

@@ -7,6 +7,8 @@ namespace SelviRo.BoardOverview.ViewModels.Enums
     {
         MainPage,
         DetailsPage,
-        PreviewPage
+        PreviewPage,
+        // The decline page names the list page so.
+        ListPage = MainPage
     }
 }

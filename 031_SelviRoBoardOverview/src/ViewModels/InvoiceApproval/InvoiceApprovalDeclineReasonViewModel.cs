@@ -76,7 +76,7 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
             }
             catch(Exception ex)
             {
-                base.ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(InvoiceApprovalDeclineReasonViewModel), nameof(OnNavigatedTo)), showAlert: true);
+                base.ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(InvoiceApprovalDeclineReasonViewModel), nameof(OnNavigatedTo)), showMessage: true);
             }
             finally
             {
@@ -113,7 +113,7 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
             }
             catch (Exception ex)
             {
-                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(InvoiceApprovalDeclineReasonViewModel), nameof(OnEntryValidated)), showAlert: true);
+                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(InvoiceApprovalDeclineReasonViewModel), nameof(OnEntryValidated)), showMessage: true);
             }
         }
 
@@ -153,7 +153,7 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
             }
             catch(Exception ex)
             {
-                base.ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(InvoiceApprovalDeclineReasonViewModel), nameof(DeclineInvoice)), showAlert: true);
+                base.ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(InvoiceApprovalDeclineReasonViewModel), nameof(DeclineInvoice)), showMessage: true);
             }
             finally
             {
@@ -183,7 +183,7 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
             }
             catch (Exception ex)
             {
-                base.ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(InvoiceApprovalDeclineReasonViewModel), nameof(Cancel)), showAlert: true);
+                base.ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(InvoiceApprovalDeclineReasonViewModel), nameof(Cancel)), showMessage: true);
                 return false;
             }
         }

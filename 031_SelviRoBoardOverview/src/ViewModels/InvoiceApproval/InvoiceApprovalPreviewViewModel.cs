@@ -155,7 +155,7 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
             {
                 var options = new string[] { StringResources.BoardInvoice_Approve, StringResources.BoardInvoice_Decline, StringResources.Cancel };
 
-                var result = await DialogService.ShowActionSheet(StringResources.BoardInvoice_PreviewPopUpTitle, options);
+                var result = await DialogService.ShowActionSheet(StringResources.BoardInvoice_PreviewPopUpTitle, options, null);
 
                 // Results are matched by display text, so this check depends on the order of
                 // options; Cancel or a dismissed sheet does nothing.

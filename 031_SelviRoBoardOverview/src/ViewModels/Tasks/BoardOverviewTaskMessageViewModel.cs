@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Prism.Navigation;
-using SelviRo.Core.Interfaces;
 using SelviRo.Core.Models;
 using SelviRo.Core.Services;
 using SelviRo.Core.ViewModels;

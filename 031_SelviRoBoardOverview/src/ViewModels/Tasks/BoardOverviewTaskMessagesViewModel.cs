@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using Xamarin.Essentials;
 using Prism.Navigation;
 using SelviRo.Core;
-using SelviRo.Core.Interfaces;
 using SelviRo.Core.Models;
 using SelviRo.Core.Services;
 using SelviRo.Core.ViewModels;

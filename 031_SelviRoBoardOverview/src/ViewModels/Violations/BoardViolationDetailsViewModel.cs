@@ -42,7 +42,7 @@ namespace SelviRo.BoardOverview.ViewModels.Violations
             }
             catch (Exception exception)
             {
-                ExceptionHandlingSvc.HandleException(exception, this.GetExceptionSource(nameof(BoardViolationDetailsViewModel), nameof(OnNavigatedTo)), show: true);
+                ExceptionHandlingSvc.HandleException(exception, this.GetExceptionSource(nameof(BoardViolationDetailsViewModel), nameof(OnNavigatedTo)), showMessage: true);
             }
         }
 
@@ -81,7 +81,7 @@ namespace SelviRo.BoardOverview.ViewModels.Violations
                 }
                 catch (Exception exception)
                 {
-                    ExceptionHandlingSvc.HandleException(exception, this.GetExceptionSource(nameof(BoardViolationDetailsViewModel), nameof(GetAllBoardViolationList)), show: true);
+                    ExceptionHandlingSvc.HandleException(exception, this.GetExceptionSource(nameof(BoardViolationDetailsViewModel), nameof(GetAllBoardViolationList)), showMessage: true);
                 }
                 finally
                 {
@@ -244,7 +244,7 @@ namespace SelviRo.BoardOverview.ViewModels.Violations
                     }
                     catch (Exception exception)
                     {
-                        ExceptionHandlingSvc.HandleException(exception, this.GetExceptionSource(nameof(BoardViolationDetailsViewModel), nameof(OnShowBoardViolationNote)), show: true);
+                        ExceptionHandlingSvc.HandleException(exception, this.GetExceptionSource(nameof(BoardViolationDetailsViewModel), nameof(OnShowBoardViolationNote)), showMessage: true);
                     }
                 });
             }

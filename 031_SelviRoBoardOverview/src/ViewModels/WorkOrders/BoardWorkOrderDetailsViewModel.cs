@@ -17,7 +17,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.CommunityToolkit.Extensions;
 using T = SelviRo.WorkOrder.Extensions.NavigationExtensions;
-using P = SelviRo.Core.Extensions.NavigationExtensions;
+using P = SelviRo.Core.Extensions.NavigationServiceExtensions;
 using Task = System.Threading.Tasks.Task;
 using SelviRo.Config.Services;
 using SelviRo.Core;
@@ -100,7 +100,7 @@ namespace SelviRo.BoardOverview.ViewModels.WorkOrders
                     IsBusy = true;
                     // This value stays encrypted. It is passed as is to the detail service,
                     // PdfHelper and attachment requests. Only the add-note page gets it decrypted.
-                    _workOrderId = parameters.GetValue<string>(nameof(BoardWorkOrder.WorkOrderID));
+                    _workOrderId = parameters.GetValue<string>("WorkOrderID");
                     TaskWrapper.Run(async () =>
                     {
                         await InitializeValues(_workOrderId);
@@ -126,7 +126,7 @@ namespace SelviRo.BoardOverview.ViewModels.WorkOrders
             }
             catch (Exception ex)
             {
-                ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), implementationMethodName: nameof(OnNavigatedTo)), true);
+                ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), methodName: nameof(OnNavigatedTo)), true);
             }
             finally
             {
@@ -445,7 +445,7 @@ namespace SelviRo.BoardOverview.ViewModels.WorkOrders
                     }
                     catch (Exception ex)
                     {
-                        ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), implementationMethodName: nameof(NavigateToAttachmentCommand)), true);
+                        ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), methodName: nameof(NavigateToAttachmentCommand)), true);
                     }
                     finally
                     {
@@ -487,7 +487,7 @@ namespace SelviRo.BoardOverview.ViewModels.WorkOrders
                     }
                     catch (Exception e)
                     {
-                        ExceptionHandlingSvc.HandleException(e, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), implementationMethodName: nameof(NavigateToAddAttachmentCommand)), true);
+                        ExceptionHandlingSvc.HandleException(e, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), methodName: nameof(NavigateToAddAttachmentCommand)), true);
                     }
                 });
             }
@@ -506,7 +506,7 @@ namespace SelviRo.BoardOverview.ViewModels.WorkOrders
             }
             catch (Exception ex)
             {
-                ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), implementationMethodName: nameof(ShowWorkOrderNote)), true);
+                ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), methodName: nameof(ShowWorkOrderNote)), true);
             }
             finally
             {
@@ -577,7 +577,7 @@ namespace SelviRo.BoardOverview.ViewModels.WorkOrders
             }
             catch (Exception ex)
             {
-                ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), implementationMethodName: nameof(ShowMoreOrLessDetailsCommand)), true);
+                ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), methodName: nameof(ShowMoreOrLessDetailsCommand)), true);
             }
         }
 
@@ -596,7 +596,7 @@ namespace SelviRo.BoardOverview.ViewModels.WorkOrders
             }
             catch (Exception ex)
             {
-                ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), implementationMethodName: nameof(ShowMoreOrLessVendorCommand)), true);
+                ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(BoardWorkOrderDetailsViewModel), methodName: nameof(ShowMoreOrLessVendorCommand)), true);
             }
         }
         #endregion

@@ -11,6 +11,7 @@ using SelviRo.Core;
 using SelviRo.Core.Enums;
 using SelviRo.Core.Localization;
 using SelviRo.Core.Services;
+using SelviRo.Core.Utility;
 using SelviRo.Core.ViewModels;
 using SelviRo.WorkOrder.Models;
 using Xamarin.CommunityToolkit.Extensions;

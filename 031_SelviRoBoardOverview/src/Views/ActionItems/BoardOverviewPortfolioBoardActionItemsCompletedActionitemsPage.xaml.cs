@@ -2,7 +2,6 @@ using System;
 using System.Net.Http;
 using SelviRo.Core.Services;
 using SelviRo.Config;
-using SelviRo.Core.Constants;
 using SelviRo.Core.Logging;
 using SelviRo.Core.ViewModels;
 using SelviRo.Core.Views;

@@ -1,7 +1,6 @@
 using SelviRo.Core;
 using SelviRo.Core.Controls;
 using SelviRo.Core.Localization;
-using SelviRo.Core.Services.FileSaveHelper;
 using SelviRo.Core.ViewModels;
 using SelviRo.Core.Views;
 using Prism.Navigation.Xaml;
@@ -11,14 +10,8 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.BoardOverview.Views.InvoiceApproval
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class InvoiceApprovalDetailsPage : PageBase
     {
-        public InvoiceApprovalDetailsPage()
-        {
-            InitializeComponent();
-        }
-
         private sealed partial class InvoiceItemTemplate
         {
             /// <summary>
