@@ -56,6 +56,11 @@ namespace SelviRo.Core.Enums
         ACC = ACCRequest,
         Documents = Document,
         // The profile page names its module so.
-        UpdateMyProfile = Profile
+        UpdateMyProfile = Profile,
+        // The payment form and detail pages name the one-time and recurring payment help texts so.
+        GeneralInfoForm = OneTimePayment,
+        GeneralInfoFormRecurring = RecurringPayment,
+        RecurringPaymentsDetails = OneTimePayment,
+        PAYMENTMETHODDETAILSRECURRING = RecurringPayment
     }
 }

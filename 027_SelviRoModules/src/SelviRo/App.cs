@@ -17,8 +17,7 @@ using SelviRo.Documents.Views;
 
 using SelviRo.MessageCenter.Services;
 using SelviRo.Modules;
-// TODO: Payments
-// using SelviRo.Payments.Views;
+using SelviRo.Payments.Views;
 
 using Prism;
 using Prism.Ioc;
@@ -191,8 +190,7 @@ namespace SelviRo
             // TODO: Dashboard
             // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DashboardPage>(nameof(DashboardPage));
 
-            // TODO: Payments
-            // containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
+            containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
 
@@ -249,8 +247,7 @@ namespace SelviRo
 
             registry.Register<IModule, NewsModule>(nameof(NewsModule));
             registry.Register<IModule, CommonModule>(nameof(CommonModule));
-            // TODO: Payments
-            // registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
+            registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
 
             registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
             registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));

@@ -39,7 +39,7 @@ namespace SelviRo.Core.Utility
     /// </summary>
     /// <param name="maskedPhone">The masked page number</param>
     /// <returns>The leftover numeric characters</returns>
-    public static string GetUnmaskedPhoneNumber(string maskedPhone)
+    public static string GetUnmaskedPhoneNumber(this string maskedPhone)
     {
       // Strips only parentheses, dashes and spaces; dots or "+" stay. Null and blank input come
       // back unchanged.

@@ -11,7 +11,7 @@ namespace SelviRo.Core.Utility
     /// Unparseable input returns 0, which looks the same as a real zero; "$1,234.50" parses to
     /// 1234.5.
     /// </summary>
-    public static decimal ToDecimal(string currency)
+    public static decimal ToDecimal(this string currency)
     {
       if (!decimal.TryParse(currency, NumberStyles.Currency, CommonUtility.ApplicationCulture, out var value))
         return 0;

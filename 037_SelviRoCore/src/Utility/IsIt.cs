@@ -27,7 +27,7 @@ namespace SelviRo.Core.Utility
     /// <param name="currency">The string that needs a conversion</param>
     /// <param name="number">The output double num</param>
     /// <returns>Whether the conversion succeeded or not</returns>
-    public static bool ADouble(string currency, out double number)
+    public static bool ADouble(this string currency, out double number)
     {
       // Accepts "$", thousands separators and parentheses, e.g. "($10.00)" gives -10.
       return double.TryParse(currency, NumberStyles.Currency, CommonUtility.ApplicationCulture, out number);

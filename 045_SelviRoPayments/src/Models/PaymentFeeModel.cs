@@ -7,7 +7,7 @@ namespace SelviRo.Payments.Models
     /// <summary>
     /// Fee result that also serves as an IResponseDTO through explicit members.
     /// </summary>
-    public class PaymentFeeModel : IPaymentFeeModel
+    public class PaymentFeeModel : IPaymentFeeModel, IResponseDTO
     {
         private List<ValidationMessage> validationMessages;
         private List<ExceptionMessage> exceptionMessages;

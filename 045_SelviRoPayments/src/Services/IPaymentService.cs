@@ -2,14 +2,21 @@ using SelviRo.Payments.DTOs;
 using SelviRo.Payments.Models;
 using SelviRo.Payments.Models.ECheck;
 using System.Threading.Tasks;
+using SelviRo.Core.Models;
+using SelviRo.Core.Services;
 
 namespace SelviRo.Payments.Services
 {
     /// <summary>
     /// Service to get payment info
     /// </summary>
-    public interface IPaymentService
+    public interface IPaymentService : IResponseService
     {
+        /// <summary>
+        /// The reply's exception and validation messages as one text (PaymentService's base).
+        /// </summary>
+        string GetExceptionValidationMessageFromResponse(IResponseModel response);
+
         /// <summary>
         /// Get the payment view to provide payment options and other predefined info
         /// </summary>

@@ -27,7 +27,7 @@ namespace SelviRo.Payments.Services
                 .Add(new MoreMenuItem(string.IsNullOrWhiteSpace(paymentsConfig.Title) ? StringResources.MenuItemPayments : paymentsConfig.Title,
                         ImageSources.Payments,
                         nameof(Views.PaymentsPage),
-                        sortOrder: 0));
+                        order: 0));
             }
         }
     }

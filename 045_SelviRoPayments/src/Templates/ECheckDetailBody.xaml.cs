@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Payments.Templates {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Templates/ECheckDetailBody.xaml")]
 	public partial class ECheckDetailBody : StackLayout {
 		public ECheckDetailBody ()
 		{

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Payments.Templates
 {
-    [XamlFilePath("Templates/GeneralInfoTemplate.xaml")]
     public partial class GeneralInfoTemplate : StackLayout
     {
         /// <summary>

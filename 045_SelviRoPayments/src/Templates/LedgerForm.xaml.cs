@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Payments.Templates
 {
-    [XamlFilePath("Templates/LedgerForm.xaml")]
     public partial class LedgerForm : StackLayout
     {
         /// <summary>

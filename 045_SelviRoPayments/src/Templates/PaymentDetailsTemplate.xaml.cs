@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 namespace SelviRo.Payments.Templates
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Templates/PaymentDetailsTemplate.xaml")]
     public partial class PaymentDetailsTemplate : StackLayout
     {
         /// <summary>

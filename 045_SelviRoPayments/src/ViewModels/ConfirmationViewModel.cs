@@ -2,8 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using SelviRo.Config.Services;
-using SelviRo.Core.DTOs.Property;
-using SelviRo.Core.DTOs.User;
 using SelviRo.Core.Services;
 using SelviRo.Core.Templates;
 using SelviRo.Core.Utility;
@@ -22,7 +20,7 @@ namespace SelviRo.Payments.ViewModels
     /// View model for the payment confirmation screen. Every setter returns early when the value is
     /// unchanged, so bindings only hear about real changes.
     /// </summary>
-    public class ConfirmationViewModel : PaymentViewModelBase, IPaymentConfirmationViewModel
+    public partial class ConfirmationViewModel : PaymentViewModelBase, IPaymentConfirmationViewModel
     {
         private IAddress _propertyAddress2;
         private string _propertyAddress;

@@ -228,7 +228,7 @@ namespace SelviRo.Payments.ViewModels
                     this.ExceptionHandlingSvc.HandleException(
                         exception,
                         GetExceptionSource("VerificationViewModel", "OnSubmitTapped"),
-                        userMessage: IsIt.NullOrEmpty(response.ValidationMessages)
+                        message: IsIt.NullOrEmpty(response.ValidationMessages)
                             ? null
                             : response.ValidationMessages.First().Message);
 
@@ -290,7 +290,7 @@ Actual amount to pay.*/
                 this.ExceptionHandlingSvc.HandleException(
                     exception,
                     GetExceptionSource("ECheckDetailViewModel", "CalculateFee"),
-                    userMessage: IsIt.NullOrEmpty(feeResponse.Errors)
+                    message: IsIt.NullOrEmpty(feeResponse.Errors)
                         ? null
                         : feeResponse.Errors.First());
             }

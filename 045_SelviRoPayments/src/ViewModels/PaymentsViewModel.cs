@@ -17,7 +17,7 @@ using SelviRo.Payments.ViewModels.Messages;
 using Prism;
 using Unity;
 using Unity.Lifetime;
-using SelviRo.Core.Models.TabParentTypes;
+using static SelviRo.Core.Models.TabParentTypes;
 using SelviRo.Payments.Localization;
 using Xamarin.CommunityToolkit.Extensions;
 using SelviRo.Config.Services;
@@ -128,9 +128,9 @@ namespace SelviRo.Payments.ViewModels
                 {
                     ExceptionHandlingSvc.HandleException(exception: exception,
                                                          source: nameof(PaymentsViewModel),
-                                                         showUserErrorMessage: true,
-                                                         title: "Config Exception",
-                                                         userErrorMessage: "Malformed URI: " + url);
+                                                         showMessage: true,
+                                                         messageTitle: "Config Exception",
+                                                         message: "Malformed URI: " + url);
                 }
             }
         }

@@ -115,7 +115,7 @@ namespace SelviRo.Payments.ViewModels
                                                          GetExceptionSource(nameof(CreditCardDetailViewModel),
                                                          "OnSubmitTapped"),
                                                          true,
-                                                         userErrorMessage: IsIt.NullOrEmpty(response.ValidationMessages) ? null
+                                                         message: IsIt.NullOrEmpty(response.ValidationMessages) ? null
                                                                                                                          : response.ValidationMessages.First().Message);
 
                     // Validation messages take priority over exception messages for BadResult.

@@ -115,7 +115,7 @@ namespace SelviRo.Payments.ViewModels
                                                          GetExceptionSource(nameof(RecurringECheckViewModel),
                                                                             nameof(GetSubmitFunc)),
                                                          true,
-                                                         userErrorMessage: IsIt.NullOrEmpty(response.ValidationMessages)
+                                                         message: IsIt.NullOrEmpty(response.ValidationMessages)
                                                                            ? IsIt.NullOrEmpty(response.ExceptionMessages)
                                                                              ? null
                                                                              : response.ExceptionMessages.First().Message

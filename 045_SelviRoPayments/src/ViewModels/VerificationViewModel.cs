@@ -578,6 +578,11 @@ namespace SelviRo.Payments.ViewModels
         protected override bool GetIsDirty() => true;
 
         /// <summary>
+        /// Everything was checked on the pages before; the payment can be submitted from here.
+        /// </summary>
+        public override bool IsSubmitEnabled => true;
+
+        /// <summary>
         /// FrequencyText and the payment-visibility flags are derived from this value, so each of
         /// them is notified when it changes.
         /// </summary>

@@ -43,7 +43,7 @@ public partial class RecurringCreditCardDetailPage : PageBase
         {
             await _dialogService.ShowNotification(title: "International Credit Card:", 
                                                   message: "You have selected to use an international credit card for your payment. When entering in your credit card information, please use the US zip code associated with your property for the billing zip code.", 
-                                                  okText: SelviRo.Core.Localization.StringResources.DialogOKButton, 
+                                                  confirmText: SelviRo.Core.Localization.StringResources.DialogOKButton, 
                                                   new Action(() =>
                                                   { /* There is nothing to do when pressing the "OK" button, but a callback is required */ }));
         }

@@ -6,8 +6,6 @@ using SelviRo.Profile.Views;
 using SelviRo.Profile.ViewModels;
 using SelviRo.Payments.ViewModels;
 using SelviRo.Core.Extensions;
-using SelviRo.Core.Converters.Common;
-using SelviRo.Common.Localization;
 using SelviRo.Payments.ViewModels.Core;
 
 namespace SelviRo.Payments.Views

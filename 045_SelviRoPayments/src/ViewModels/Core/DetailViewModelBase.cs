@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using SelviRo.Payments.ViewModels.Core.Messages;
+using SelviRo.Payments.ViewModels.Enums;
 using SelviRo.Payments.Services;
 using SelviRo.Config.Services;
 using SelviRo.Core.Localization;

@@ -68,7 +68,7 @@ namespace SelviRo.Payments.ViewModels.Core
             {
                 // Any failure here is shown to the user as an alert with the exception message,
                 // not thrown to the navigation call.
-                ExceptionHandlingSvc.HandleException(e, GetExceptionSource("PaymentViewModelBase", "OnNavigatedTo"), showAlert: true, message: e.Message);
+                ExceptionHandlingSvc.HandleException(e, GetExceptionSource("PaymentViewModelBase", "OnNavigatedTo"), showMessage: true, message: e.Message);
             }
         }
 
