@@ -23,7 +23,7 @@ namespace SelviRo.Host
         }
 
         public static string Help =>
-            "tap TEXT | item N | type FIELD TEXT | pick PICKER ITEM | toggle NAME | date NAME yyyy-mm-dd | answer TEXT | back | refresh | wait | show | quit"
+            "tap TEXT | item N | type FIELD TEXT | pick PICKER ITEM | toggle NAME | date NAME yyyy-mm-dd | answer TEXT | card NUMBER MM/YY CVV | back | refresh | wait | show | quit"
             + " (a FIELD or PICKER of several words in quotes)";
 
         /// <summary>Runs one input line. A device request for a typed line (a file path, spoken words) takes the line as it is.</summary>
@@ -72,6 +72,10 @@ namespace SelviRo.Host
                     break;
                 case "answer":
                     Answer(rest);
+                    break;
+                case "card":
+                    var card = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    Card(card.ElementAtOrDefault(0), card.ElementAtOrDefault(1), card.ElementAtOrDefault(2));
                     break;
                 case "back":
                     Back();
@@ -203,6 +207,16 @@ namespace SelviRo.Host
             }
 
             ((DatePicker)Find(name, e => e is DatePicker, "date picker")).Date = value;
+        });
+
+        /// <summary>Submits a card (number, MM/YY, security code) on the payment form's web view shown.</summary>
+        public void Card(string number, string expiration, string cvv) => Run(() =>
+        {
+            Current(out _);
+            if (!Devices.CardForm.Submit(Screen.Visible, number, expiration, cvv))
+            {
+                throw new InvalidOperationException("No card form shows.");
+            }
         });
 
         /// <summary>Answers the open dialog: a button by its text; a prompt or a typed-line request takes the text.</summary>

@@ -1,3 +1,4 @@
+using SelviRo.Core.Controls;
 using System.Linq;
 using Xamarin.Forms;
 
@@ -6,17 +7,20 @@ namespace SelviRo.Core.Behaviors
     /// <summary>
     /// Keeps only the digits of what is typed into the entry.
     /// </summary>
-    public class EntryNumericBehavior : Behavior<Entry>
+    public class EntryNumericBehavior : Behavior<View>
     {
-        protected override void OnAttachedTo(Entry bindable)
+        // On a ValidatableEntry (the payment forms put it there) the behavior works on the entry it holds.
+        private static Entry EntryOf(View view) => view as Entry ?? (view as ValidatableEntry)?.Entry;
+
+        protected override void OnAttachedTo(View bindable)
         {
-            bindable.TextChanged += OnTextChanged;
+            EntryOf(bindable).TextChanged += OnTextChanged;
             base.OnAttachedTo(bindable);
         }
 
-        protected override void OnDetachingFrom(Entry bindable)
+        protected override void OnDetachingFrom(View bindable)
         {
-            bindable.TextChanged -= OnTextChanged;
+            EntryOf(bindable).TextChanged -= OnTextChanged;
             base.OnDetachingFrom(bindable);
         }
 

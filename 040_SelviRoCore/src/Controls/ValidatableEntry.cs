@@ -62,6 +62,9 @@ namespace SelviRo.Core.Controls
         private readonly ValidatableEntryBase _entry = new ValidatableEntryBase();
         private readonly Label _error = new Label { TextColor = Color.Red, FontSize = 12 };
 
+        /// <summary>The entry the user types in.</summary>
+        internal Entry Entry => _entry;
+
         public ValidatableEntry()
         {
             _label.IsVisible = false;

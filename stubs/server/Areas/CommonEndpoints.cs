@@ -214,14 +214,7 @@ public static class CommonEndpoints
                 return Json.Error(StatusCodes.Status401Unauthorized, "Not signed in.");
             }
             var until = DateTime.TryParse(request.Query["toDate"].ToString(), CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.None, out var d) ? d : DateTime.Today;
-            var lines = LedgerLines(store, caller.PropertyId).Where(l => (DateTime)l["Trandate"] < until.Date.AddDays(1)).ToList();
-            return Json.Ok(new JArray(store.Table("subledgers").Where(s => (int)s["AssociationID"] == caller.AssociationId).Select(s =>
-            {
-                var ledger = (JObject)s.DeepClone();
-                ledger.Remove("AssociationID");
-                ledger["Balance"] = lines.Where(l => (int?)l["SubledgerID"] == (int)s["Id"]).Sum(l => (decimal)l["Amount"]);
-                return ledger;
-            })));
+            return Json.Ok(new JArray(LedgerBalances(store, caller, until)));
         });
 
         api.MapAuthPost("ProfileService/GetAllAdditionalAccount", store, (request, caller) =>
@@ -334,6 +327,22 @@ public static class CommonEndpoints
     private static JObject PropertyByAccount(Store store, string accountNumber) =>
         string.IsNullOrWhiteSpace(accountNumber) ? null
             : store.Table("properties").FirstOrDefault(p => string.Equals((string)p["AccountNumber"], accountNumber.Trim(), StringComparison.OrdinalIgnoreCase));
+
+    /// <summary>
+    /// The sub-ledgers of the caller's association, each with the account's balance from its ledger
+    /// lines up to the end of the day until: the one source of every balance the server reports.
+    /// </summary>
+    public static IEnumerable<JObject> LedgerBalances(Store store, Caller caller, DateTime until)
+    {
+        var lines = LedgerLines(store, caller.PropertyId).Where(l => (DateTime)l["Trandate"] < until.Date.AddDays(1)).ToList();
+        return store.Table("subledgers").Where(s => (int)s["AssociationID"] == caller.AssociationId).Select(s =>
+        {
+            var ledger = (JObject)s.DeepClone();
+            ledger.Remove("AssociationID");
+            ledger["Balance"] = lines.Where(l => (int?)l["SubledgerID"] == (int)s["Id"]).Sum(l => (decimal)l["Amount"]);
+            return ledger;
+        }).ToList();
+    }
 
     private static IEnumerable<JObject> LedgerLines(Store store, int propertyId) =>
         store.Table("ledger").Where(l => (int)l["PropertyID"] == propertyId);
