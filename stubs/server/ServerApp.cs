@@ -36,7 +36,6 @@ public static class ServerApp
         WorkOrdersEndpoints.Map(api, store);
         MessagesEndpoints.Map(api, store);
         PaymentsEndpoints.Map(api, store);
-        WorkOrdersEndpoints.Map(api, store);
 
         return app;
     }
