@@ -90,9 +90,11 @@ namespace SelviRo.Payments.ViewModels
             DisplayFutureAmountVisibility = !model.ShowCurrentBalance && model.ShowHomeOwnerBalances;
             ShowBalanceToggle = model.ShowCurrentBalance && model.ShowHomeOwnerBalances;
 
-            // A recurring plan may pay whatever balance is due on each date instead of an amount.
-            ShowAssessmentOption = !IsOneTimePayment && model.ShowPayAssessmentBalanceCheckBox && model.HasAssessments;
-            ShowCurrentBalanceOption = !IsOneTimePayment && model.ShowPayCurrentBalanceCheckBox;
+            // A recurring eCheck plan may pay whatever balance is due on each date instead of an amount
+            // (the payment message keeps these choices for recurring eChecks only).
+            var recurringECheck = !IsOneTimePayment && Type == PaymentType.ECheck;
+            ShowAssessmentOption = recurringECheck && model.ShowPayAssessmentBalanceCheckBox && model.HasAssessments;
+            ShowCurrentBalanceOption = recurringECheck && model.ShowPayCurrentBalanceCheckBox;
             ShowAssementHelpOption = ConfigService.ConfigDetails.AssessmentBalanceMessage.ShowHelpText;
             ShowCurrentBalanceHelpOption = ConfigService.ConfigDetails.CurrentBalanceMessage.ShowHelpText;
 

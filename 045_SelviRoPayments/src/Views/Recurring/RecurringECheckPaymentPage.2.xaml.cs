@@ -52,7 +52,7 @@ namespace SelviRo.Payments.Views.Recurring
             var billingAddress = CreateValidatableEntry(nameof(IECheckRecurringPaymentViewModel.BillingAddress), Keyboard.Default);
             var billingCity = CreateValidatableEntry(nameof(IECheckRecurringPaymentViewModel.BillingCity), Keyboard.Default);
 
-            var statePicker = new Picker();
+            var statePicker = new Picker { ItemDisplayBinding = new Binding(nameof(Core.Models.StateModel.Name)) };
             statePicker.SetBinding(Picker.ItemsSourceProperty, nameof(IECheckRecurringPaymentViewModel.BillingStates));
             statePicker.SetBinding(Picker.SelectedItemProperty, nameof(IECheckRecurringPaymentViewModel.BillingState), BindingMode.TwoWay);
 
@@ -147,6 +147,8 @@ namespace SelviRo.Payments.Views.Recurring
 
             var saveButton = new Button { Text = "Save" };
             saveButton.SetBinding(Button.CommandProperty, nameof(IECheckRecurringPaymentViewModel.SaveCommand));
+            var deleteButton = new Button { Text = "Delete" };
+            deleteButton.SetBinding(Button.CommandProperty, nameof(IECheckRecurringPaymentViewModel.DeleteCommand));
 
             Content = new ScrollView
             {
@@ -169,7 +171,8 @@ namespace SelviRo.Payments.Views.Recurring
                         currentBalanceOption,
                         paymentTypeHeader,
                         paymentTypeRow,
-                        saveButton
+                        saveButton,
+                        deleteButton
                     }
                 }
             };
@@ -177,7 +180,7 @@ namespace SelviRo.Payments.Views.Recurring
 
         private static View CreateValidatableEntry(string path, Keyboard keyboard)
         {
-            var entry = new Entry { Keyboard = keyboard };
+            var entry = new Entry { Keyboard = keyboard, Placeholder = path };
             // The context becomes the named view-model property itself, so the next binding reads
             // that object's Value rather than the page's.
             entry.SetBinding(BindingContextProperty, path);
