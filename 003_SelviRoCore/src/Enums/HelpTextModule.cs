@@ -62,6 +62,11 @@ namespace SelviRo.Core.Enums
         AccountsReceivable = BoardAccountsReceivable,
         BoardOverviewViolationsPortfolioBoardTask = PortfolioBoardTask,
         boardViolations = BoardViolation,
-        BoardWOReview = BoardWorkOrder
+        BoardWOReview = BoardWorkOrder,
+        // The payment form and detail pages name the one-time and recurring payment help texts so.
+        GeneralInfoForm = OneTimePayment,
+        GeneralInfoFormRecurring = RecurringPayment,
+        RecurringPaymentsDetails = OneTimePayment,
+        PAYMENTMETHODDETAILSRECURRING = RecurringPayment
     }
 }
