@@ -33,40 +33,7 @@ public static class ViolationsEndpoints
             {
                 return Json.Error(StatusCodes.Status404NotFound, "The violation was not found.");
             }
-            var id = (int)violation["ViolationID"];
-            var property = caller.Property;
-            var notes = store.Table("violationnotes").Where(n => (int)n["ViolationID"] == id)
-                .OrderByDescending(n => (DateTime)n["Date"])
-                .Select(n => new JObject { ["Date"] = n["Date"], ["Note"] = n["Note"] ?? "", ["NoteType"] = n["NoteType"] });
-            var attachments = store.Table("violationattachments").Where(a => (int)a["ViolationID"] == id)
-                .Select(a => new JObject
-                {
-                    ["ImageLinkID"] = EncryptionService.EncryptData((string)a["ImageLinkID"]),
-                    ["Filename"] = a["Filename"],
-                    ["FileSize"] = a["FileSize"],
-                    ["CreatedDate"] = a["CreatedDate"],
-                    ["DocType"] = a["DocType"],
-                    ["FileExtension"] = a["FileExtension"]
-                });
-            return Json.Ok(Answer(new JObject
-            {
-                ["IsNotEditableViolationsComment"] = (bool?)violation["IsNotEditableViolationsComment"] == true,
-                ["ViolationID"] = EncryptionService.EncryptData(id.ToString()),
-                ["Date"] = violation["Date"],
-                ["Type"] = violation["Type"],
-                ["Description"] = violation["Description"],
-                ["CorrespondenceDescription"] = violation["CorrespondenceDescription"],
-                ["Status"] = violation["Status"],
-                ["ColorCode"] = violation["ColorCode"],
-                ["Comment"] = violation["Comment"],
-                ["AccountNo"] = property["AccountNumber"],
-                ["StreetNo"] = property["StreetNumber"],
-                ["Unit"] = property["Unit"],
-                ["Address1"] = property["StreetAddress"],
-                ["ListViolationAttachmentResponse"] = new JArray(attachments),
-                ["ListViolationsNoteResponse"] = new JArray(notes),
-                ["ListSubViolationDescriptionDTO"] = violation["SubViolations"] ?? new JArray()
-            }));
+            return Json.Ok(Detail(store, violation, caller.Property));
         });
 
         api.MapAuthPost("ViolationsService/AddViolationComment", store, async (request, caller) =>
@@ -100,7 +67,8 @@ public static class ViolationsEndpoints
         api.MapAuthPost("ViolationsService/GetViolationAttachment", store, async (request, caller) =>
         {
             var body = await Json.Read(request);
-            var violation = Find(store, caller, (string)body?["ViolationID"]);
+            // A board member also opens those of the association's accounts (accounts receivable).
+            var violation = Find(store, caller, (string)body?["ViolationID"]) ?? BoardReceivablesEndpoints.BoardViolation(store, caller, (string)body?["ViolationID"]);
             var attachmentId = Id((string)body?["ViolationAttachmentID"]);
             var attachment = violation == null ? null : store.Table("violationattachments")
                 .FirstOrDefault(a => (int)a["ImageLinkID"] == attachmentId && (int)a["ViolationID"] == (int)violation["ViolationID"]);
@@ -156,6 +124,46 @@ public static class ViolationsEndpoints
                 ["Filename"] = fileName,
                 ["FileSize"] = bytes.Length
             }));
+        });
+    }
+
+    /// <summary>
+    /// A violation's details with its notes and attachments, on the account (property) it belongs to.
+    /// </summary>
+    public static JObject Detail(Store store, JObject violation, JObject property)
+    {
+        var id = (int)violation["ViolationID"];
+        var notes = store.Table("violationnotes").Where(n => (int)n["ViolationID"] == id)
+            .OrderByDescending(n => (DateTime)n["Date"])
+            .Select(n => new JObject { ["Date"] = n["Date"], ["Note"] = n["Note"] ?? "", ["NoteType"] = n["NoteType"] });
+        var attachments = store.Table("violationattachments").Where(a => (int)a["ViolationID"] == id)
+            .Select(a => new JObject
+            {
+                ["ImageLinkID"] = EncryptionService.EncryptData((string)a["ImageLinkID"]),
+                ["Filename"] = a["Filename"],
+                ["FileSize"] = a["FileSize"],
+                ["CreatedDate"] = a["CreatedDate"],
+                ["DocType"] = a["DocType"],
+                ["FileExtension"] = a["FileExtension"]
+            });
+        return Answer(new JObject
+        {
+            ["IsNotEditableViolationsComment"] = (bool?)violation["IsNotEditableViolationsComment"] == true,
+            ["ViolationID"] = EncryptionService.EncryptData(id.ToString()),
+            ["Date"] = violation["Date"],
+            ["Type"] = violation["Type"],
+            ["Description"] = violation["Description"],
+            ["CorrespondenceDescription"] = violation["CorrespondenceDescription"],
+            ["Status"] = violation["Status"],
+            ["ColorCode"] = violation["ColorCode"],
+            ["Comment"] = violation["Comment"],
+            ["AccountNo"] = property["AccountNumber"],
+            ["StreetNo"] = property["StreetNumber"],
+            ["Unit"] = property["Unit"],
+            ["Address1"] = property["StreetAddress"],
+            ["ListViolationAttachmentResponse"] = new JArray(attachments),
+            ["ListViolationsNoteResponse"] = new JArray(notes),
+            ["ListSubViolationDescriptionDTO"] = violation["SubViolations"] ?? new JArray()
         });
     }
 

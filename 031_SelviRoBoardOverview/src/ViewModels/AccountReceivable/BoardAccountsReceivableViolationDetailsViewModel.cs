@@ -224,12 +224,13 @@ namespace SelviRo.BoardOverview.ViewModels.AccountReceivable
         {
             try
             {
-                // A load happens only when a non-blank ViolationId arrives together with back
-                // navigation or the "FromSavingNote" flag; any other arrival leaves the current
-                // values untouched.
+                // A load happens only when a non-blank ViolationId arrives together with new or
+                // back navigation or the "FromSavingNote" flag; any other arrival leaves the
+                // current values untouched.
                 if (!string.IsNullOrWhiteSpace(parameters.GetValue<string>("ViolationId")))
                 {
-                    if (parameters.GetNavigationMode() == NavigationMode.Back ||
+                    if (parameters.GetNavigationMode() == NavigationMode.New ||
+                        parameters.GetNavigationMode() == NavigationMode.Back ||
                         parameters.GetValue<bool>("FromSavingNote"))
                     {
                         var id = parameters.GetValue<string>("ViolationId");

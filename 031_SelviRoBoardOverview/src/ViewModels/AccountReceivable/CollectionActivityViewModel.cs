@@ -10,8 +10,8 @@ using Xamarin.Essentials;
 namespace SelviRo.BoardOverview.ViewModels.AccountReceivable
 {
     /// <summary>
-    /// Lists a property's collection activity. Loading happens only when the page is returned to,
-    /// not on first navigation.
+    /// Lists a property's collection activity. It loads when the page is opened, not when it is
+    /// returned to.
     /// </summary>
     public class CollectionActivityViewModel : ViewModelBase
     {
@@ -41,8 +41,8 @@ namespace SelviRo.BoardOverview.ViewModels.AccountReceivable
         {
             try
             {
-                // On NavigationMode.New nothing loads, and base.OnNavigatedTo is skipped as well.
-                if (parameters.GetNavigationMode() != NavigationMode.New)
+                // On NavigationMode.Back nothing loads, and base.OnNavigatedTo is skipped as well.
+                if (parameters.GetNavigationMode() != NavigationMode.Back)
                 {
                     MainThread.BeginInvokeOnMainThread(() =>
                     {

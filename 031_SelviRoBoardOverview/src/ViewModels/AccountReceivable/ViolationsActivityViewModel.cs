@@ -71,7 +71,7 @@ namespace SelviRo.BoardOverview.ViewModels.AccountReceivable
         {
             // No try wraps this method. Only errors inside the queued main-thread callback are
             // caught.
-            if (parameters.GetNavigationMode() != NavigationMode.New)
+            if (parameters.GetNavigationMode() != NavigationMode.Back)
             {
                 MainThread.BeginInvokeOnMainThread(() =>
                 {

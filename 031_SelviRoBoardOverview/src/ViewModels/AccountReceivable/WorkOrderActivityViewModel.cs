@@ -12,7 +12,7 @@ using Xamarin.Essentials;
 namespace SelviRo.BoardOverview.ViewModels.AccountReceivable
 {
     /// <summary>
-    /// Lists a property's work orders. Data loads only when the navigation mode is not New.
+    /// Lists a property's work orders. Data loads only when the navigation mode is not Back.
     /// </summary>
     public class WorkOrderActivityViewModel : ViewModelBase
     {
@@ -41,7 +41,7 @@ namespace SelviRo.BoardOverview.ViewModels.AccountReceivable
         {
             try
             {
-                if (parameters.GetNavigationMode() != NavigationMode.New)
+                if (parameters.GetNavigationMode() != NavigationMode.Back)
                 {
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {

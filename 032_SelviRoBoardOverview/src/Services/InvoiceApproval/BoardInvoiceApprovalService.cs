@@ -51,7 +51,10 @@ namespace SelviRo.BoardOverview.Services.InvoiceApproval
         public async Task<BoardInvoiceDetailsModel> GetInvoiceDetail(string invoiceId)
         {
             var result = await _serviceClient.GetInvoiceDetail(invoiceId);
-            return _mapperService.Map<BoardInvoiceDetailsModel>(result);
+            var detail = _mapperService.Map<BoardInvoiceDetailsModel>(result);
+            // The same config flag as the list's invoices; the details page reads it for the net amount.
+            detail.CreditMemoEnabled = _configService.ConfigDetails.CreditMemo.WidgetAvailable;
+            return detail;
         }
 
         public async Task<BoardInvoiceResponseModel> GetListOfInvoices()
