@@ -389,8 +389,8 @@ namespace SelviRo.Host
             return null;
         }
 
-        /// <summary>What tapping a list item's view does: its first tap in tree order (gesture or button), or null.</summary>
-        private static Action ItemTap(Element element)
+        /// <summary>What tapping a list item's view does: its first tap in tree order (gesture or, with buttons, button), or null.</summary>
+        private static Action ItemTap(Element element, bool buttons = true)
         {
             if (element is VisualElement visual && !visual.IsVisible)
             {
@@ -399,10 +399,10 @@ namespace SelviRo.Host
 
             if (element is Button button)
             {
-                return button.SendClicked;
+                return buttons ? button.SendClicked : null;
             }
 
-            return TapOf(element) ?? ((IElementController)element).LogicalChildren.Select(ItemTap).FirstOrDefault(t => t != null);
+            return TapOf(element) ?? ((IElementController)element).LogicalChildren.Select(c => ItemTap(c, buttons)).FirstOrDefault(t => t != null);
         }
 
         private void WalkListView(ListView listView, Snapshot s)
@@ -466,7 +466,7 @@ namespace SelviRo.Host
         /// <summary>A tap on a row: the tap gesture of its view if it has one (which takes the touch), else the list's row tap.</summary>
         private static void TapRow(ListView listView, int group, int index, Cell cell)
         {
-            var own = CellTap(cell);
+            var own = CellTap(cell, listView);
             if (own != null)
             {
                 own();
@@ -481,7 +481,13 @@ namespace SelviRo.Host
             }
         }
 
-        private static Action CellTap(Cell cell) => cell is ViewCell viewCell && viewCell.View != null ? ItemTap(viewCell.View) : null;
+        /// <summary>
+        /// A row's own tap; when the list handles row taps (ItemTapped), the row is tapped on its body, not on
+        /// a button in it (those are tapped by their text).
+        /// </summary>
+        private static Action CellTap(Cell cell, ListView listView) => cell is ViewCell viewCell && viewCell.View != null
+            ? ItemTap(viewCell.View, typeof(ListView).GetField(nameof(ListView.ItemTapped), BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(listView) == null)
+            : null;
 
         private string CellText(Cell cell, Snapshot s)
         {
