@@ -157,6 +157,8 @@ public class PaymentsTests
         Assert.Contains($"Confirmation Number\n{payment["ConfirmationNumber"]}", confirmation);
         Assert.Contains("XXXX-6789", confirmation);
         Assert.Equal(420m, (decimal)payment["Amount"]);
+        Assert.Contains(_app.Store.Table("ledger"), l => (int)l["PropertyID"] == 1001 && (int)l["SubledgerID"] == 1 && (decimal)l["Amount"] == -370m
+                                                          && (string)l["Descr"] == $"Online payment - bank account ending 6789 #{payment["ConfirmationNumber"]}");
         Assert.Equal(0m, Balance(1001));
 
         _app.Tap("Close");
