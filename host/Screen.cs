@@ -390,7 +390,10 @@ namespace SelviRo.Host
         }
 
         /// <summary>What tapping a list item's view does: its first tap in tree order (gesture or button), or null.</summary>
-        private static Action ItemTap(Element element)
+        private static Action ItemTap(Element element) => ItemTap(element, true);
+
+        /// <summary>The item's own tap: its tap gesture or command, else the first of its buttons (unless buttons is false).</summary>
+        private static Action ItemTap(Element element, bool buttons)
         {
             if (element is VisualElement visual && !visual.IsVisible)
             {
@@ -399,10 +402,10 @@ namespace SelviRo.Host
 
             if (element is Button button)
             {
-                return button.SendClicked;
+                return buttons ? button.SendClicked : null;
             }
 
-            return TapOf(element) ?? ((IElementController)element).LogicalChildren.Select(ItemTap).FirstOrDefault(t => t != null);
+            return TapOf(element) ?? ((IElementController)element).LogicalChildren.Select(child => ItemTap(child, buttons)).FirstOrDefault(t => t != null);
         }
 
         private void WalkListView(ListView listView, Snapshot s)
@@ -466,7 +469,7 @@ namespace SelviRo.Host
         /// <summary>A tap on a row: the tap gesture of its view if it has one (which takes the touch), else the list's row tap.</summary>
         private static void TapRow(ListView listView, int group, int index, Cell cell)
         {
-            var own = CellTap(cell);
+            var own = CellTap(cell, !HandlesRowTaps(listView));
             if (own != null)
             {
                 own();
@@ -481,7 +484,11 @@ namespace SelviRo.Host
             }
         }
 
-        private static Action CellTap(Cell cell) => cell is ViewCell viewCell && viewCell.View != null ? ItemTap(viewCell.View) : null;
+        private static Action CellTap(Cell cell, bool buttons) => cell is ViewCell viewCell && viewCell.View != null ? ItemTap(viewCell.View, buttons) : null;
+
+        /// <summary>Whether the list reacts to a row's touch (ItemTapped has a handler); then a touch beside the row's buttons is the row's.</summary>
+        private static bool HandlesRowTaps(ListView listView) =>
+            typeof(ListView).GetField(nameof(ListView.ItemTapped), BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(listView) != null;
 
         private string CellText(Cell cell, Snapshot s)
         {

@@ -35,6 +35,7 @@ public static class ServerApp
         DashboardEndpoints.Map(api, store);
         WorkOrdersEndpoints.Map(api, store);
         MessagesEndpoints.Map(api, store);
+        BoardTasksEndpoints.Map(api, store);
 
         return app;
     }
