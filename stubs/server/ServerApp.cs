@@ -31,6 +31,7 @@ public static class ServerApp
         PhotosCalendarEndpoints.Map(api, store);
         CommonEndpoints.Map(api, store);
         WorkOrdersEndpoints.Map(api, store);
+        ProfileEndpoints.Map(api, store);
         MessagesEndpoints.Map(api, store);
 
         return app;

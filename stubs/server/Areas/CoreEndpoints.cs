@@ -153,6 +153,23 @@ public static class CoreEndpoints
             ["AssociationAccessGranted"] = 1,
             ["IsBroadcastDone"] = 1,
             ["ListStateDTO"] = new JArray(store.Table("states")),
+            // The profile area's choices, kept on the user row (absent = off) and the association.
+            ["DisplayName"] = (bool?)user["DisplayName"] == true,
+            ["DisplayAddress"] = (bool?)user["DisplayAddress"] == true,
+            ["DisplayEmailAddress"] = (bool?)user["DisplayEmailAddress"] == true,
+            ["DisplayPhoneNumbers"] = (bool?)user["DisplayPhoneNumbers"] == true,
+            ["HomePhoneChecked"] = (bool?)user["HomePhoneChecked"] == true,
+            ["WorkPhoneChecked"] = (bool?)user["WorkPhoneChecked"] == true,
+            ["MobilePhoneChecked"] = (bool?)user["MobilePhoneChecked"] == true,
+            ["ReceiveNotice"] = (bool?)user["ReceiveNotice"] == true,
+            ["ReceiveStatements"] = (bool?)user["ReceiveStatements"] == true,
+            ["ReceiveCorrespondenceByEmail"] = (bool?)user["ReceiveCorrespondenceByEmail"] == true,
+            ["ReceiveCorrespondenceByMail"] = (bool?)user["ReceiveCorrespondenceByMail"] == true,
+            ["IsARCMember"] = (bool?)user["IsARCMember"] == true,
+            ["ShowTenantSection"] = (bool?)user["IsTenant"] != true,
+            ["WebProfileBillingInformationParameter"] = (int?)caller.Association["WebProfileBillingInformation"] ?? 0,
+            ["WebProfileCorrespondenceParameter"] = 1,
+            ["Disclaimer"] = caller.Association["CorrespondenceDisclaimer"],
         };
     }
 

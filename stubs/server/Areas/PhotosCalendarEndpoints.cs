@@ -141,7 +141,8 @@ public static class PhotosCalendarEndpoints
             {
                 var table = store.Table("calendarnotifications");
                 table.RemoveAll(n => (int)n["WebLoginID"] == caller.WebLoginId && (int)n["AssociationID"] == caller.AssociationId);
-                foreach (var category in chosen.Where(c => c.Days > 0))
+                // A 0 is kept too: the category's reminder was turned off (no row means its default).
+                foreach (var category in chosen)
                 {
                     store.Add("calendarnotifications", new JObject
                     {

@@ -9,9 +9,9 @@ namespace SelviRo.Profile.Models
 {
     /// <summary>
     /// One row of the notification settings list: a header, an SMS phone (Value holds the
-    /// number), an event category with its days in advance, or the invoice notice. Once
-    /// FinishInitialization has captured the loaded values, a change announces itself with
-    /// TrackedValueChangedMessage "true".
+    /// number, shown read-only), an event category with its days in advance, or the invoice
+    /// notice. Once FinishInitialization has captured the loaded choices, a change of the switch
+    /// or the days announces itself with TrackedValueChangedMessage "true".
     /// </summary>
     public class MyProfileNotificationListItem : ValidatableObject<string>
     {
@@ -24,7 +24,6 @@ namespace SelviRo.Profile.Models
         bool _initialized;
         bool _originalChecked;
         int _originalFrequency;
-        string _originalValue;
 
         public string ItemName { get; set; }
 
@@ -76,18 +75,8 @@ namespace SelviRo.Profile.Models
             }
         }
 
-        public override string Value
-        {
-            get => base.Value;
-            set
-            {
-                base.Value = value;
-                Track();
-            }
-        }
-
         public bool TrackedValueChanged => _initialized
-            && (_originalChecked != IsChecked || _originalFrequency != SelectedFrequency || _originalValue != Value);
+            && (_originalChecked != IsChecked || _originalFrequency != SelectedFrequency);
 
         /// <summary>
         /// Takes the values set so far as the loaded ones and returns this row.
@@ -96,7 +85,6 @@ namespace SelviRo.Profile.Models
         {
             _originalChecked = IsChecked;
             _originalFrequency = SelectedFrequency;
-            _originalValue = Value;
             _initialized = true;
             return this;
         }
