@@ -23,7 +23,7 @@ namespace SelviRo.Host
         }
 
         public static string Help =>
-            "tap TEXT | item N | type FIELD TEXT | pick PICKER ITEM | toggle NAME | date NAME yyyy-mm-dd | answer TEXT | back | refresh | wait | show | quit"
+            "tap TEXT | item N | type FIELD TEXT | pick PICKER ITEM | toggle NAME | date NAME yyyy-mm-dd | answer TEXT | back | refresh | scroll | wait | show | quit"
             + " (a FIELD or PICKER of several words in quotes)";
 
         /// <summary>Runs one input line. A device request for a typed line (a file path, spoken words) takes the line as it is.</summary>
@@ -78,6 +78,9 @@ namespace SelviRo.Host
                     break;
                 case "refresh":
                     Refresh();
+                    break;
+                case "scroll":
+                    Scroll();
                     break;
                 case "wait":
                 case "show":
@@ -222,6 +225,29 @@ namespace SelviRo.Host
                     break;
             }
         });
+
+        /// <summary>
+        /// Swipes the scroll views of the open popup (else of the page) to their end, as a finger does; the text
+        /// screen lays nothing out, so each reports a scroll past its end.
+        /// </summary>
+        public void Scroll() => Run(() =>
+        {
+            Current(out _);
+            Element top = Xamarin.CommunityToolkit.UI.Views.Popup.OpenPopups.LastOrDefault() ?? (Element)Screen.Visible;
+            var scrollViews = Descendants(top).OfType<ScrollView>().Where(v => v.IsVisible).ToList();
+            if (scrollViews.Count == 0)
+            {
+                throw new InvalidOperationException("Nothing on screen scrolls.");
+            }
+
+            foreach (var scrollView in scrollViews)
+            {
+                ((IScrollViewController)scrollView).SetScrolledPosition(0, Math.Max(1, scrollView.ContentSize.Height - scrollView.Height));
+            }
+        });
+
+        private static IEnumerable<Element> Descendants(Element element) =>
+            ((IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
 
         /// <summary>
         /// The phone's back button, as the Android head handles it: an open dialog or popup is cancelled; else if

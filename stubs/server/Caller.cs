@@ -44,7 +44,8 @@ public class Caller
             return null;
         }
         var user = store.Table("users").FirstOrDefault(u => (int)u["WebLoginID"] == webLoginId);
-        if (user == null)
+        // A deleted login's token no longer signs anyone in.
+        if (user == null || (bool?)user["Deleted"] == true)
         {
             return null;
         }

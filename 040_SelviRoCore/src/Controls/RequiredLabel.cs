@@ -7,16 +7,29 @@ namespace SelviRo.Core.Controls
     /// </summary>
     public class RequiredLabel : Label
     {
-        protected override void OnPropertyChanged(string propertyName = null)
+        /// <summary>
+        /// Its own Text: Label clears FormattedText whenever its Text is set, so the text is kept
+        /// here and shown through FormattedText alone.
+        /// </summary>
+        public static new readonly BindableProperty TextProperty = BindableProperty.Create(
+            nameof(Text), typeof(string), typeof(RequiredLabel), null,
+            propertyChanged: (bindable, oldValue, newValue) => ((RequiredLabel)bindable).Show((string)newValue));
+
+        public new string Text
         {
-            base.OnPropertyChanged(propertyName);
-            if (propertyName == TextProperty.PropertyName && Text != null)
+            get => (string)GetValue(TextProperty);
+            set => SetValue(TextProperty, value);
+        }
+
+        private void Show(string text)
+        {
+            var formatted = new FormattedString();
+            if (text != null)
             {
-                var formatted = new FormattedString();
-                formatted.Spans.Add(new Span { Text = Text });
+                formatted.Spans.Add(new Span { Text = text });
                 formatted.Spans.Add(new Span { Text = " *", TextColor = Color.Red });
-                FormattedText = formatted;
             }
+            FormattedText = formatted;
         }
     }
 }

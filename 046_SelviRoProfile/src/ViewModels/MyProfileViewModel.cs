@@ -735,7 +735,7 @@ namespace SelviRo.Profile.ViewModels
                     AccountDeleteResponse = await _accountService.DeleteCurrentAccount();
                     if (AccountDeleteResponse.UserDeleted)
                     {
-                        await DialogService.ShowNotification("Account Deletion","User account has been deleted. ");
+                        await DialogService.ShowNotification("Account Deletion","User account has been deleted. ", StringResources.DialogOKButton);
                         // Shown only after a successful deletion; the other outcomes keep the user
                         // on this page.
                         await NavigationService.NavigateAsync("MyProfilePage");
@@ -747,11 +747,11 @@ namespace SelviRo.Profile.ViewModels
                         if (AccountDeleteResponse.RecurringPaymentFound)
                         {
                             await DialogService.ShowNotification("Warning",
-                                "Your account cannot be deleted because it has an active recurring payment. Please delete all recurring payments first before deleting your account.");
+                                "Your account cannot be deleted because it has an active recurring payment. Please delete all recurring payments first before deleting your account.", StringResources.DialogOKButton);
                             return;
                         }
                         await DialogService.ShowNotification("Warning",
-                            "Something went wrong ");
+                            "Something went wrong ", StringResources.DialogOKButton);
                     }
                 }
             }

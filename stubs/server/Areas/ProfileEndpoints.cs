@@ -323,8 +323,9 @@ public static class ProfileEndpoints
             }));
         });
 
+        // The property's own type last, so a new address starts as another type.
         Auth(api, "GET", "api/PropertyAddresses/AddressTypes", store, (request, caller) =>
-            Task.FromResult(Json.Ok(new JArray(store.Table("addresstypes").Where(t => (bool?)t["Primary"] != true)
+            Task.FromResult(Json.Ok(new JArray(store.Table("addresstypes").OrderBy(t => (bool?)t["Primary"] == true).ThenBy(t => (int)t["Id"])
                 .Select(t => new JObject { ["Id"] = t["Id"], ["Name"] = t["Name"] })))));
 
         // At least one address keeps the mail.
@@ -370,13 +371,20 @@ public static class ProfileEndpoints
             {
                 return Json.Error(StatusCodes.Status404NotFound, "The address was not found.");
             }
-            if ((bool?)row["IsPrimary"] == true)
-            {
-                return Json.Error(StatusCodes.Status400BadRequest, "The property's own address can't be changed here.");
-            }
+            var mailing = (bool?)body["IsMailingAddress"] == true;
             lock (store.Sync)
             {
-                return Fill(store, row, body) ?? Json.Ok(AddressDto(row));
+                if (!mailing && Addresses(store, caller).Count(a => (bool?)a["IsMailingAddress"] == true && a != row) == 0)
+                {
+                    return Json.Error(StatusCodes.Status400BadRequest, "At least one address must receive mail.");
+                }
+                var refusal = Fill(store, row, body);
+                if (refusal != null)
+                {
+                    return refusal;
+                }
+                row["IsMailingAddress"] = mailing;
+                return Json.Ok(AddressDto(row));
             }
         });
     }
@@ -500,7 +508,7 @@ public static class ProfileEndpoints
     private static IResult Fill(Store store, JObject row, JObject body)
     {
         var address = body["Address"] as JObject ?? new JObject();
-        var type = store.Table("addresstypes").FirstOrDefault(t => (int)t["Id"] == ((int?)body["AddressTypeId"] ?? 0) && (bool?)t["Primary"] != true);
+        var type = store.Table("addresstypes").FirstOrDefault(t => (int)t["Id"] == ((int?)body["AddressTypeId"] ?? 0));
         if (type == null)
         {
             return Json.Error(StatusCodes.Status400BadRequest, "Choose an address type.");
