@@ -51,6 +51,10 @@ namespace SelviRo.Core.Enums
         HoaMemberInformation = HomeOwnerList,
         // The work-order list names its module so.
         WorkOrders = WorkOrder,
+        // Other names the ACC request screens use for the ACCRequest help text.
+        Service = ACCRequest,
+        ACC = ACCRequest,
+        Documents = Document,
         // The profile page names its module so.
         UpdateMyProfile = Profile
     }

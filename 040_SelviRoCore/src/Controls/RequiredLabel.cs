@@ -8,28 +8,22 @@ namespace SelviRo.Core.Controls
     public class RequiredLabel : Label
     {
         /// <summary>
-        /// Its own Text: Label clears FormattedText whenever its Text is set, so the text is kept
-        /// here and shown through FormattedText alone.
+        /// The text without the asterisk. It is kept apart from Label.Text, which a label clears
+        /// (and with it any binding) when its formatted text is set.
         /// </summary>
-        public static new readonly BindableProperty TextProperty = BindableProperty.Create(
-            nameof(Text), typeof(string), typeof(RequiredLabel), null,
-            propertyChanged: (bindable, oldValue, newValue) => ((RequiredLabel)bindable).Show((string)newValue));
+        public new static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(RequiredLabel), null,
+            propertyChanged: (bindable, oldValue, newValue) =>
+            {
+                var formatted = new FormattedString();
+                formatted.Spans.Add(new Span { Text = (string)newValue });
+                formatted.Spans.Add(new Span { Text = " *", TextColor = Color.Red });
+                ((RequiredLabel)bindable).FormattedText = newValue == null ? null : formatted;
+            });
 
         public new string Text
         {
             get => (string)GetValue(TextProperty);
             set => SetValue(TextProperty, value);
-        }
-
-        private void Show(string text)
-        {
-            var formatted = new FormattedString();
-            if (text != null)
-            {
-                formatted.Spans.Add(new Span { Text = text });
-                formatted.Spans.Add(new Span { Text = " *", TextColor = Color.Red });
-            }
-            FormattedText = formatted;
         }
     }
 }
