@@ -35,7 +35,6 @@ public static class ServerApp
         DashboardEndpoints.Map(api, store);
         WorkOrdersEndpoints.Map(api, store);
         MessagesEndpoints.Map(api, store);
-        WorkOrdersEndpoints.Map(api, store);
 
         return app;
     }

@@ -1,6 +1,6 @@
 using SelviRo.Config.Services;
 using SelviRo.Core.Models;
-using SelviRo.Core.Models.TabParentTypes;
+using static SelviRo.Core.Models.TabParentTypes;
 using SelviRo.Core.Services;
 using SelviRo.Core.ViewModels;
 using SelviRo.Dashboard.Models;
