@@ -9,8 +9,7 @@ using SelviRo.Core.Services;
 using SelviRo.Core.Services.HttpClients;
 using SelviRo.Core.Utility;
 using SelviRo.Core.Views;
-// TODO: Dashboard
-// using SelviRo.Dashboard.Views;
+using SelviRo.Dashboard.Views;
 
 using SelviRo.Calendar.Views;
 using SelviRo.Documents.Views;
@@ -187,8 +186,7 @@ namespace SelviRo
             #region TabbedPageRegistrations for appshell features
             // Each tab page is registered under its own name, so several TabbedBasePage
             // implementations can coexist and be resolved by page name.
-            // TODO: Dashboard
-            // containerRegistry.GetContainer().RegisterType<TabbedBasePage, DashboardPage>(nameof(DashboardPage));
+            containerRegistry.GetContainer().RegisterType<TabbedBasePage, DashboardPage>(nameof(DashboardPage));
 
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
@@ -234,8 +232,7 @@ namespace SelviRo
             registry.Register<IModule, ConfigModule>(nameof(ConfigModule));
             registry.Register<IModule, PhotosModule>(nameof(PhotosModule));
             registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
-            // TODO: Dashboard
-            // registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
+            registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
 
             registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
             registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));

@@ -39,10 +39,7 @@ namespace SelviRo.Core.Views
             {
                 // The add order sets the tab order: dashboard is always index 0 and the menu is
                 // always last, with optional tabs in between only when enabled.
-                // A build without the Dashboard area has no dashboard page; its tab is then left out.
-                var dashboardPage = _navigationPages.FirstOrDefault(page => page.Id == PageNameConstants.NAMEOF_DASHBOARD_PAGE);
-                if (dashboardPage != null)
-                this.Children.Add(new NavigationPage(dashboardPage)
+                this.Children.Add(new NavigationPage(_navigationPages.FirstOrDefault(page => page.Id == PageNameConstants.NAMEOF_DASHBOARD_PAGE))
                 {
                     Title = StringResources.MenuItemDashboard,
                     IconImageSource = "DashboardNew.png"

@@ -1,9 +1,10 @@
+using Newtonsoft.Json.Linq;
 using SelviRo.Host.Devices;
 using Xunit;
 
 namespace SelviRo.Tests.Dashboard;
 
-/// <summary>The Documents tab (and, once it joins the build, the Dashboard tab) as the phone shows them.</summary>
+/// <summary>The Dashboard and Documents tabs as the phone shows them.</summary>
 [Collection("app")]
 public class DashboardTests
 {
@@ -12,6 +13,66 @@ public class DashboardTests
     public DashboardTests(AppFixture app)
     {
         _app = app;
+    }
+
+    [Fact]
+    public async Task Dashboard_shows_the_account_and_the_counts_the_server_computes_from_its_data()
+    {
+        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+
+        var screen = _app.Screen();
+        Assert.Contains("=== Dashboard [DashboardPage]", screen);
+        Assert.Contains("Maple Grove Homeowners Association\nMG-1001\n12 Maple Ave", screen.Replace("\r", ""));
+        var violations = Count("Violations");
+        Assert.Equal(2, Count("Work Orders"));
+        Assert.DoesNotContain("Board Overview", screen);
+
+        // A new open violation of Jane's account counts the next time the dashboard loads.
+        var copy = (JObject)_app.Store.Table("violations").First(v => (int)v["PropertyID"] == 1001 && (string)v["Status"] == "Open").DeepClone();
+        copy["ViolationID"] = 0;
+        _app.Store.Add("violations", copy, "ViolationID");
+        _app.Tap("Violations");
+        _app.Back();
+
+        Assert.Equal(violations + 1, Count("Violations"));
+    }
+
+    [Fact]
+    public async Task Dashboard_tiles_open_their_pages()
+    {
+        await _app.SignInAsync("bob.board@example.com", "Board#2026");
+        Assert.Contains("Board Overview", _app.Screen());
+
+        _app.Tap("Work Orders");
+        Assert.Contains("[WorkOrdersPage]", _app.Screen());
+        _app.Back();
+        _app.Tap("Switch Account");
+        Assert.Contains("[SwitchAccountPage]", _app.Screen());
+        _app.Back();
+        _app.Tap("MG-1002");
+
+        Assert.Contains("[AccountInfoPage]", _app.Screen());
+    }
+
+    [Fact]
+    public async Task The_balance_picker_switches_to_the_balance_due_in_the_associations_future_days()
+    {
+        await _app.ResetAsync();
+        _app.Store.Add("ledger", new JObject
+        {
+            ["PropertyID"] = 1001, ["SubledgerID"] = 1, ["Trandate"] = DateTime.Today.AddDays(10), ["Descr"] = "Special assessment",
+            ["Amount"] = 75.0m, ["TranDescr"] = "Charge", ["TranTypeID"] = 1
+        }, "PropertyTranId");
+        _app.Type("Email", "jane.owner@example.com");
+        _app.Type("Password", "Maple#2026");
+        _app.Tap("Sign In");
+        var current = Amount("Current Balance Today");
+
+        _app.Pick("Balance", "FUTURE BALANCE");
+
+        Assert.Equal(current + 75m, Amount("Future Balance in 30 Days"));
+        _app.Pick("Balance", "CURRENT BALANCE");
+        Assert.Equal(current, Amount("Current Balance Today"));
     }
 
     [Fact]
@@ -92,6 +153,20 @@ public class DashboardTests
         OpenItem("Board Only");
 
         Assert.Contains("Reserve Study 2025.pdf", _app.Screen());
+    }
+
+    /// <summary>The count shown under a dashboard tile.</summary>
+    private int Count(string title)
+    {
+        var lines = _app.Screen().Replace("\r", "").Split('\n').ToList();
+        return int.Parse(lines[lines.IndexOf($"<{title}>") + 1]);
+    }
+
+    /// <summary>The amount shown under a balance caption.</summary>
+    private decimal Amount(string caption)
+    {
+        var lines = _app.Screen().Replace("\r", "").Split('\n').ToList();
+        return decimal.Parse(lines[lines.IndexOf(caption) + 1], System.Globalization.NumberStyles.Currency, System.Globalization.CultureInfo.GetCultureInfo("en-US"));
     }
 
     private async Task OpenDocumentsAs(string email, string password)

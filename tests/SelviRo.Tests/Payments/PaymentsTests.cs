@@ -19,9 +19,18 @@ public class PaymentsTests
         _app = app;
     }
 
-    private Task SignInJaneAsync() => _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+    // Sign-in lands on the Dashboard tab; the Payments tab comes next.
+    private async Task SignInJaneAsync()
+    {
+        await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
+        _app.Tap("Payments");
+    }
 
-    private Task SignInCarolAsync() => _app.SignInAsync("carol.condo@example.com", "Cedar#2026");
+    private async Task SignInCarolAsync()
+    {
+        await _app.SignInAsync("carol.condo@example.com", "Cedar#2026");
+        _app.Tap("Payments");
+    }
 
     /// <summary>Signs Jane in after changing the server's seed data (SignInAsync would reset it).</summary>
     private async Task SignInJaneAfterAsync(Action change)
@@ -83,7 +92,7 @@ public class PaymentsTests
 
         var screen = _app.Screen();
         Assert.Contains("[PaymentsPage]", screen);
-        Assert.Contains("tabs: *Payments* | Calendar | Documents | Menu", screen);
+        Assert.Contains("tabs: Dashboard | *Payments* | Calendar | Documents | Menu", screen);
         Assert.Contains("12 Maple Ave", screen);
         Assert.Contains("MG-1001", screen);
         Assert.Contains("<eCheck>", screen);
@@ -108,6 +117,7 @@ public class PaymentsTests
             ["PropertyID"] = 1001, ["SubledgerID"] = 2, ["Trandate"] = DateTime.Today, ["Descr"] = "Clubhouse deposit",
             ["Amount"] = 75.0m, ["TranDescr"] = "Charge", ["TranTypeID"] = 1
         }, "PropertyTranId"));
+        _app.Tap("Payments");
         _app.Tap("eCheck");
 
         var screen = _app.Screen();
