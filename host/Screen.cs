@@ -389,8 +389,11 @@ namespace SelviRo.Host
             return null;
         }
 
-        /// <summary>What tapping a list item's view does: its first tap in tree order (gesture or, with buttons, button), or null.</summary>
-        private static Action ItemTap(Element element, bool buttons = true)
+        /// <summary>What tapping a list item's view does: its first tap in tree order (gesture or button), or null.</summary>
+        private static Action ItemTap(Element element) => ItemTap(element, true);
+
+        /// <summary>The item's own tap: its tap gesture or command, else the first of its buttons (unless buttons is false).</summary>
+        private static Action ItemTap(Element element, bool buttons)
         {
             if (element is VisualElement visual && !visual.IsVisible)
             {
@@ -402,7 +405,7 @@ namespace SelviRo.Host
                 return buttons ? button.SendClicked : null;
             }
 
-            return TapOf(element) ?? ((IElementController)element).LogicalChildren.Select(c => ItemTap(c, buttons)).FirstOrDefault(t => t != null);
+            return TapOf(element) ?? ((IElementController)element).LogicalChildren.Select(child => ItemTap(child, buttons)).FirstOrDefault(t => t != null);
         }
 
         private void WalkListView(ListView listView, Snapshot s)
@@ -466,7 +469,7 @@ namespace SelviRo.Host
         /// <summary>A tap on a row: the tap gesture of its view if it has one (which takes the touch), else the list's row tap.</summary>
         private static void TapRow(ListView listView, int group, int index, Cell cell)
         {
-            var own = CellTap(cell, listView);
+            var own = CellTap(cell, !HandlesRowTaps(listView));
             if (own != null)
             {
                 own();
@@ -481,13 +484,11 @@ namespace SelviRo.Host
             }
         }
 
-        /// <summary>
-        /// A row's own tap; when the list handles row taps (ItemTapped), the row is tapped on its body, not on
-        /// a button in it (those are tapped by their text).
-        /// </summary>
-        private static Action CellTap(Cell cell, ListView listView) => cell is ViewCell viewCell && viewCell.View != null
-            ? ItemTap(viewCell.View, typeof(ListView).GetField(nameof(ListView.ItemTapped), BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(listView) == null)
-            : null;
+        private static Action CellTap(Cell cell, bool buttons) => cell is ViewCell viewCell && viewCell.View != null ? ItemTap(viewCell.View, buttons) : null;
+
+        /// <summary>Whether the list reacts to a row's touch (ItemTapped has a handler); then a touch beside the row's buttons is the row's.</summary>
+        private static bool HandlesRowTaps(ListView listView) =>
+            typeof(ListView).GetField(nameof(ListView.ItemTapped), BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(listView) != null;
 
         private string CellText(Cell cell, Snapshot s)
         {

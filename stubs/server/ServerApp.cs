@@ -34,7 +34,9 @@ public static class ServerApp
         DocumentsEndpoints.Map(api, store);
         DashboardEndpoints.Map(api, store);
         WorkOrdersEndpoints.Map(api, store);
+        ProfileEndpoints.Map(api, store);
         MessagesEndpoints.Map(api, store);
+        BoardTasksEndpoints.Map(api, store);
         PaymentsEndpoints.Map(api, store);
         BoardReceivablesEndpoints.Map(api, store);
 
