@@ -405,6 +405,8 @@ namespace SelviRo.BoardOverview.ViewModels.AccReview
                 _boardAccDetailResponseModel = await _service.GetBoardACCDetailByID(CorrespondenceId);
                 IsCommitteeButtonVisible = _boardAccDetailResponseModel.IsCommitteBtnVisible;
                 IsNoteButtonVisible = _boardAccDetailResponseModel.IsNoteButtonVisible;
+                // The management company's review notes (the correspondence) show when it shares them.
+                IsShowCorrespondence = _boardAccDetailResponseModel.CMABoardACCReviewNotesShow != 0;
                 // New collections are assigned, not refilled, so bindings see one property change
                 // per list.
                 Notes = new ObservableCollection<BoardACCNoteModel>(_boardAccDetailResponseModel.ListBoardAccNoteDTO);

@@ -142,6 +142,8 @@ namespace SelviRo.BoardOverview.ViewModels.WorkOrders
                 SelectedWorkOrderStatus = statusList[0],
                 SelectedWorkOrderType = types[0],
             };
+            // The default date range as well, so the first load and the popup start from it.
+            FilterCriteria.Reset();
         }
 
         /// <summary>
