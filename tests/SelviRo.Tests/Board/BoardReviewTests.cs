@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using SelviRo.Core.ViewModels;
-using SelviRo.BoardOverview.Models;
 using SelviRo.BoardOverview.ViewModels.Violations;
 using Xunit;
 
@@ -33,13 +32,6 @@ public class BoardReviewTests
 
     private JObject AccRequest(int requestId) => _app.Store.Table("accrequests").Single(r => (int)r["RequestID"] == requestId);
 
-    /// <summary>Opens a violation of the list on screen as a tap on its row does.</summary>
-    private void OpenViolation(int row) => _app.Run(() =>
-    {
-        var list = _app.ViewModel<BoardViolationsViewModel>();
-        list.OnSelectedBoardViolationDetails.Execute(list.BoardViolationsData[row - 1]);
-    });
-
     [Fact]
     public async Task The_violations_review_lists_the_associations_open_violations_by_fine_stage()
     {
@@ -66,7 +58,7 @@ public class BoardReviewTests
     public async Task A_violation_shows_its_details_notes_and_attachments_and_opens_one()
     {
         await OpenAsBob("Violations Review");
-        OpenViolation(2);
+        _app.Item(2);
 
         var screen = _app.Screen();
         Assert.Contains("[BoardOverviewViolationDetailsPage]", screen);
@@ -75,6 +67,9 @@ public class BoardReviewTests
         Assert.Contains("MG-1001", screen);
         Assert.Contains("12 Maple Ave", screen);
         Assert.Contains("Our mower is in the shop", screen);
+        _app.Item(2);
+        Assert.Contains("[ViolationViewNotePage]", _app.Screen());
+        _app.Back();
         _app.Tap("Attachments");
         Assert.Contains("courtesy-notice.pdf", _app.Screen());
         _app.Item(1);
