@@ -219,7 +219,7 @@ public static class BoardReviewEndpoints
             var body = await Json.Read(request);
             if (!TryDate((string)body?["FromDate"], out var from) || !TryDate((string)body?["ToDate"], out var to) || from > to)
             {
-                return Json.Invalid("Enter a valid date range.");
+                return Json.Invalid("Enter a valid date range.", new { ListBoardWorkOrderResponseDTO = new JArray() });
             }
             var status = (string)body["numWorkOrderStatusID"];
             var location = (string)body["txtContactType"];
@@ -441,8 +441,11 @@ public static class BoardReviewEndpoints
         (int?)store.Table("workordercategories").FirstOrDefault(c => (int)c["AssociationID"] == associationId
             && string.Equals((string)c["txtCategoryName"], (string)order["CategoryName"], StringComparison.OrdinalIgnoreCase))?["numPortfolioMaintenanceItemCategoryID"];
 
+    /// <summary>
+    /// The app writes MM/dd/yyyy with the phone's date separator.
+    /// </summary>
     private static bool TryDate(string value, out DateTime date) =>
-        DateTime.TryParseExact(value, "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
+        DateTime.TryParseExact(value, new[] { "MM/dd/yyyy", "MM.dd.yyyy", "MM-dd-yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
 
     private static void MapAcc(RouteGroupBuilder api, Store store)
     {
@@ -457,10 +460,6 @@ public static class BoardReviewEndpoints
             if (option != 1 && option != 2)
             {
                 return Json.Invalid("Choose open or completed requests.");
-            }
-            if (option == 2 && from > to)
-            {
-                return Json.Invalid("The From date must not be after the To date.");
             }
             lock (store.Sync)
             {
