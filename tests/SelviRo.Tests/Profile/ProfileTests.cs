@@ -415,16 +415,16 @@ public class ProfileTests
     [Fact]
     public async Task A_deleted_account_signs_out_and_can_no_longer_sign_in()
     {
-        await OpenProfile(Carol);
+        await OpenProfile(Bob);
 
         _app.Tap("Delete Account");
         _app.Answer("Yes");
         AnswerAll("OK", "OK");
 
         Assert.Contains("[LoginPage]", _app.Screen());
-        Assert.True((bool)User(103)["Deleted"]);
-        _app.Type("Email", Carol);
-        _app.Type("Password", Passwords[Carol]);
+        Assert.True((bool)User(102)["Deleted"]);
+        _app.Type("Email", Bob);
+        _app.Type("Password", Passwords[Bob]);
         _app.Tap("Sign In");
         Assert.Contains("Please enter your email address and password.", _app.Screen());
     }
@@ -433,7 +433,6 @@ public class ProfileTests
     public async Task An_account_with_a_recurring_payment_is_not_deleted()
     {
         await OpenProfile(Carol);
-        _app.Store.Add("recurringpayments", new JObject { ["PropertyID"] = 2001 });
 
         _app.Tap("Delete Account");
         _app.Answer("Yes");
