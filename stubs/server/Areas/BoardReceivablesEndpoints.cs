@@ -392,7 +392,7 @@ public static class BoardReceivablesEndpoints
     /// The invoices of the caller's association that wait for the caller: pending and not yet
     /// approved or declined by them.
     /// </summary>
-    private static IEnumerable<JObject> Waiting(Store store, Caller caller) =>
+    internal static IEnumerable<JObject> Waiting(Store store, Caller caller) =>
         store.Table("board-invoices").Where(i => (int)i["AssociationID"] == caller.AssociationId && (string)i["Status"] == "Pending"
             && ((JArray)i["Approvers"]).All(a => (int)a["WebLoginID"] != caller.WebLoginId));
 

@@ -39,10 +39,10 @@ public static class DashboardEndpoints
                     ["ViolationCount"] = Own("violations", violationOpen),
                     ["WorkOrderCount"] = Own("workorders", workOrderOpen),
                     ["AccRequestCount"] = Own("accrequests", accPending),
-                    ["TaskCount"] = Board("boardtasks", notDone),
+                    ["TaskCount"] = Board("board-tasks", notDone),
                     ["PedningAccReviewCount"] = Board("accrequests", accPending),
                     ["BoardVoilationCount"] = Board("violations", violationOpen),
-                    ["InvoiceApprovalCount"] = Board("invoices", i => string.Equals((string)i["Status"], "Pending", StringComparison.OrdinalIgnoreCase)),
+                    ["InvoiceApprovalCount"] = board ? BoardReceivablesEndpoints.Waiting(store, caller).Count() : 0,
                     ["Balance"] = balance,
                     ["AccountCount"] = Caller.Properties(caller.User, store).Count(),
                     ["PropertyID"] = EncryptionService.EncryptData(caller.PropertyId.ToString()),
@@ -50,7 +50,7 @@ public static class DashboardEndpoints
                     ["IsAssociationPaymentBlocked"] = (bool?)caller.Association["IsPaymentBlocked"] == true,
                     ["IsPaymentBlocked"] = (bool?)caller.Property["IsPaymentBlocked"] == true,
                     ["BlockedPaymentOptions"] = (int?)caller.Property["BlockedPaymentOptions"] ?? 0,
-                    ["PortFolioTaskCount"] = board && (bool?)caller.Association["PortfolioModule"] == true ? Board("portfoliotasks", notDone) : 0,
+                    ["PortFolioTaskCount"] = board && (bool?)caller.Association["PortfolioModule"] == true ? Board("board-tasks-actionitems", a => string.Equals((string)a["TaskStatus"], "Open", StringComparison.OrdinalIgnoreCase)) : 0,
                     ["BoardWorkOrderCount"] = Board("workorders", workOrderOpen)
                 }));
             }

@@ -42,6 +42,9 @@ public class DashboardTests
     {
         await _app.SignInAsync("bob.board@example.com", "Board#2026");
         Assert.Contains("Board Overview", _app.Screen());
+        // The board tiles count the association's board tasks and the invoices waiting for this member.
+        Assert.Equal(_app.Store.Table("board-tasks").Count(t => (int)t["AssociationID"] == 1), Count("Board Tasks"));
+        Assert.Equal(_app.Store.Table("board-invoices").Count(i => (int)i["AssociationID"] == 1 && (string)i["Status"] == "Pending"), Count("Invoice Approval"));
 
         _app.Tap("Work Orders");
         Assert.Contains("[WorkOrdersPage]", _app.Screen());
