@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Dashboard.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DashboardPage : TabbedBasePage
     {
     }

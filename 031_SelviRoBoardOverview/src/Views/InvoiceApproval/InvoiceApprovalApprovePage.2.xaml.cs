@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.BoardOverview.Views.InvoiceApproval
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class InvoiceApprovalApprovePage : PageBase
     {
 

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using SelviRo.BoardOverview.ViewModels.InvoiceApproval;
-using SelviRo.Core.Utils;
 using SelviRo.Core.Views;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
@@ -8,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.BoardOverview.Views.InvoiceApproval
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class InvoiceApprovalDetailsPage : PageBase
     {
     }

@@ -1,4 +1,3 @@
-using SelviRo.Core.Sys;
 using SelviRo.Core.Utility;
 using SelviRo.Core.Views;
 using SelviRo.Payments.Localization;
@@ -9,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Payments.Views.Recurring
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RecurringECheckPaymentPage : PageBase
     {
     }
