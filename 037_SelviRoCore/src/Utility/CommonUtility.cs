@@ -9,11 +9,12 @@ namespace SelviRo.Core.Utility
   public static class CommonUtility
   {
     /// <summary>
-    /// Negative currency shows in parentheses with 2 decimals, e.g. -5 gives "($5.00)".
+    /// Negative currency shows in parentheses with 2 decimals, e.g. -5 gives "($5.00)"; plain
+    /// amounts ("N") also keep 2 decimals whatever the platform's culture data says.
     /// </summary>
     public static readonly CultureInfo ApplicationCulture = new CultureInfo("en-US", false)
     {
-      NumberFormat = {CurrencyNegativePattern = 0, CurrencyDecimalDigits = 2}
+      NumberFormat = {CurrencyNegativePattern = 0, CurrencyDecimalDigits = 2, NumberDecimalDigits = 2}
     };
 
     /// <summary>
