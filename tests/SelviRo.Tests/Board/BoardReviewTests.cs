@@ -39,7 +39,7 @@ public class BoardReviewTests
 
         var screen = _app.Screen();
         Assert.Contains("[BoardOverviewViolationsPage]", screen);
-        Assert.Contains("1. MG-1003 | 7 Birch Ct", screen);
+        Assert.Contains("1. MG-1003 | Helen Marsh | 7 Birch Ct", screen);
         Assert.Contains("2. MG-1001 | Jane Owner | 12 Maple Ave", screen);
         _app.Pick("View", "Violations Pending Fine Approval");
         screen = _app.Screen();
@@ -83,13 +83,13 @@ public class BoardReviewTests
 
         var screen = _app.Screen();
         Assert.Contains("[BoardWorkOrdersPage]", screen);
-        Assert.Contains("1. WO # | 5103 | Created | 02/18/2026", screen);
-        Assert.Contains("4. WO # | 5101 | Created | 01/12/2026", screen);
+        Assert.Contains("2. WO # | 5103 | Created | 02/18/2026", screen);
+        Assert.Contains("5. WO # | 5101 | Created | 01/12/2026", screen);
         Assert.Contains("Location | Common lawn by 18 Maple Ave | Status | Scheduled", screen);
         Assert.DoesNotContain("6201", screen);
         _app.Toggle("Open");
         screen = _app.Screen();
-        Assert.Contains("3. WO # | 5102", screen);
+        Assert.Contains("4. WO # | 5102", screen);
         Assert.DoesNotContain("5101", screen);
     }
 
@@ -127,14 +127,14 @@ public class BoardReviewTests
 
         _app.Tap("glyph");
         _app.Tap("Reset");
-        Assert.Contains("4. WO # | 5101", _app.Screen());
+        Assert.Contains("5. WO # | 5101", _app.Screen());
     }
 
     [Fact]
     public async Task A_work_orders_details_show_its_header_and_more_details()
     {
         await OpenAsBob("Work Orders Review");
-        _app.Item(2);
+        _app.Item(3);
 
         var screen = _app.Screen();
         Assert.Contains("[BoardWorkOrderDetailsPage]", screen);
@@ -153,7 +153,7 @@ public class BoardReviewTests
     public async Task An_attachment_of_a_work_order_opens_and_an_added_one_is_stored_and_listed()
     {
         await OpenAsBob("Work Orders Review");
-        _app.Item(3);
+        _app.Item(4);
         _app.Tap("Attachments");
         _app.Item(1);
         Assert.Contains("fence.png [AttachmentPage]", _app.Screen());
@@ -175,7 +175,7 @@ public class BoardReviewTests
     public async Task A_work_order_note_opens_and_an_added_one_is_stored_and_listed_first()
     {
         await OpenAsBob("Work Orders Review");
-        _app.Item(3);
+        _app.Item(4);
         _app.Item(1);
         Assert.Contains("[WorkOrderNotePage]", _app.Screen());
         _app.Back();
