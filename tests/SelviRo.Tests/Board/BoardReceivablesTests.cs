@@ -34,9 +34,6 @@ public class BoardReceivablesTests
 
     private List<string> Rows() => _app.Screen().Split('\n').Where(line => line.StartsWith("  ") && line.Contains(". ")).ToList();
 
-    /// <summary>The account numbers of the receivables listed.</summary>
-    private IEnumerable<string> Accounts() => Rows().Select(r => r.Split(" | ").SkipWhile(text => text != "Account").ElementAt(1));
-
     private JObject Invoice(int id) => _app.Store.Table("board-invoices").Single(i => (int)i["InvoiceID"] == id);
 
     private static JObject Approver(JObject invoice, string name) => ((JArray)invoice["Approvers"]).OfType<JObject>().Single(a => (string)a["ApproverName"] == name);
@@ -49,8 +46,7 @@ public class BoardReceivablesTests
         var rows = Rows();
         Assert.Contains("[AccountsReceivablePage]", _app.Screen());
         Assert.Equal(4, rows.Count);
-        // No owner of 7 Birch Ct is on file.
-        Assert.EndsWith("1. Homeowner | Address | 7 Birch Ct | Account | MG-1003 | <less> | Violations | <2> | Work Orders | <0> | Collection/Hold/Resume | <Attorney Referral> | Balance / Last Pay | <$2220.00> | <11/12/2025>", rows[0]);
+        Assert.EndsWith("Helen Marsh | Address | 7 Birch Ct | Account | MG-1003 | <less> | Violations | <2> | Work Orders | <1> | Collection/Hold/Resume | <Attorney Referral> | Balance / Last Pay | <$2220.00> | <11/12/2025>", rows[0]);
         Assert.Contains("Jane Owner Mark Owner | Address | 12 Maple Ave | Account | MG-1001", rows[1]);
         Assert.Contains("Dana Newcomb | Address | 24 Maple Ave | Account | MG-1004", rows[2]);
         Assert.Contains("Bob Board | Address | 18 Maple Ave | Account | MG-1002", rows[3]);
@@ -68,13 +64,13 @@ public class BoardReceivablesTests
         Assert.Contains("Homeowner OR Collection Level: [All Levels] of All Levels | Reminder Letter | Late Notice | Demand Letter | Attorney Referral", _app.Screen());
         _app.Pick("Homeowner OR Collection Level", "Reminder Letter");
         _app.Tap("Refresh");
-        Assert.Equal(new[] { "MG-1001", "MG-1002" }, Accounts());
+        Assert.Equal(new[] { "MG-1001", "MG-1002" }, Rows().Select(r => r.Split(" | ")[5]));
         Assert.NotEqual(Color.Silver, viewModel.FilterButtonColor);
 
         _app.Tap("glyph");
         _app.Pick("Collection Hold Reason", "Payment Plan");
         _app.Tap("Refresh");
-        Assert.Equal(new[] { "MG-1002" }, Accounts());
+        Assert.Equal(new[] { "MG-1002" }, Rows().Select(r => r.Split(" | ")[5]));
 
         _app.Tap("glyph");
         _app.Tap("Reset");
@@ -120,18 +116,14 @@ public class BoardReceivablesTests
     [Fact]
     public async Task An_accounts_work_orders_open_from_its_count()
     {
-        await OpenAsBob("Accounts Receivable");
-        var viewModel = _app.ViewModel<AccountsReceivableViewModel>();
+        await OpenBirchCourt();
 
-        // Its violations show the same count (3), which the button beside it is found by first.
-        _app.Run(() => viewModel.WorkOrderCommand.Execute(viewModel.Items.Single(a => a.Account == "MG-1001")));
+        _app.Tap("1");
 
-        var rows = Rows();
-        Assert.Contains("[WorkOrderActivityPage]", _app.Screen());
-        Assert.Equal(3, rows.Count);
-        Assert.Contains("1. WO# | 5103 | Issued Date | 02/18/2026 |", rows[0]);
-        Assert.EndsWith("Description | Street light out | Status | Open", rows[0]);
-        Assert.Contains("5101 | Issued Date | 01/12/2026", rows[2]);
+        var screen = _app.Screen();
+        Assert.Contains("[WorkOrderActivityPage]", screen);
+        Assert.Contains("1. WO# | 5105 | Issued Date | 11/03/2026 | Due Date | 11/24/2026 | Description | Porch light fixture loose | Status | In Progress", screen);
+        Assert.Single(Rows());
     }
 
     [Fact]
@@ -328,9 +320,9 @@ public class BoardReceivablesTests
         await OpenAsBob("Accounts Receivable");
 
         _app.Type("Name, Address, Account", "maple");
-        Assert.Equal(new[] { "MG-1001", "MG-1004", "MG-1002" }, Accounts());
-        _app.Type("Name, Address, Account", "birch");
-        Assert.Equal(new[] { "MG-1003" }, Accounts());
+        Assert.Equal(new[] { "MG-1001", "MG-1004", "MG-1002" }, Rows().Select(r => r.Split(" | ")[5]));
+        _app.Type("Name, Address, Account", "marsh");
+        Assert.Equal(new[] { "MG-1003" }, Rows().Select(r => r.Split(" | ")[5]));
 
         _app.Type("Name, Address, Account", "zzz");
         Assert.Contains("No data found", _app.Screen());
@@ -347,12 +339,12 @@ public class BoardReceivablesTests
         _app.Pick("Partial Payment", "Received");
         _app.Type("Days", days.ToString());
         _app.Tap("Refresh");
-        Assert.Equal(new[] { "MG-1004" }, Accounts());
+        Assert.Equal(new[] { "MG-1004" }, Rows().Select(r => r.Split(" | ")[5]));
 
         _app.Tap("glyph");
         _app.Pick("Partial Payment", "Not Received");
         _app.Tap("Refresh");
-        Assert.Equal(new[] { "MG-1003", "MG-1001", "MG-1002" }, Accounts());
+        Assert.Equal(new[] { "MG-1003", "MG-1001", "MG-1002" }, Rows().Select(r => r.Split(" | ")[5]));
 
         // Letters are not a number of days: the field empties.
         _app.Tap("glyph");
@@ -369,7 +361,7 @@ public class BoardReceivablesTests
             }, "PropertyTranId");
         }
         _app.Run(() => _app.ViewModel<AccountsReceivableViewModel>().RefreshCommand.Execute(null));
-        Assert.Equal(new[] { "MG-1003", "MG-1001", "MG-1002" }, Accounts());
+        Assert.Equal(new[] { "MG-1003", "MG-1001", "MG-1002" }, Rows().Select(r => r.Split(" | ")[5]));
     }
 
     [Fact]
