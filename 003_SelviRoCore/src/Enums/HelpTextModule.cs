@@ -67,6 +67,10 @@ namespace SelviRo.Core.Enums
         GeneralInfoForm = OneTimePayment,
         GeneralInfoFormRecurring = RecurringPayment,
         RecurringPaymentsDetails = OneTimePayment,
-        PAYMENTMETHODDETAILSRECURRING = RecurringPayment
+        PAYMENTMETHODDETAILSRECURRING = RecurringPayment,
+        // The amenity, booking and reservation screens name the reservation help texts so.
+        ReservationListing = Reservation,
+        AmenityBooking = Reservation,
+        ReservationStart = MyReservation
     }
 }

@@ -255,8 +255,7 @@ namespace SelviRo
 
             registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
 
-            // TODO: Reservation
-            // registry.Register<IModule, ReservationModule>(nameof(ReservationModule));
+            registry.Register<IModule, ReservationModule>(nameof(ReservationModule));
 
             registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
             registry.Register<IModule, AIBotModule>(nameof(AIBotModule));

@@ -54,6 +54,10 @@ namespace SelviRo.Core.Controls
             nameof(IsEmailEntry), typeof(bool), typeof(ValidatableEntry), false,
             propertyChanged: (bindable, oldValue, newValue) => ((ValidatableEntry)bindable).OnEntryKindChanged((bool)newValue, Keyboard.Email, null));
 
+        public static readonly BindableProperty PlaceholderProperty = BindableProperty.Create(
+            nameof(Placeholder), typeof(string), typeof(ValidatableEntry),
+            propertyChanged: (bindable, oldValue, newValue) => ((ValidatableEntry)bindable)._entry.Placeholder = (string)newValue);
+
         public static readonly BindableProperty IsPasswordProperty = BindableProperty.Create(
             nameof(IsPassword), typeof(bool), typeof(ValidatableEntry), false,
             propertyChanged: (bindable, oldValue, newValue) => ((ValidatableEntry)bindable)._entry.IsPassword = (bool)newValue);
@@ -137,6 +141,12 @@ namespace SelviRo.Core.Controls
         {
             get => (bool)GetValue(IsEmailEntryProperty);
             set => SetValue(IsEmailEntryProperty, value);
+        }
+
+        public string Placeholder
+        {
+            get => (string)GetValue(PlaceholderProperty);
+            set => SetValue(PlaceholderProperty, value);
         }
 
         public bool IsPassword

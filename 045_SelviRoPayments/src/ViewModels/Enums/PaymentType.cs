@@ -13,6 +13,10 @@ namespace SelviRo.Payments.ViewModels.Enums
         /// <summary>
         /// Payment Type ECheck
         /// </summary>
-        ECheck = 1
+        ECheck = 1,
+        /// <summary>
+        /// Neither: the card form of an amenity booking, which pays no ledger balance
+        /// </summary>
+        None = -1
     }
 }

@@ -2,6 +2,7 @@ namespace SelviRo.Reservation.Services.Amenities;
 
 using System.Threading.Tasks;
 using System.Collections.Generic;
+using SelviRo.Core.DTOs;
 using SelviRo.Core.Models;
 using SelviRo.Reservation.Models;
 

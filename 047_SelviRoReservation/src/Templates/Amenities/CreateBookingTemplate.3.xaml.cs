@@ -3,14 +3,12 @@ using Xamarin.Forms.Xaml;
 using SelviRo.Reservation.Enums;
 using SelviRo.Core.Models;
 using SelviRo.Reservation.ViewModels.Amenities;
-using SelviRo.Core.Events;
 using Xamarin.CommunityToolkit.Extensions;
 using FFImageLoading.Forms;
 using SelviRo.Reservation.Services;
 
 namespace SelviRo.Reservation.Templates.Amenities
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CreateBookingTemplate : ContentView
     {
         /// <summary>

@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using SelviRo.Config.Services;
 using SelviRo.Core;
+using SelviRo.Core.DTOs;
 using SelviRo.Core.Enums;
 using SelviRo.Core.Extensions;
 using SelviRo.Core.Localization;
@@ -34,6 +35,7 @@ using Xamarin.CommunityToolkit.Behaviors;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using DataResponse = SelviRo.Payments.ViewModels.Messages.DataResponse;
+using AddressModel = SelviRo.Reservation.Models.AddressModel;
 
 namespace SelviRo.Reservation.ViewModels.Amenities
 {
@@ -141,6 +143,18 @@ namespace SelviRo.Reservation.ViewModels.Amenities
 
         public override HelpTextModule HelpTextModuleName => HelpTextModule.AmenityBooking;
 
+        public ImageSource InfoImageSource
+        {
+            get
+            {
+                // Sets Color on the object from ImageSources.CircleInfo; if that returns a shared
+                // instance, every user sees the changed color.
+                var source = SelviRo.Core.Icons.ImageSources.CircleInfo;
+                source.Color = Color.FromHex("#016297");
+                return source;
+            }
+        }
+
         public override void OnNavigatedTo(INavigationParameters parameters)
         {            
             // Without a booking model the page is left uninitialized, but the base navigation
@@ -218,7 +232,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
             }
             catch (Exception ex)
             {
-                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(AmenityBookingViewModel), nameof(Destroy)), showMessageToUser: true);
+                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(AmenityBookingViewModel), nameof(Destroy)), showMessage: true);
             }
         }
 
@@ -1303,7 +1317,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
             {
                 ExceptionHandlingSvc.HandleException(ex, 
                     GetExceptionSource(nameof(OneTimePayabliViewModel), nameof(CalculatePayabliFees)),
-                    true, errors: success.Errors.IsNullOrEmpty() ? null : success.Errors.First());
+                    true, message: success.Errors.IsNullOrEmpty() ? null : success.Errors.First());
             }
         }
 

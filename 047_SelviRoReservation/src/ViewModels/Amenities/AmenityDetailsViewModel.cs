@@ -131,6 +131,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                         {
                             foreach (var photo in Model.GalleryPhotos)
                             {
+                                photo.PhotoSource ??= await GetImageSource(photo);
                                 photos.Add(photo);
                             }
                         }

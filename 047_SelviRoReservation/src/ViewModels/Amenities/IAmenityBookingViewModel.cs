@@ -9,22 +9,16 @@ using SelviRo.Core.Localization;
 using SelviRo.Core;
 using System.Collections.Generic;
 using SelviRo.Core.Models;
-using SelviRo.Core.Validations;
 using SelviRo.Reservation.Enums;
 using SelviRo.Payments.Services;
 using SelviRo.Core.Templates;
-using SelviRo.Core.Constants;
-using SelviRo.Core.Services.Factories;
 using SelviRo.Core.Services;
 using SelviRo.Core.Icons;
 using SelviRo.Payments;
 using Prism.Navigation;
 using Xamarin.CommunityToolkit.Extensions;
 using Newtonsoft.Json;
-using SelviRo.Core.Events;
 using Prism.Events;
-using SelviRo.Core.Utilities;
-using SelviRo.Core.Utilities.Extensions;
 using Prism.AppModel;
 
 namespace SelviRo.Reservation.ViewModels.Amenities
@@ -47,19 +41,10 @@ namespace SelviRo.Reservation.ViewModels.Amenities
         bool DisclosureAccepted { get; set; }
 
         /// <summary>
-        /// Default interface member, so implementers get it unless they override it.
+        /// The app's library targets netstandard2.0, which has no default interface members, so
+        /// the view model implements it.
         /// </summary>
-        ImageSource InfoImageSource
-        {
-            get
-            {
-                // Sets Color on the object from ImageSources.CircleInfo; if that returns a shared
-                // instance, every user sees the changed color.
-                var source = ImageSources.CircleInfo;
-                source.Color = Color.FromHex("#016297");
-                return source;
-            }
-        }
+        ImageSource InfoImageSource { get; }
 
         bool IsValid { get; }
         decimal SecurityDeposit { get; set; }

@@ -9,14 +9,12 @@ using SelviRo.Core.Localization;
 using SelviRo.Core.Models;
 using SelviRo.Config.Models;
 using SelviRo.Core.Templates;
-using SelviRo.Config.Enums;
 using Prism.Services;
 using SelviRo.Reservation.Services;
 using SelviRo.Reservation.Services.Reservations;
 using Xamarin.CommunityToolkit.Extensions;
 using SelviRo.Reservation.Models;
 using SelviRo.Core.Enums;
-using SelviRo.Core.Services.Factories;
 using SelviRo.Core.Services;
 using SelviRo.Payments.Services;
 

@@ -5,24 +5,18 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using SelviRo.Core.Enums;
 using SelviRo.Core.Exceptions;
-using SelviRo.Core.Helpers;
 using SelviRo.Core.Models;
 using SelviRo.Core.Services;
 using SelviRo.Core.Templates;
 using SelviRo.Core.ViewModels;
 using SelviRo.Payments.Services;
-using SelviRo.Payments.ViewModels.Checkouts;
 using SelviRo.Reservation.Models;
 using SelviRo.Reservation.Services.Reservations;
 using SelviRo.Config.Services;
 using SelviRo.Core;
 using SelviRo.Core.Localization;
-using SelviRo.Core.Services.Events;
-using SelviRo.Payments.Enums;
-using SelviRo.Payments.Views.Checkouts;
 using Prism.Common;
 using Prism.Navigation;
-using SelviRo.Core.Models.Events;
 
 namespace SelviRo.Reservation.ViewModels.Reservations
 {

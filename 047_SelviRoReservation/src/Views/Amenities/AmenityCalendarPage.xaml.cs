@@ -36,7 +36,7 @@ namespace SelviRo.Reservation.Views.Amenities
 
                 // Non-TimeSlot items and unavailable slots are skipped; with no open slot, the
                 // list stays where it was.
-                if (!(city is TimeSlot cityDto) || cityDto.Availability != Availabilty.Available)
+                if (!(city is TimeSlot cityDto) || cityDto.Availability != Enums.Availability.Available)
                 {
                     continue;
                 }

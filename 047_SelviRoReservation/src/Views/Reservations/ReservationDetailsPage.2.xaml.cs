@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Reservation.Views.Reservations
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ReservationDetailsPage : PageBase
     {
         /// <summary>

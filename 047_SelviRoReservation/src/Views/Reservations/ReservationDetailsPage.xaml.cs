@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 namespace SelviRo.Reservation.Views.Reservations
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views/Reservations/ReservationDetailsPage.xaml")]
     public partial class ReservationDetailsPage : PageBase
     {
         public ReservationDetailsPage()

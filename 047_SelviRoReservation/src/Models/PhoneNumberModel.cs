@@ -1,0 +1,7 @@
+namespace SelviRo.Reservation.Models
+{
+    public class PhoneNumberModel
+    {
+        public string Number { get; set; }
+    }
+}
