@@ -23,7 +23,7 @@ namespace SelviRo.Host
         }
 
         public static string Help =>
-            "tap TEXT | item N | type FIELD TEXT | pick PICKER ITEM | toggle NAME | date NAME yyyy-mm-dd | answer TEXT | card NUMBER MM/YY CVV | back | refresh | wait | show | quit"
+            "tap TEXT | item N | row N | scroll | type FIELD TEXT | pick PICKER ITEM | toggle NAME | date NAME yyyy-mm-dd | answer TEXT | card NUMBER MM/YY CVV | back | refresh | wait | show | quit"
             + " (a FIELD or PICKER of several words in quotes)";
 
         /// <summary>Runs one input line. A device request for a typed line (a file path, spoken words) takes the line as it is.</summary>
@@ -51,6 +51,12 @@ namespace SelviRo.Host
                     break;
                 case "item":
                     Item(int.TryParse(rest, out var number) ? number : throw new InvalidOperationException("item takes a number."));
+                    break;
+                case "row":
+                    Row(int.TryParse(rest, out var row) ? row : throw new InvalidOperationException("row takes a number."));
+                    break;
+                case "scroll":
+                    Scroll();
                     break;
                 case "type":
                     Type(rest);
@@ -123,6 +129,34 @@ namespace SelviRo.Host
             }
 
             items[number - 1].Tap();
+        });
+
+        /// <summary>Taps the Nth list row (from 1) itself, beside any button in it.</summary>
+        public void Row(int number) => Run(() =>
+        {
+            var snapshot = Current(out var from);
+            var items = snapshot.Items.Skip(from.Items).ToList();
+            if (number < 1 || number > items.Count)
+            {
+                throw new InvalidOperationException($"There is no item {number} ({items.Count} shown).");
+            }
+
+            items[number - 1].Row();
+        });
+
+        /// <summary>Swipes each scroll area on screen to its end, as the renderer reports a scroll.</summary>
+        public void Scroll() => Run(() =>
+        {
+            var snapshot = Current(out _);
+            if (snapshot.Scrollers.Count == 0)
+            {
+                throw new InvalidOperationException("Nothing on screen scrolls.");
+            }
+
+            foreach (var scrollView in snapshot.Scrollers)
+            {
+                ((IScrollViewController)scrollView).SetScrolledPosition(scrollView.ScrollX, Math.Max(scrollView.ContentSize.Height - scrollView.Height, 0));
+            }
         });
 
         /// <summary>"FIELD TEXT": FIELD is quoted, or the longest leading words that name a field, or the first word.</summary>

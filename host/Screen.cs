@@ -328,6 +328,9 @@ namespace SelviRo.Host
                 case RefreshView refreshView:
                     s.Refreshers.Add(refreshView);
                     break;
+                case ScrollView scrollView:
+                    s.Scrollers.Add(scrollView);
+                    break;
                 case Layout<View> layout when !s.InItem && BindableLayout.GetItemsSource(layout) != null && layout.Children.Count > 0
                                                && BindableLayout.GetItemsSource(layout).Cast<object>().Any():
                     foreach (var child in layout.Children.Where(c => c.IsVisible))
@@ -438,7 +441,7 @@ namespace SelviRo.Host
                     {
                         var cell = group[i];
                         var index = i;
-                        AddItem(s, cell, () => TapRow(listView, groupIndex, index, cell));
+                        AddItem(s, cell, () => TapRow(listView, groupIndex, index, cell), () => listView.NotifyRowTapped(groupIndex, index, cell));
                     }
                 }
             }
@@ -448,7 +451,7 @@ namespace SelviRo.Host
                 {
                     var cell = items[i];
                     var index = i;
-                    AddItem(s, cell, () => TapRow(listView, -1, index, cell));
+                    AddItem(s, cell, () => TapRow(listView, -1, index, cell), () => listView.NotifyRowTapped(index, cell));
                 }
             }
 
@@ -512,7 +515,7 @@ namespace SelviRo.Host
             }
         }
 
-        private void AddItem(Snapshot s, Element view, Action tap)
+        private void AddItem(Snapshot s, Element view, Action tap, Action row = null)
         {
             s.BeginItem();
             if (view is Cell cell)
@@ -526,7 +529,7 @@ namespace SelviRo.Host
 
             var parts = s.EndItem();
             var number = s.Items.Count + 1;
-            s.Items.Add(new ListItem(number, string.Join(" | ", parts), tap));
+            s.Items.Add(new ListItem(number, string.Join(" | ", parts), tap, row));
             s.Line($"  {number}. {string.Join(" | ", parts)}");
         }
 
@@ -791,6 +794,8 @@ namespace SelviRo.Host
 
         public List<Element> Refreshers { get; } = new List<Element>();
 
+        public List<ScrollView> Scrollers { get; } = new List<ScrollView>();
+
         public List<Popup> Popups { get; } = new List<Popup>();
 
         /// <summary>Where the open popups' taps, controls and items start (they cover the page).</summary>
@@ -918,11 +923,12 @@ namespace SelviRo.Host
 
     internal sealed class ListItem
     {
-        public ListItem(int number, string text, Action tap)
+        public ListItem(int number, string text, Action tap, Action row = null)
         {
             Number = number;
             Text = text;
             Tap = tap;
+            Row = row ?? tap;
         }
 
         public int Number { get; }
@@ -930,5 +936,8 @@ namespace SelviRo.Host
         public string Text { get; }
 
         public Action Tap { get; }
+
+        /// <summary>A tap on the list row itself, beside the buttons in it.</summary>
+        public Action Row { get; }
     }
 }

@@ -18,7 +18,7 @@ namespace SelviRo.Host.Devices
         /// <summary>Submits the card on the web view form of page; false when the page shows no card form.</summary>
         public static bool Submit(Page page, string cardNumber, string expiration, string cvv)
         {
-            var form = Descendants(page).FirstOrDefault(e => e is PayabliWebView || e is RevoPayWebView);
+            var form = Descendants(page).FirstOrDefault(e => (e is PayabliWebView || e is RevoPayWebView) && Shown(e));
             switch (form)
             {
                 case PayabliWebView payabli:
@@ -51,6 +51,10 @@ namespace SelviRo.Host.Devices
                     return false;
             }
         }
+
+        /// <summary>Whether the element and all that hold it are visible.</summary>
+        private static bool Shown(Element element) =>
+            element == null || element is not VisualElement visual || (visual.IsVisible && Shown(element.Parent));
 
         private static IEnumerable<Element> Descendants(Element element)
         {

@@ -16,6 +16,7 @@ namespace PaymentGateways
 
         private static readonly ConcurrentDictionary<string, StoredCard> s_cards = new ConcurrentDictionary<string, StoredCard>();
         private static volatile bool s_approves;
+        private static int s_nextToken = 400000000;
 
         /// <summary>True once a test has called Approve.</summary>
         public static bool Approves => s_approves;
@@ -48,7 +49,10 @@ namespace PaymentGateways
 
             var card = new StoredCard
             {
-                Id = (gateway ?? "card").ToLowerInvariant() + "-" + Guid.NewGuid().ToString("N").Substring(0, 12),
+                // RevoPay's tokens are numbers (the booking form reads them as one); Payabli's are text.
+                Id = gateway == "RevoPay"
+                    ? System.Threading.Interlocked.Increment(ref s_nextToken).ToString(CultureInfo.InvariantCulture)
+                    : (gateway ?? "card").ToLowerInvariant() + "-" + Guid.NewGuid().ToString("N").Substring(0, 12),
                 Gateway = gateway,
                 LastFour = digits.Substring(digits.Length - 4),
                 Expiration = expires.ToString("MM/yy", CultureInfo.InvariantCulture),

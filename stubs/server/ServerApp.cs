@@ -36,6 +36,7 @@ public static class ServerApp
         WorkOrdersEndpoints.Map(api, store);
         MessagesEndpoints.Map(api, store);
         PaymentsEndpoints.Map(api, store);
+        ReservationsEndpoints.Map(api, store);
 
         return app;
     }

@@ -11,7 +11,7 @@ namespace SelviRo.Core.Controls
     {
         public static readonly BindableProperty TextProperty = BindableProperty.Create(
             nameof(Text), typeof(string), typeof(ScrollableAcceptanceEntry),
-            propertyChanged: (bindable, oldValue, newValue) => ((ScrollableAcceptanceEntry)bindable).OnTextChanged((string)newValue));
+            propertyChanged: (bindable, oldValue, newValue) => ((ScrollableAcceptanceEntry)bindable).ShowText((string)newValue));
 
         public static readonly BindableProperty AcceptTextProperty = BindableProperty.Create(
             nameof(AcceptText), typeof(string), typeof(ScrollableAcceptanceEntry), "I have read and accept the above",
@@ -33,9 +33,9 @@ namespace SelviRo.Core.Controls
         {
             _acceptLabel.Text = AcceptText;
             _scrollView = new ScrollView { HeightRequest = 200, Content = _text };
-            _scrollView.Scrolled += (sender, e) => CheckScrolledToBottom(e.ScrollY);
-            _scrollView.SizeChanged += (sender, e) => CheckScrolledToBottom(_scrollView.ScrollY);
-            _text.SizeChanged += (sender, e) => CheckScrolledToBottom(_scrollView.ScrollY);
+            _scrollView.Scrolled += (sender, e) => CheckScrolledToBottom(e.ScrollY, true);
+            _scrollView.SizeChanged += (sender, e) => CheckScrolledToBottom(_scrollView.ScrollY, false);
+            _text.SizeChanged += (sender, e) => CheckScrolledToBottom(_scrollView.ScrollY, false);
             // The box writes through to IsAccepted; whoever binds it may refuse and set it back.
             _acceptBox.CheckedChanged += (sender, e) => IsAccepted = e.Value;
             Content = new StackLayout
@@ -83,20 +83,20 @@ namespace SelviRo.Core.Controls
             }
         }
 
-        private void OnTextChanged(string text)
+        private void ShowText(string text)
         {
             // A new text has to be read again.
             _text.Text = text;
             _scrollView.IsVisible = !string.IsNullOrWhiteSpace(text);
             IsScrolledToBottom = string.IsNullOrWhiteSpace(text);
-            CheckScrolledToBottom(_scrollView.ScrollY);
+            CheckScrolledToBottom(_scrollView.ScrollY, false);
         }
 
-        private void CheckScrolledToBottom(double scrollY)
+        private void CheckScrolledToBottom(double scrollY, bool scrolled)
         {
-            // The end is reached when the visible part reaches the content's last line; a text
-            // that fits shows it at once.
-            if (_scrollView.Height > 0 && scrollY + _scrollView.Height >= _scrollView.ContentSize.Height - 1)
+            // The end is reached when the visible part reaches the content's last line: after a
+            // scroll, or once laid out when the text fits.
+            if ((scrolled || _scrollView.Height > 0) && scrollY + _scrollView.Height >= _scrollView.ContentSize.Height - 1)
             {
                 IsScrolledToBottom = true;
             }
