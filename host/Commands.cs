@@ -23,7 +23,7 @@ namespace SelviRo.Host
         }
 
         public static string Help =>
-            "tap TEXT | item N | row N | scroll | type FIELD TEXT | pick PICKER ITEM | toggle NAME | date NAME yyyy-mm-dd | answer TEXT | card NUMBER MM/YY CVV | back | refresh | wait | show | quit"
+            "tap TEXT | item N | type FIELD TEXT | pick PICKER ITEM | toggle NAME | date NAME yyyy-mm-dd | answer TEXT | card NUMBER MM/YY CVV | back | refresh | scroll | wait | show | quit"
             + " (a FIELD or PICKER of several words in quotes)";
 
         /// <summary>Runs one input line. A device request for a typed line (a file path, spoken words) takes the line as it is.</summary>
@@ -51,12 +51,6 @@ namespace SelviRo.Host
                     break;
                 case "item":
                     Item(int.TryParse(rest, out var number) ? number : throw new InvalidOperationException("item takes a number."));
-                    break;
-                case "row":
-                    Row(int.TryParse(rest, out var row) ? row : throw new InvalidOperationException("row takes a number."));
-                    break;
-                case "scroll":
-                    Scroll();
                     break;
                 case "type":
                     Type(rest);
@@ -88,6 +82,9 @@ namespace SelviRo.Host
                     break;
                 case "refresh":
                     Refresh();
+                    break;
+                case "scroll":
+                    Scroll();
                     break;
                 case "wait":
                 case "show":
@@ -129,34 +126,6 @@ namespace SelviRo.Host
             }
 
             items[number - 1].Tap();
-        });
-
-        /// <summary>Taps the Nth list row (from 1) itself, beside any button in it.</summary>
-        public void Row(int number) => Run(() =>
-        {
-            var snapshot = Current(out var from);
-            var items = snapshot.Items.Skip(from.Items).ToList();
-            if (number < 1 || number > items.Count)
-            {
-                throw new InvalidOperationException($"There is no item {number} ({items.Count} shown).");
-            }
-
-            items[number - 1].Row();
-        });
-
-        /// <summary>Swipes each scroll area on screen to its end, as the renderer reports a scroll.</summary>
-        public void Scroll() => Run(() =>
-        {
-            var snapshot = Current(out _);
-            if (snapshot.Scrollers.Count == 0)
-            {
-                throw new InvalidOperationException("Nothing on screen scrolls.");
-            }
-
-            foreach (var scrollView in snapshot.Scrollers)
-            {
-                ((IScrollViewController)scrollView).SetScrolledPosition(scrollView.ScrollX, Math.Max(scrollView.ContentSize.Height - scrollView.Height, 0));
-            }
         });
 
         /// <summary>"FIELD TEXT": FIELD is quoted, or the longest leading words that name a field, or the first word.</summary>
@@ -270,6 +239,29 @@ namespace SelviRo.Host
                     break;
             }
         });
+
+        /// <summary>
+        /// Swipes the scroll views of the open popup (else of the page) to their end, as a finger does; the text
+        /// screen lays nothing out, so each reports a scroll past its end.
+        /// </summary>
+        public void Scroll() => Run(() =>
+        {
+            Current(out _);
+            Element top = Xamarin.CommunityToolkit.UI.Views.Popup.OpenPopups.LastOrDefault() ?? (Element)Screen.Visible;
+            var scrollViews = Descendants(top).OfType<ScrollView>().Where(v => v.IsVisible).ToList();
+            if (scrollViews.Count == 0)
+            {
+                throw new InvalidOperationException("Nothing on screen scrolls.");
+            }
+
+            foreach (var scrollView in scrollViews)
+            {
+                ((IScrollViewController)scrollView).SetScrolledPosition(0, Math.Max(1, scrollView.ContentSize.Height - scrollView.Height));
+            }
+        });
+
+        private static IEnumerable<Element> Descendants(Element element) =>
+            ((IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
 
         /// <summary>
         /// The phone's back button, as the Android head handles it: an open dialog or popup is cancelled; else if

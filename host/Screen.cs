@@ -328,9 +328,6 @@ namespace SelviRo.Host
                 case RefreshView refreshView:
                     s.Refreshers.Add(refreshView);
                     break;
-                case ScrollView scrollView:
-                    s.Scrollers.Add(scrollView);
-                    break;
                 case Layout<View> layout when !s.InItem && BindableLayout.GetItemsSource(layout) != null && layout.Children.Count > 0
                                                && BindableLayout.GetItemsSource(layout).Cast<object>().Any():
                     foreach (var child in layout.Children.Where(c => c.IsVisible))
@@ -393,7 +390,10 @@ namespace SelviRo.Host
         }
 
         /// <summary>What tapping a list item's view does: its first tap in tree order (gesture or button), or null.</summary>
-        private static Action ItemTap(Element element)
+        private static Action ItemTap(Element element) => ItemTap(element, true);
+
+        /// <summary>The item's own tap: its tap gesture or command, else the first of its buttons (unless buttons is false).</summary>
+        private static Action ItemTap(Element element, bool buttons)
         {
             if (element is VisualElement visual && !visual.IsVisible)
             {
@@ -402,10 +402,10 @@ namespace SelviRo.Host
 
             if (element is Button button)
             {
-                return button.SendClicked;
+                return buttons ? button.SendClicked : null;
             }
 
-            return TapOf(element) ?? ((IElementController)element).LogicalChildren.Select(ItemTap).FirstOrDefault(t => t != null);
+            return TapOf(element) ?? ((IElementController)element).LogicalChildren.Select(child => ItemTap(child, buttons)).FirstOrDefault(t => t != null);
         }
 
         private void WalkListView(ListView listView, Snapshot s)
@@ -441,7 +441,7 @@ namespace SelviRo.Host
                     {
                         var cell = group[i];
                         var index = i;
-                        AddItem(s, cell, () => TapRow(listView, groupIndex, index, cell), () => listView.NotifyRowTapped(groupIndex, index, cell));
+                        AddItem(s, cell, () => TapRow(listView, groupIndex, index, cell));
                     }
                 }
             }
@@ -451,7 +451,7 @@ namespace SelviRo.Host
                 {
                     var cell = items[i];
                     var index = i;
-                    AddItem(s, cell, () => TapRow(listView, -1, index, cell), () => listView.NotifyRowTapped(index, cell));
+                    AddItem(s, cell, () => TapRow(listView, -1, index, cell));
                 }
             }
 
@@ -469,7 +469,7 @@ namespace SelviRo.Host
         /// <summary>A tap on a row: the tap gesture of its view if it has one (which takes the touch), else the list's row tap.</summary>
         private static void TapRow(ListView listView, int group, int index, Cell cell)
         {
-            var own = CellTap(cell);
+            var own = CellTap(cell, !HandlesRowTaps(listView));
             if (own != null)
             {
                 own();
@@ -484,7 +484,11 @@ namespace SelviRo.Host
             }
         }
 
-        private static Action CellTap(Cell cell) => cell is ViewCell viewCell && viewCell.View != null ? ItemTap(viewCell.View) : null;
+        private static Action CellTap(Cell cell, bool buttons) => cell is ViewCell viewCell && viewCell.View != null ? ItemTap(viewCell.View, buttons) : null;
+
+        /// <summary>Whether the list reacts to a row's touch (ItemTapped has a handler); then a touch beside the row's buttons is the row's.</summary>
+        private static bool HandlesRowTaps(ListView listView) =>
+            typeof(ListView).GetField(nameof(ListView.ItemTapped), BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(listView) != null;
 
         private string CellText(Cell cell, Snapshot s)
         {
@@ -515,7 +519,7 @@ namespace SelviRo.Host
             }
         }
 
-        private void AddItem(Snapshot s, Element view, Action tap, Action row = null)
+        private void AddItem(Snapshot s, Element view, Action tap)
         {
             s.BeginItem();
             if (view is Cell cell)
@@ -529,7 +533,7 @@ namespace SelviRo.Host
 
             var parts = s.EndItem();
             var number = s.Items.Count + 1;
-            s.Items.Add(new ListItem(number, string.Join(" | ", parts), tap, row));
+            s.Items.Add(new ListItem(number, string.Join(" | ", parts), tap));
             s.Line($"  {number}. {string.Join(" | ", parts)}");
         }
 
@@ -794,8 +798,6 @@ namespace SelviRo.Host
 
         public List<Element> Refreshers { get; } = new List<Element>();
 
-        public List<ScrollView> Scrollers { get; } = new List<ScrollView>();
-
         public List<Popup> Popups { get; } = new List<Popup>();
 
         /// <summary>Where the open popups' taps, controls and items start (they cover the page).</summary>
@@ -923,12 +925,11 @@ namespace SelviRo.Host
 
     internal sealed class ListItem
     {
-        public ListItem(int number, string text, Action tap, Action row = null)
+        public ListItem(int number, string text, Action tap)
         {
             Number = number;
             Text = text;
             Tap = tap;
-            Row = row ?? tap;
         }
 
         public int Number { get; }
@@ -936,8 +937,5 @@ namespace SelviRo.Host
         public string Text { get; }
 
         public Action Tap { get; }
-
-        /// <summary>A tap on the list row itself, beside the buttons in it.</summary>
-        public Action Row { get; }
     }
 }
