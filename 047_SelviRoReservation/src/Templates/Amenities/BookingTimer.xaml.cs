@@ -5,7 +5,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Timers;
-using SelviRo.Reservation.Views.Amenities;
+using SelviRo.Reservation.ViewModels.Amenities;
 
 namespace SelviRo.Reservation.Templates.Amenities
 {
@@ -63,7 +63,7 @@ namespace SelviRo.Reservation.Templates.Amenities
             // Switching tabs or leaving the booking page stops the countdown, so the expiry
             // command does not run.
             MessagingCenter.Subscribe<TabbedItemsPage, int>(this, "SELECTED_TAB_CHANGED", (sender, args) => StopCountDownTimer());
-            MessagingCenter.Subscribe<AmenityBookingPage,int>(this,"EXIT_RESERVATION_PAGE",(x, e) => {
+            MessagingCenter.Subscribe<AmenityBookingViewModel>(this,"EXIT_RESERVATION_PAGE",(x) => {
                 StopCountDownTimer();
             });
             InitializeComponent();
