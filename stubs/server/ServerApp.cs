@@ -39,6 +39,7 @@ public static class ServerApp
         BoardTasksEndpoints.Map(api, store);
         PaymentsEndpoints.Map(api, store);
         ReservationsEndpoints.Map(api, store);
+        BoardReceivablesEndpoints.Map(api, store);
         BoardReviewEndpoints.Map(api, store);
 
         return app;
