@@ -38,6 +38,7 @@ public static class ServerApp
         MessagesEndpoints.Map(api, store);
         BoardTasksEndpoints.Map(api, store);
         PaymentsEndpoints.Map(api, store);
+        ReservationsEndpoints.Map(api, store);
         BoardReceivablesEndpoints.Map(api, store);
         BoardReviewEndpoints.Map(api, store);
 
