@@ -10,14 +10,11 @@ using SelviRo.Core.Services.HttpClients;
 using SelviRo.Core.Utility;
 using SelviRo.Core.Views;
 using SelviRo.Dashboard.Views;
-
 using SelviRo.Calendar.Views;
 using SelviRo.Documents.Views;
-
 using SelviRo.MessageCenter.Services;
 using SelviRo.Modules;
 using SelviRo.Payments.Views;
-
 using Prism;
 using Prism.Ioc;
 using Prism.Modularity;
@@ -187,11 +184,9 @@ namespace SelviRo
             // Each tab page is registered under its own name, so several TabbedBasePage
             // implementations can coexist and be resolved by page name.
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, DashboardPage>(nameof(DashboardPage));
-
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, PaymentsPage>(nameof(PaymentsPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, CalendarPage>(nameof(CalendarPage));
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, DocumentsPage>(nameof(DocumentsPage));
-
             containerRegistry.GetContainer().RegisterType<TabbedBasePage, MainMenuPage>(nameof(MainMenuPage));
             #endregion
         }
@@ -233,27 +228,20 @@ namespace SelviRo
             registry.Register<IModule, PhotosModule>(nameof(PhotosModule));
             registry.Register<IModule, CalendarModule>(nameof(CalendarModule));
             registry.Register<IModule, DashboardModule>(nameof(DashboardModule));
-
             registry.Register<IModule, DirectoryModule>(nameof(DirectoryModule));
             registry.Register<IModule, DocumentsModule>(nameof(DocumentsModule));
-
             registry.Register<IModule, HOAstModule>(nameof(HOAstModule));
             registry.Register<IModule, FAQModule>(nameof(FAQModule));
             registry.Register<IModule, MessageCenterModule>(nameof(MessageCenterModule));
             registry.Register<IModule, ProfileModule>(nameof(ProfileModule));
-
             registry.Register<IModule, NewsModule>(nameof(NewsModule));
             registry.Register<IModule, CommonModule>(nameof(CommonModule));
-            registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule));
-
+            registry.Register<IModule, PaymentsModule>(nameof(PaymentsModule)); 
             registry.Register<IModule, ViolationsModule>(nameof(ViolationsModule));
             registry.Register<IModule, WorkOrderModule>(nameof(WorkOrderModule));
             registry.Register<IModule, AccRequestsModule>(nameof(AccRequestsModule));
-
             registry.Register<IModule, BoardOverviewModule>(nameof(BoardOverviewModule));
-
             registry.Register<IModule, ReservationModule>(nameof(ReservationModule));
-
             registry.Register<IModule, HomeOwnerModule>(nameof(HomeOwnerModule));
             registry.Register<IModule, AIBotModule>(nameof(AIBotModule));
             registry.Register<IModule, ContentHubModule>(nameof(ContentHubModule));
