@@ -4,14 +4,12 @@ using SelviRo.Core.Icons.Sources;
 using SelviRo.Core.Models;
 using SelviRo.Core.Views;
 using SelviRo.Reservation.Models;
-using SelviRo.Reservation.Models.Requests;
 using SelviRo.Reservation.ViewModels.Amenities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace SelviRo.Reservation.Views.Amenities
 {
-    [XamlCompilation(options: XamlCompilationOptions.Compile)]
     public partial class AmenityCalendarPage : PageBase
     {
         /// <summary>
@@ -19,11 +17,6 @@ namespace SelviRo.Reservation.Views.Amenities
         /// exist before that binding is made.
         /// </summary>
         private VelberelListView TimeSlotListView;
-
-        public AmenityCalendarPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the page in code.

@@ -1,0 +1,22 @@
+using SelviRo.Reservation.Templates.Amenities;
+using Xamarin.Forms;
+
+namespace SelviRo.Reservation.Views.Amenities
+{
+    public partial class AmenityCalendarPage
+    {
+        /// <summary>
+        /// Loads a time slot's row for the list the page builds in code.
+        /// </summary>
+        private sealed class c
+        {
+            public object[] parentValues;
+            public AmenityCalendarPage root;
+
+            public object LoadDataTemplate()
+            {
+                return new ViewCell { View = new AmenityCalendarItemTemplate() };
+            }
+        }
+    }
+}
