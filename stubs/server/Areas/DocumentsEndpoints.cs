@@ -76,12 +76,12 @@ public static class DocumentsEndpoints
     }
 
     /// <summary>The association's folders the caller may open (private ones for its board only).</summary>
-    private static IEnumerable<JObject> Folders(Store store, Caller caller) =>
+    internal static IEnumerable<JObject> Folders(Store store, Caller caller) =>
         store.Table("documentfolders").Where(f => (int)f["AssociationId"] == caller.AssociationId
                                                   && ((int?)f["Private"] != 1 || caller.IsBoardMember));
 
     /// <summary>The association's files at the top level or in a folder the caller may open.</summary>
-    private static IEnumerable<JObject> Files(Store store, Caller caller, List<JObject> folders) =>
+    internal static IEnumerable<JObject> Files(Store store, Caller caller, List<JObject> folders) =>
         store.Table("documentfiles").Where(f => (int)f["AssociationId"] == caller.AssociationId
                                                 && ((int)f["DocTypeId"] == Root || folders.Any(d => (int)d["DocTypeId"] == (int)f["DocTypeId"])));
 }

@@ -356,7 +356,7 @@ public static class MessagesEndpoints
 
     /// <summary>
     /// The association's entry whose words best cover the question's words: its FAQ (questions
-    /// count double), its documents and its knowledge entries.
+    /// count double), the documents the caller may open and its knowledge entries.
     /// </summary>
     private static (string Answer, string Link) Answer(Store store, Caller caller, string question)
     {
@@ -369,12 +369,12 @@ public static class MessagesEndpoints
         {
             candidates.Add(($"{faq["Question"]} {faq["Question"]} {faq["Answer"]}", PlainText((string)faq["Answer"]), null));
         }
-        foreach (var document in store.Table("documents").Where(d => AssociationOf(d) == caller.AssociationId))
+        foreach (var document in DocumentsEndpoints.Files(store, caller, DocumentsEndpoints.Folders(store, caller).ToList()))
         {
-            var name = (string)(document["Title"] ?? document["DocumentName"] ?? document["FileName"] ?? document["Description"]);
+            var name = (string)document["Description"];
             if (!string.IsNullOrWhiteSpace(name))
             {
-                candidates.Add(($"{name} {document["Description"]}", $"The association's document \"{name}\" covers this; open it from Documents.", name));
+                candidates.Add((name, $"The association's document \"{name}\" covers this; open it from Documents.", name));
             }
         }
         foreach (var entry in store.Table("aiknowledge").Where(k => AssociationOf(k) == caller.AssociationId))
