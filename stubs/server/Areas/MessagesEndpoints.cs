@@ -282,9 +282,7 @@ public static class MessagesEndpoints
 
     private static readonly HashSet<string> StopWords = new(StringComparer.OrdinalIgnoreCase)
     {
-        "a", "an", "the", "is", "are", "am", "be", "do", "does", "did", "i", "my", "me", "we", "our", "you", "your",
-        "to", "of", "in", "on", "at", "for", "and", "or", "what", "when", "where", "how", "who", "which", "can",
-        "it", "its", "there", "this", "that", "with", "from", "by", "about", "any", "have", "has", "get", "will"
+        "what", "when", "where", "which", "whose", "there", "that", "with", "from", "about", "have", "will", "your"
     };
 
     /// <summary>
@@ -355,8 +353,9 @@ public static class MessagesEndpoints
         store.Table("aisessions").FirstOrDefault(s => (string)s["Session"] == sessionId && (int)s["WebLoginID"] == caller.WebLoginId);
 
     /// <summary>
-    /// The association's entry whose words best cover the question's words: its FAQ (questions
-    /// count double), the documents the caller may open and its knowledge entries.
+    /// The association's entry whose words best cover the question's words (longer than three
+    /// letters, common question words left out): its FAQ (questions count double), the documents
+    /// the caller may open and its knowledge entries.
     /// </summary>
     private static (string Answer, string Link) Answer(Store store, Caller caller, string question)
     {
@@ -397,7 +396,7 @@ public static class MessagesEndpoints
     private static List<string> Words(string text) =>
         Regex.Matches(PlainText(text ?? "").ToLowerInvariant(), "[a-z0-9]+")
             .Select(m => m.Value.Length > 3 && m.Value.EndsWith("s") ? m.Value[..^1] : m.Value)
-            .Where(w => !StopWords.Contains(w))
+            .Where(w => w.Length > 3 && !StopWords.Contains(w))
             .ToList();
 
     private static string PlainText(string html) => Regex.Replace(html ?? "", "<[^>]+>", "");
