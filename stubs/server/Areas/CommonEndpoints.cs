@@ -120,6 +120,10 @@ public static class CommonEndpoints
             {
                 return Json.Error(StatusCodes.Status400BadRequest, "The account number was not found in the selected association.");
             }
+            if (!string.Equals((string)property["OwnerLastName"], ((string)registration["LastName"]).Trim(), StringComparison.OrdinalIgnoreCase))
+            {
+                return Json.Error(StatusCodes.Status400BadRequest, "The last name does not match the account owner.");
+            }
             registration["PropertyID"] = property["PropertyID"];
             registration["Approved"] = false;
             var row = store.Add("registrations", registration, "WebUserID");
