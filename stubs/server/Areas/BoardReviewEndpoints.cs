@@ -402,7 +402,8 @@ public static class BoardReviewEndpoints
             ["dteCreated"] = attachment["CreatedDate"],
             ["Filename"] = attachment["FileName"],
             ["DocType"] = attachment["DocType"],
-            ["FileSize"] = attachment["FileSize"]
+            // The board's work-order review shows this number in kilobytes; the store keeps bytes.
+            ["FileSize"] = ((int)attachment["FileSize"] + 1023) / 1024
         };
         if (content)
         {

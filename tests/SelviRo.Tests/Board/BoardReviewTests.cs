@@ -167,7 +167,7 @@ public class BoardReviewTests
         var added = _app.Store.Table("workorderattachments").Last();
         Assert.Equal(5102, (int)added["WorkOrderID"]);
         Assert.Equal(102, (int)added["WebLoginID"]);
-        Assert.Contains($"2. {DateTime.Now:MM/dd/yyyy} | {(int)added["FileSize"]} KB | {added["FileName"]}", _app.Screen());
+        Assert.Contains($"2. {DateTime.Now:MM/dd/yyyy} | 1 KB | {added["FileName"]}", _app.Screen());
         File.Delete(photo);
     }
 
