@@ -6,6 +6,9 @@
 // FileName, FileSize, CreatedDate, DocType, FileExtension, AttachmentToBase64String}]. The request
 // types an association offers are in "accrequesttypes", its request form in "acctemplates".
 using System.Globalization;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using SelviRo.Core.Services;
 
@@ -177,7 +180,7 @@ public static class AccRequestsEndpoints
 
     /// <summary>
     /// Stores a new open request of the caller's account. The PDF variant also keeps the HTML form
-    /// the app built and files it with the request as a generated document.
+    /// the app built and files a PDF of it with the request as a generated document.
     /// </summary>
     private static async Task<IResult> AddRequest(HttpRequest request, Caller caller, Store store)
     {
@@ -212,9 +215,36 @@ public static class AccRequestsEndpoints
         var html = (string)body["DescriptionHTMLForPDF"];
         if (!string.IsNullOrEmpty(html))
         {
-            AddAttachment(store, row, "ACCRequestForm.html", Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("<html><body>" + html + "</body></html>")));
+            AddAttachment(store, row, "ACCRequestForm.pdf", Convert.ToBase64String(Pdf(html)));
         }
         return Json.Ok(new { Saved = true, ACCRequestID = EncryptionService.EncryptData((string)row["RequestID"]) });
+    }
+
+    /// <summary>
+    /// A one-page PDF of the form's text: a line for each table row or line break of the HTML, the
+    /// cells of a row joined by ": ", long lines wrapped.
+    /// </summary>
+    private static byte[] Pdf(string html)
+    {
+        var lines = Regex.Split(html, @"</tr>|<br\s*/?>").Select(row => string.Join(": ", Regex.Split(row, "</td>")
+                .Select(cell => Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(cell, "<[^>]+>", "")), @"\s+", " ").Trim()).Where(cell => cell.Length > 0)))
+            .SelectMany(l => Regex.Matches(l, @"\S.{0,89}(?=\s|$)|\S{90}").Select(m => m.Value)).Take(58)
+            .Select(l => "(" + l.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") Tj T*");
+        var content = $"BT /F1 11 Tf 13 TL 50 750 Td {string.Join(" ", lines)} ET";
+        var objects = new[]
+        {
+            "<< /Type /Catalog /Pages 2 0 R >>",
+            "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+            "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Contents 4 0 R /Resources << /Font << /F1 5 0 R >> >> >>",
+            $"<< /Length {content.Length} >>\nstream\n{content}\nendstream",
+            "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica /Encoding /WinAnsiEncoding >>"
+        };
+        var pdf = new StringBuilder("%PDF-1.4\n");
+        var offsets = objects.Select((o, i) => { var at = pdf.Length; pdf.Append($"{i + 1} 0 obj\n{o}\nendobj\n"); return at; }).ToList();
+        var xref = pdf.Length;
+        pdf.Append($"xref\n0 {objects.Length + 1}\n0000000000 65535 f \n").Append(string.Concat(offsets.Select(o => $"{o:D10} 00000 n \n")));
+        pdf.Append($"trailer\n<< /Size {objects.Length + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
+        return Encoding.Latin1.GetBytes(pdf.ToString());
     }
 
     private static JObject AddAttachment(Store store, JObject row, string fileName, string base64)

@@ -102,7 +102,7 @@ public class AccRequestsTests
         var row = Stored(2001);
         Assert.Contains("Contractor:Oak & Stone Floors LLC", (string)row["Description"]);
         Assert.Contains("<td>Hardflooring</td>", ((string)row["DescriptionHTMLForPDF"]).Replace(" ", ""));
-        Assert.Equal(new[] { "html", "jpg" }, row["Attachments"].Select(a => (string)a["FileExtension"]));
+        Assert.Equal(new[] { "pdf", "jpg" }, row["Attachments"].Select(a => (string)a["FileExtension"]));
     }
 
     [Fact]
