@@ -165,6 +165,8 @@ public class StartTests
     public async Task A_failure_on_a_page_is_shown_and_reported_to_the_servers_log()
     {
         await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
+        // the linked page of the item comes back empty, which the page can't render
+        _app.Store.Table("customcontent").Single(c => (string)c["DocumentTitle"] == "Holiday Lights")["LinkedContent"] = null;
 
         _app.Tap("Holiday Lights");
         await _app.Settle();
