@@ -1,8 +1,8 @@
-// Stand-in for the card gateways (Payabli, RevoPay), which are billing services and are not rebuilt.
+// Stand-in for the payment gateways (Payabli, RevoPay), which are billing services and are not rebuilt.
 // The payment form in the app's web view hands a card to the gateway (Store), which keeps it and
-// answers with its id; the backend looks the card up (Find) and charges it (Charge). It declines
-// every card unless a test's own call to Approve() sets it to approve; nothing in the app, the host
-// or the server calls Approve.
+// answers with its id; the backend looks the card up (Find) and charges it (Charge), or debits a
+// bank account for an eCheck (Debit). It declines every card and debit unless a test's own call to
+// Approve() sets it to approve; nothing in the app, the host or the server calls Approve.
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;
@@ -13,6 +13,7 @@ namespace PaymentGateways
     public static class PaymentGateway
     {
         public const string Declined = "The card was declined.";
+        public const string DebitDeclined = "The bank account debit was declined.";
 
         private static readonly ConcurrentDictionary<string, StoredCard> s_cards = new ConcurrentDictionary<string, StoredCard>();
         private static volatile bool s_approves;
@@ -77,6 +78,13 @@ namespace PaymentGateways
                 card.Charged += amount;
             }
 
+            return reason == null;
+        }
+
+        /// <summary>Debits amount from a bank account (an eCheck); a declining gateway refuses.</summary>
+        public static bool Debit(string accountNumber, decimal amount, out string reason)
+        {
+            reason = string.IsNullOrEmpty(accountNumber) || !s_approves ? DebitDeclined : amount <= 0 ? "The amount must be above zero." : null;
             return reason == null;
         }
     }

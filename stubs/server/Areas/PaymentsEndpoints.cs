@@ -1,8 +1,8 @@
 // Stand-in for the app's REST backend: payments. The payment options and the payment view of the
 // signed-in owner's account, fees, one-time eCheck and card payments (posted to the ledger, so the
 // balance drops) and recurring payment plans (tables payments, recurringpayments, cardtokens; the
-// association's "Payments" settings). Cards are stored and charged by the gateway stand-in
-// (stubs/PaymentGateways), which declines unless a test has set it to approve.
+// association's "Payments" settings). Cards are stored and charged, and eCheck bank accounts debited,
+// by the gateway stand-in (stubs/PaymentGateways), which declines unless a test has set it to approve.
 using System.Globalization;
 using Newtonsoft.Json.Linq;
 using PaymentGateways;
@@ -92,7 +92,8 @@ public static class PaymentsEndpoints
             var total = Amount((string)body["Amount"]);
             var fee = Amount((string)body["Fee"]);
             var account = Decrypt(body["AccountNumber"]);
-            return Pay(store, caller, body, total - fee, fee, "eCheck", "bank account ending " + Last4(account), Last4(account), null);
+            return Pay(store, caller, body, total - fee, fee, "eCheck", "bank account ending " + Last4(account), Last4(account), null,
+                () => PaymentGateway.Debit(account, total, out var declined) ? null : declined);
         });
 
         api.MapAuthPost("PaymentService/OneTimeCCPayment/", store, async (request, caller) =>

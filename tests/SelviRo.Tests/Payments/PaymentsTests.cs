@@ -158,8 +158,11 @@ public class PaymentsTests
         Assert.Contains("Total Amount\n$421.95", verify);
         Assert.Contains("Bank Account: XXXX-6789", verify);
 
-        _app.Tap("Submit Payment");
-        _app.Answer("Yes");
+        await Approving(async () =>
+        {
+            _app.Tap("Submit Payment");
+            _app.Answer("Yes");
+        });
 
         var payment = Payments(1001).OrderByDescending(p => (int)p["ConfirmationNumber"]).First();
         var confirmation = _app.Screen();
