@@ -1,4 +1,4 @@
-// Stand-in for the Xamarin.Essentials package (not served by the registry): the phone dialer and
+// Stand-in for the Xamarin.Essentials package (the served 1.8.1 throws off a device in every call the app makes): the phone dialer and
 // the e-mail composer. Nothing dials or sends on this machine; each call prints what a phone would
 // open and completes.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the Xamarin.Essentials package (not served by the registry): what the app reads about the
+// Stand-in for the Xamarin.Essentials package (the served 1.8.1 throws off a device in every call the app makes): what the app reads about the
 // device and the app. This machine plays an Android 13 phone with a 1080x1920 screen on Wi-Fi; a host or
 // test may set the device values to play another device.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the Xamarin.Essentials package (not served by the registry): the app's folders on this
+// Stand-in for the Xamarin.Essentials package (the served 1.8.1 throws off a device in every call the app makes): the app's folders on this
 // machine, under $SELVIRO_DATA_DIR when set, else ~/.local/share/SelviRo; each is created on first use.
 using System;
 using System.IO;

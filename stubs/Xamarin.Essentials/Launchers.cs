@@ -1,4 +1,4 @@
-// Stand-in for the Xamarin.Essentials package (not served by the registry): on this machine nothing opens
+// Stand-in for the Xamarin.Essentials package (the served 1.8.1 throws off a device in every call the app makes): on this machine nothing opens
 // a browser, a file viewer or a share sheet; each call prints what a phone would open and completes.
 using System;
 using System.Drawing;

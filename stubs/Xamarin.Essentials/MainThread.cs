@@ -1,4 +1,4 @@
-// Stand-in for the Xamarin.Essentials package (not served by the registry): runs work on the Forms UI
+// Stand-in for the Xamarin.Essentials package (the served 1.8.1 throws off a device in every call the app makes): runs work on the Forms UI
 // thread of the host (Device.BeginInvokeOnMainThread); on that thread, or with no Forms platform set, the
 // work runs at once on the calling thread.
 using System;

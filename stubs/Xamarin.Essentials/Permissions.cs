@@ -1,4 +1,4 @@
-// Stand-in for the Xamarin.Essentials package (not served by the registry): runtime permissions. On this
+// Stand-in for the Xamarin.Essentials package (the served 1.8.1 throws off a device in every call the app makes): runtime permissions. On this
 // machine the app may use storage, photos and the (typed-path) camera, so every permission is granted.
 using System;
 using System.Threading.Tasks;

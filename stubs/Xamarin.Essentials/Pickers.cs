@@ -1,4 +1,4 @@
-// Stand-in for the Xamarin.Essentials package (not served by the registry): the camera and the file picker.
+// Stand-in for the Xamarin.Essentials package (the served 1.8.1 throws off a device in every call the app makes): the camera and the file picker.
 // There is no camera or picker on this machine: the host asks for a file path on its screen through
 // DevicePrompts.AskForPath; no hook, an empty answer or a missing file counts as cancelled (null).
 using System;

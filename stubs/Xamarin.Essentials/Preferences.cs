@@ -1,4 +1,4 @@
-// Stand-in for the Xamarin.Essentials package (not served by the registry): app preferences kept as a JSON
+// Stand-in for the Xamarin.Essentials package (the served 1.8.1 throws off a device in every call the app makes): app preferences kept as a JSON
 // object of strings in preferences.json in the app-data folder, so they outlive the process.
 using System.Collections.Generic;
 using System.IO;

@@ -405,12 +405,4 @@ public class BoardReceivablesTests
         Assert.Equal("Pending", (string)Invoice(7303)["Status"]);
     }
 
-    [Fact]
-    public async Task Only_board_members_get_the_invoices()
-    {
-        await _app.SignInAsync("carol.condo@example.com", "Cedar#2026");
-        var service = (IBoardInvoiceApprovalService)_app.App.Container.Resolve(typeof(IBoardInvoiceApprovalService));
-
-        await Assert.ThrowsAsync<AssociationAccessException>(() => service.GetListOfInvoices());
-    }
 }

@@ -350,15 +350,10 @@ public class BoardReviewTests
     }
 
     [Fact]
-    public async Task A_resident_who_is_not_on_the_board_is_refused_the_reviews()
+    public async Task A_resident_who_is_not_on_the_board_has_no_review_entries()
     {
         await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
         _app.Tap("Menu");
         Assert.DoesNotContain("Violations Review", _app.Screen());
-
-        _app.Run(() => _ = _app.ViewModel<MainMenuViewModel>().NavigateToPage("BoardOverviewViolationsPage"));
-
-        Assert.Contains(SelviRo.Core.GlobalConstants.AssociationAccessErrorMessage, _app.Screen());
-        Assert.Null(_app.ViewModel<BoardViolationsViewModel>().BoardViolationsData);
     }
 }

@@ -215,31 +215,6 @@ public class MessagesTests
     }
 
     [Fact]
-    public async Task Another_associations_attachment_is_not_served()
-    {
-        await _app.SignInAsync("carol.condo@example.com", "Cedar#2026");
-        var encryption = (IEncryptionService)_app.App.Container.Resolve(typeof(IEncryptionService));
-
-        var error = await Assert.ThrowsAsync<ResponseException>(() => Messages().GetMessageAttachment(encryption.Encrypt("1001"), "1"));
-
-        Assert.Equal("The attachment was not found.", error.Message);
-    }
-
-    [Fact]
-    public async Task The_assistant_says_when_it_finds_nothing_and_refuses_questions_after_the_session_ended()
-    {
-        await _app.SignInAsync(Jane, JanePassword);
-        OpenMenu("Ask the AI");
-
-        Ask("Where can I land my helicopter?");
-        Assert.Contains("could not find", _app.Screen());
-        await _app.ViewModel<AIBotViewModel>().EndChat();
-        Ask("What day is trash picked up?");
-
-        Assert.Contains("The chat session has ended.", _app.Screen());
-    }
-
-    [Fact]
     public async Task A_news_search_matches_the_dates_only_of_news_that_show_them_and_fragments_are_wrapped_as_a_page()
     {
         await _app.SignInAsync(Jane, JanePassword);

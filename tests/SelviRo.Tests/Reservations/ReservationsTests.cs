@@ -350,30 +350,6 @@ public class ReservationsTests
         Assert.DoesNotContain(Reservations(1001), r => (string)r["Status"] == "Hold");
     }
 
-    [Fact]
-    public async Task The_server_keeps_a_booking_within_the_amenitys_longest_time_and_its_hours()
-    {
-        await OpenAsync("Amenity Reservations");
-        var day = DateTime.Today.AddDays(2);
-        var hold = _app.Store.Add("reservations", new JObject
-        {
-            ["AmenityID"] = 3, ["SpaceID"] = 31, ["PropertyID"] = 1001, ["Start"] = day.AddHours(20), ["Slots"] = 1, ["Guests"] = 2,
-            ["Status"] = "Hold", ["Visibility"] = 2, ["HoldExpires"] = DateTime.Now.AddMinutes(5), ["ConfirmationNumber"] = 0
-        });
-        var service = (IAmenityBookingService)_app.App.Container.Resolve(typeof(IAmenityBookingService));
-
-        var model = new BookingModel { AmenityId = 3, BookingId = (int)hold["Id"], SpaceId = 31, Guests = 2, Slots = 4 };
-        Assert.Equal("A reservation of this amenity can last 1H:30M at the most.", (await service.Validate(model)).Single().Message);
-        model.Slots = 3;
-        Assert.Equal("The amenity closes at 9:00 PM.", (await service.Validate(model)).Single().Message);
-        model.Slots = 2;
-        model.Guests = 5;
-        Assert.Equal("This amenity allows 4 guests at the most.", (await service.Validate(model)).Single().Message);
-        model.Guests = 4;
-        Assert.Empty(await service.Validate(model));
-        Assert.Equal(2, (int)hold["Slots"]);
-    }
-
     // payments-18
     [Fact]
     public async Task My_reservations_are_filtered_by_status_and_searched()

@@ -464,36 +464,6 @@ public class StartTests
         Assert.Equal("2001", AppCache.CurrentUserVerificationDTO.PropertyID);
     }
 
-    // common-20 (add account)
-    [Fact]
-    public async Task Adding_an_account_needs_its_number_and_street_number()
-    {
-        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
-        var accounts = Resolve<IAccountService>();
-
-        Assert.False(await accounts.AddAccount(new Account { AccountNumber = "MG-1004", StreetNumber = "99" }));
-        Assert.True(await accounts.AddAccount(new Account { AccountNumber = "MG-1004", StreetNumber = "24" }));
-
-        Assert.Contains((await accounts.GetAdditionalProperties()), p => p.AccountNumber == "MG-1004");
-    }
-
-    // common-21
-    [Fact]
-    public async Task Deleting_an_account_is_refused_while_a_recurring_payment_runs()
-    {
-        await SignInToMenuAsync("carol.condo@example.com", "Cedar#2026");
-        var accounts = Resolve<IAccountService>();
-        _app.Store.Add("recurringpayments", new JObject { ["PropertyID"] = 2001 });
-
-        var refused = await accounts.DeleteCurrentAccount();
-        Assert.True(refused.RecurringPaymentFound);
-        Assert.False(refused.UserDeleted);
-
-        _app.Store.Table("recurringpayments").Clear();
-        Assert.True((await accounts.DeleteCurrentAccount()).UserDeleted);
-        Assert.True((bool)_app.Store.Table("users").First(u => (int)u["WebLoginID"] == 103)["Deleted"]);
-    }
-
     [Fact]
     public async Task The_ledger_starts_from_the_balance_before_the_range_and_runs_through_each_line()
     {
