@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Xamarin.Forms;
 
 namespace SelviRo.Host
@@ -23,8 +24,8 @@ namespace SelviRo.Host
         }
 
         public static string Help =>
-            "tap TEXT | item N | type FIELD TEXT | pick PICKER ITEM | toggle NAME | date NAME yyyy-mm-dd | answer TEXT | card NUMBER MM/YY CVV | back | refresh | scroll | wait | show | quit"
-            + " (a FIELD or PICKER of several words in quotes)";
+            "tap TEXT | item N | type FIELD TEXT | pick PICKER ITEM | toggle NAME | date NAME yyyy-mm-dd | answer TEXT | card NUMBER MM/YY CVV | back | refresh | scroll | swipe | wait | show | quit"
+            + " (a FIELD or PICKER of several words in quotes; NAME#N is the Nth of those that fit NAME, #N the Nth of its kind)";
 
         /// <summary>Runs one input line. A device request for a typed line (a file path, spoken words) takes the line as it is.</summary>
         public void Execute(string line)
@@ -85,6 +86,9 @@ namespace SelviRo.Host
                     break;
                 case "scroll":
                     Scroll();
+                    break;
+                case "swipe":
+                    Swipe();
                     break;
                 case "wait":
                 case "show":
@@ -260,6 +264,25 @@ namespace SelviRo.Host
             }
         });
 
+        /// <summary>Swipes the carousel of the open popup (else of the page) to its next item (a looping one from its last to its first).</summary>
+        public void Swipe() => Run(() =>
+        {
+            Current(out _);
+            Element top = Xamarin.CommunityToolkit.UI.Views.Popup.OpenPopups.LastOrDefault() ?? (Element)Screen.Visible;
+            var carousel = Descendants(top).OfType<CarouselView>().FirstOrDefault(v => v.IsVisible)
+                           ?? throw new InvalidOperationException("No carousel shows.");
+            var items = carousel.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+            if (items.Count == 0 || (carousel.Position + 1 >= items.Count && !carousel.Loop))
+            {
+                throw new InvalidOperationException("The carousel has no next item.");
+            }
+
+            // As the renderer does after a swipe: the item shown and its position.
+            var next = (carousel.Position + 1) % items.Count;
+            carousel.CurrentItem = items[next];
+            carousel.Position = next;
+        });
+
         private static IEnumerable<Element> Descendants(Element element) =>
             ((IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
 
@@ -354,10 +377,25 @@ namespace SelviRo.Host
 
         private static bool IsTextField(Element element) => element is InputView || element is EntryCell;
 
+        /// <summary>
+        /// The control of the kind that fits name best; "NAME#N" is the Nth in screen order of those that fit NAME
+        /// best (of several under the same label), "#N" the Nth of the kind on screen.
+        /// </summary>
         private Element Find(string name, Func<Element, bool> kind, string what)
         {
             var snapshot = Current(out var from);
             var controls = snapshot.Controls.Skip(from.Controls).Where(c => kind(c.Element)).ToList();
+            var nth = Regex.Match(Unquote(name.Trim()), @"^(.*)#(\d+)$");
+            if (nth.Success)
+            {
+                var label = nth.Groups[1].Value.Trim();
+                var fitting = label.Length == 0 ? controls : Ranked(controls, c => c.Names, c => c.Siblings.Concat(c.Labels), label)
+                    .GroupBy(c => c.Score).OrderBy(g => g.Key).FirstOrDefault()?.OrderBy(c => c.Order).Select(c => c.Candidate).ToList();
+                var number = int.Parse(nth.Groups[2].Value);
+                return fitting != null && number >= 1 && number <= fitting.Count ? fitting[number - 1].Element
+                    : throw new InvalidOperationException($"There is no {what} {number} named '{label}' ({fitting?.Count ?? 0} shown).");
+            }
+
             var control = Best(controls, c => c.Names, c => c.Siblings.Concat(c.Labels), name,
                               c => c.Labels.Contains(name, StringComparer.OrdinalIgnoreCase) ? 0 : c.Siblings.Contains(name, StringComparer.OrdinalIgnoreCase) ? 1 : 2)
                           ?? throw new InvalidOperationException($"No {what} is named '{name}'.");
@@ -369,7 +407,13 @@ namespace SelviRo.Host
         /// labels contain; then the one with least inside (innermost), then the first on screen.
         /// </summary>
         private static T Best<T>(IEnumerable<T> candidates, Func<T, IEnumerable<string>> names, Func<T, IEnumerable<string>> labels, string name, Func<T, int> size)
-            where T : class
+            where T : class =>
+            Ranked(candidates, names, labels, name)
+                .OrderBy(c => c.Score).ThenBy(c => size(c.Candidate)).ThenBy(c => c.Order)
+                .Select(c => c.Candidate).FirstOrDefault();
+
+        /// <summary>The candidates that fit name, each with its screen order and how well it fits (lower is better).</summary>
+        private static IEnumerable<(T Candidate, int Order, int Score)> Ranked<T>(IEnumerable<T> candidates, Func<T, IEnumerable<string>> names, Func<T, IEnumerable<string>> labels, string name)
         {
             name = Unquote(name.Trim());
             int Score(T candidate)
@@ -394,10 +438,7 @@ namespace SelviRo.Host
                 return near.Any(n => n.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0) ? 3 : int.MaxValue;
             }
 
-            return candidates.Select((candidate, order) => (candidate, order, score: Score(candidate)))
-                .Where(c => c.score < int.MaxValue)
-                .OrderBy(c => c.score).ThenBy(c => size(c.candidate)).ThenBy(c => c.order)
-                .Select(c => c.candidate).FirstOrDefault();
+            return candidates.Select((candidate, order) => (candidate, order, Score(candidate))).Where(c => c.Item3 < int.MaxValue);
         }
 
         /// <summary>Splits "NAME TEXT": a quoted NAME, else the longest leading words that name a control of the kind, else the first word.</summary>

@@ -730,7 +730,10 @@ namespace SelviRo.Host
                 : TextTransformUtilites.GetTransformedText(label.Text, label.TextTransform);
             if (text != null && label.TextType == TextType.Html)
             {
+                // Shown as a phone shows HTML: a <br> breaks the line, the other tags don't show.
+                text = Regex.Replace(Regex.Replace(text, @"\s+", " "), @"<br\s*/?>", "\n", RegexOptions.IgnoreCase);
                 text = System.Net.WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]+>", " "));
+                return string.Join("\n", text.Split('\n').Select(line => Regex.Replace(line, " +", " ").Trim()).Where(line => line.Length > 0));
             }
 
             return text == null ? null : Regex.Replace(text, @"\s+", " ").Trim();
@@ -820,7 +823,8 @@ namespace SelviRo.Host
             Pieces.Add(text);
             if (_item != null)
             {
-                _item.Add(text);
+                // An item stays on one line: its line breaks show as " / ".
+                _item.Add(text.Replace("\n", " / "));
             }
             else
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using SelviRo.Config.Services;
 using SelviRo.Core.DTOs;
@@ -134,7 +135,8 @@ namespace SelviRo.MessageCenter.ViewModels
         });
 
         /// <summary>
-        /// Fetches the attachment's content and shows it in the attachment viewer.
+        /// Fetches the attachment's content and shows an image in the attachment viewer; any other
+        /// file opens as ViewAttachmentCommand opens it.
         /// </summary>
         public Command NavigateToAttachmentCommand => new Command(async item =>
         {
@@ -143,6 +145,12 @@ namespace SelviRo.MessageCenter.ViewModels
                 if (item is AttachmentsDto attachment)
                 {
                     var content = await GetAttachmentContent(attachment);
+                    if (!Regex.IsMatch(content.FileExtension ?? string.Empty, "(jpe?g|png|gif|bmp)$", RegexOptions.IgnoreCase))
+                    {
+                        await ViewAttachment(content);
+                        return;
+                    }
+
                     attachment.Attachment = content.Attachment;
                     await NavigationService.NavigateAsync("AttachmentViewerPage", new NavigationParameters
                     {

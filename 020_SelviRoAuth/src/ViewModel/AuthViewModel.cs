@@ -192,9 +192,10 @@ namespace SelviRo.Auth.ViewModel
                     return false;
                 }
 
-                // Set before branching, so it is recorded for both the single and the
-                // multiple-account path.
+                // Set before branching, so they are recorded for both the single and the
+                // multiple-account path: the menu's Switch Account lists this user's logins.
                 AppCache.IsOnBoardingShown = true;
+                AppCache.JALVEVOLogins = logins;
 
                 if (numberOfLogins == 1)
                 {
@@ -226,7 +227,6 @@ namespace SelviRo.Auth.ViewModel
                 // page writes it after a choice is made.
                 if (numberOfLogins > 1)
                 {
-                    AppCache.JALVEVOLogins = logins;
                     AppCache.IsRememberMe = RememberMe;
 
                     // The keys "items", "rememberMe" and "username" must match what

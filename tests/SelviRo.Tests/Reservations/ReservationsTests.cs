@@ -44,7 +44,7 @@ public class ReservationsTests
         await OpenAsync("Amenity Reservations", carol);
         _app.Item(row);
         _app.Tap("Reserve");
-        _app.Date("ReservationDate", day);
+        _app.Date("#1", day);
         _app.Pick("Guests", guests);
     }
 
@@ -164,7 +164,7 @@ public class ReservationsTests
         await OpenAsync("Amenity Reservations");
         _app.Item(3);
         _app.Tap("Reserve");
-        _app.Date("ReservationDate", DateTime.Today.AddDays(2));
+        _app.Date("#1", DateTime.Today.AddDays(2));
 
         _app.Item(1);
 
@@ -196,7 +196,7 @@ public class ReservationsTests
 
         Assert.Contains("[AmenityDetailsPage]", _app.Screen());
         _app.Tap("Reserve");
-        _app.Date("ReservationDate", day);
+        _app.Date("#1", day);
         var screen = _app.Screen();
         Assert.Contains("5. 9:00 AM - Jane Owner", screen);
         Assert.Contains("7. 10:00 AM - Jane Owner", screen);
@@ -340,7 +340,7 @@ public class ReservationsTests
         _app.Answer("OK");
 
         _app.Tap("Reserve");
-        _app.Date("ReservationDate", day);
+        _app.Date("#1", day);
         _app.Pick("Guests", "2");
         _app.Item(1);
         Assert.Single(Reservations(1001), r => (string)r["Status"] == "Hold");
@@ -399,7 +399,7 @@ public class ReservationsTests
         _app.Tap("Amenity Reservations");
         _app.Item(3);
         _app.Tap("Reserve");
-        _app.Date("ReservationDate", DateTime.Today.AddDays(2));
+        _app.Date("#1", DateTime.Today.AddDays(2));
         Assert.Contains("3. 8:00 AM | <Reserve>", _app.Screen());
     }
 

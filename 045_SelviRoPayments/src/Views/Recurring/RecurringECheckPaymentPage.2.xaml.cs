@@ -180,7 +180,7 @@ namespace SelviRo.Payments.Views.Recurring
 
         private static View CreateValidatableEntry(string path, Keyboard keyboard)
         {
-            var entry = new Entry { Keyboard = keyboard, Placeholder = path };
+            var entry = new Entry { Keyboard = keyboard, AutomationId = path };
             // The context becomes the named view-model property itself, so the next binding reads
             // that object's Value rather than the page's.
             entry.SetBinding(BindingContextProperty, path);
