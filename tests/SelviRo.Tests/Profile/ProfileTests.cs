@@ -117,7 +117,7 @@ public class ProfileTests
         _app.Type("Email", Jane);
         _app.Type("Password", "Maple#2026");
         _app.Tap("Sign In");
-        Assert.Contains("Please enter your email address and password.", _app.Screen());
+        Assert.Contains("The email address or password is incorrect.", _app.Screen());
         _app.Answer("OK");
         _app.Type("Password", "Birch#2027");
         _app.Tap("Sign In");
@@ -426,7 +426,7 @@ public class ProfileTests
         _app.Type("Email", Bob);
         _app.Type("Password", Passwords[Bob]);
         _app.Tap("Sign In");
-        Assert.Contains("Please enter your email address and password.", _app.Screen());
+        Assert.Contains("The email address or password is incorrect.", _app.Screen());
     }
 
     [Fact]

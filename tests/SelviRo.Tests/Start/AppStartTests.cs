@@ -22,6 +22,6 @@ public class AppStartTests
 
         var screen = _app.Screen();
         Assert.Contains("[LoginPage]", screen);
-        Assert.Contains("Please enter your email address and password.", screen);
+        Assert.Contains("The email address or password is incorrect.", screen);
     }
 }

@@ -203,14 +203,14 @@ public class StartTests
         _app.Type("Email", "jane.owner@example.com");
         _app.Type("Password", "Wrong#1");
         _app.Tap("Sign In");
-        Assert.Contains("Please enter your email address and password.", _app.Screen());
+        Assert.Contains("The email address or password is incorrect.", _app.Screen());
         _app.Answer("OK");
 
         _app.Type("Email", "tom.tenant@example.com");
         _app.Type("Password", "Tenant#2026");
         _app.Tap("Sign In");
         var dialogs = string.Join("\n", _app.Run(() => _app.Phone.Dialogs.Open().Select(d => d.Title + ": " + d.Message).ToList()));
-        Assert.Contains("Tenant sign in is disabled for this account.: Your association has turned off sign-in for tenants", dialogs);
+        Assert.Contains("Tenant Sign In Disabled: Your association has turned off sign-in for tenants", dialogs);
         Assert.Contains("[LoginPage]", _app.Screen());
     }
 

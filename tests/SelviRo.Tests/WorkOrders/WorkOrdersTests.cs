@@ -262,7 +262,7 @@ public class WorkOrdersTests
         _app.Type("Short Description", "Lobby door");
 
         _app.Tap("Cancel");
-        Assert.Contains("Do you want to discard this work order?", _app.Screen());
+        Assert.Contains("Do you want to cancel? What you entered will not be saved.", _app.Screen());
         _app.Answer("No");
         Assert.Contains("[NewWorkOrderPage]", _app.Screen());
         _app.Tap("Cancel");
