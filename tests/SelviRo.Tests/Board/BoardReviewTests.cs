@@ -145,6 +145,9 @@ public class BoardReviewTests
         screen = _app.Screen();
         Assert.Contains("[WorkOrderDetailsPopUp]", screen);
         Assert.Contains("Common lawn by 18 Maple Ave Austin TX 78704", screen);
+        // The type and item are HTML: a line each, no tags.
+        Assert.Contains($"Grounds{Environment.NewLine}Sprinkler head broken", screen);
+        Assert.DoesNotContain("<br>", screen);
         Assert.Contains("Estimate: $95.00", screen);
         Assert.Contains("Green Acres Irrigation", screen);
     }

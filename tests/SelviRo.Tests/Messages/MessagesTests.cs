@@ -56,7 +56,7 @@ public class MessagesTests
 
     // profile-19
     [Fact]
-    public async Task A_message_opens_with_its_attachment_in_the_viewer_and_is_then_read()
+    public async Task A_message_opens_with_its_image_in_the_viewer_and_a_document_in_the_launcher_and_is_then_read()
     {
         await _app.SignInAsync(Jane, JanePassword);
         OpenMenu("Message Center");
@@ -71,6 +71,16 @@ public class MessagesTests
         Assert.Contains("pool-gate-notice.png", viewer);
         Assert.Contains("image: StreamImageSource", viewer);
         Assert.Equal(0, (await Messages().GetMessageCount()).InboxCount);
+
+        _app.Back();
+        _app.Back();
+        OpenItem("Annual meeting agenda");
+        _app.Tap("Attachments");
+        _app.Item(1);
+        // Not an image: written to a file the launcher opens, the message stays on screen.
+        Assert.Contains("[MessageDetailsPage]", _app.Screen());
+        var stored = _app.Store.Table("messageattachments").Single(a => (string)a["FileName"] == "annual-meeting-agenda.txt");
+        Assert.Equal(Convert.FromBase64String((string)stored["Base64"]), File.ReadAllBytes(Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "temp.txt")));
     }
 
     // profile-20

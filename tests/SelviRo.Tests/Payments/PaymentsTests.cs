@@ -401,7 +401,8 @@ public class PaymentsTests
         _app.Item(1);
         var details = _app.Screen();
         Assert.Contains("[RecurringECheckPaymentPage]", details);
-        Assert.Contains("PaymentAmount: [185.00]", details);
+        Assert.Contains("[185.00]", details);
+        Assert.DoesNotContain("PaymentAmount", details);
         Assert.Contains("MODIFY - MONTHLY PAYMENT", details);
 
         _app.Tap("MODIFY - MONTHLY PAYMENT");

@@ -355,6 +355,16 @@ public class StartTests
             _app.Tap("Proceed");
             _app.Tap("Menu");
             Assert.Contains("18 Maple Ave", _app.Screen());
+
+            // The next user's menu lists her own logins only: one, so no switch.
+            _app.Tap("Logout");
+            _app.Answer("Yes");
+            _app.Type("Email", "carol.condo@example.com");
+            _app.Type("Password", "Cedar#2026");
+            _app.Tap("Sign In");
+            _app.Tap("Menu");
+            Assert.Contains("300 Cedar Point Dr", _app.Screen());
+            Assert.DoesNotContain("Switch Account", _app.Screen());
         }
         finally
         {

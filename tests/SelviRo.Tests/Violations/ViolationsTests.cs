@@ -63,7 +63,7 @@ public class ViolationsTests
         Assert.Contains("<Add Note>", notes);
         Assert.Contains("1. 01/16/2026 | Our mower is in the shop", notes);
         // Line breaks in a note are kept as HTML breaks.
-        Assert.Contains("Courtesy notice mailed to the owner.<br>A follow-up inspection", notes);
+        Assert.Contains("Courtesy notice mailed to the owner. / A follow-up inspection", notes);
 
         _app.Tap("Attachments");
         var attachments = _app.Screen();
