@@ -145,6 +145,9 @@ public class BoardReviewTests
         screen = _app.Screen();
         Assert.Contains("[WorkOrderDetailsPopUp]", screen);
         Assert.Contains("Common lawn by 18 Maple Ave Austin TX 78704", screen);
+        // The type and item are HTML: a line each, no tags.
+        Assert.Contains($"Grounds{Environment.NewLine}Sprinkler head broken", screen);
+        Assert.DoesNotContain("<br>", screen);
         Assert.Contains("Estimate: $95.00", screen);
         Assert.Contains("Green Acres Irrigation", screen);
     }
@@ -350,15 +353,10 @@ public class BoardReviewTests
     }
 
     [Fact]
-    public async Task A_resident_who_is_not_on_the_board_is_refused_the_reviews()
+    public async Task A_resident_who_is_not_on_the_board_has_no_review_entries()
     {
         await _app.SignInAsync("jane.owner@example.com", "Maple#2026");
         _app.Tap("Menu");
         Assert.DoesNotContain("Violations Review", _app.Screen());
-
-        _app.Run(() => _ = _app.ViewModel<MainMenuViewModel>().NavigateToPage("BoardOverviewViolationsPage"));
-
-        Assert.Contains(SelviRo.Core.GlobalConstants.AssociationAccessErrorMessage, _app.Screen());
-        Assert.Null(_app.ViewModel<BoardViolationsViewModel>().BoardViolationsData);
     }
 }

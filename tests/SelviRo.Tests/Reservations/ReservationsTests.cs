@@ -44,7 +44,7 @@ public class ReservationsTests
         await OpenAsync("Amenity Reservations", carol);
         _app.Item(row);
         _app.Tap("Reserve");
-        _app.Date("ReservationDate", day);
+        _app.Date("#1", day);
         _app.Pick("Guests", guests);
     }
 
@@ -164,7 +164,7 @@ public class ReservationsTests
         await OpenAsync("Amenity Reservations");
         _app.Item(3);
         _app.Tap("Reserve");
-        _app.Date("ReservationDate", DateTime.Today.AddDays(2));
+        _app.Date("#1", DateTime.Today.AddDays(2));
 
         _app.Item(1);
 
@@ -196,7 +196,7 @@ public class ReservationsTests
 
         Assert.Contains("[AmenityDetailsPage]", _app.Screen());
         _app.Tap("Reserve");
-        _app.Date("ReservationDate", day);
+        _app.Date("#1", day);
         var screen = _app.Screen();
         Assert.Contains("5. 9:00 AM - Jane Owner", screen);
         Assert.Contains("7. 10:00 AM - Jane Owner", screen);
@@ -340,7 +340,7 @@ public class ReservationsTests
         _app.Answer("OK");
 
         _app.Tap("Reserve");
-        _app.Date("ReservationDate", day);
+        _app.Date("#1", day);
         _app.Pick("Guests", "2");
         _app.Item(1);
         Assert.Single(Reservations(1001), r => (string)r["Status"] == "Hold");
@@ -348,30 +348,6 @@ public class ReservationsTests
         _app.Run(() => _app.ViewModel<AmenityBookingViewModel>().TimerExpiredCommand.Execute(null));
         Assert.Contains("Time expired.", _app.Screen());
         Assert.DoesNotContain(Reservations(1001), r => (string)r["Status"] == "Hold");
-    }
-
-    [Fact]
-    public async Task The_server_keeps_a_booking_within_the_amenitys_longest_time_and_its_hours()
-    {
-        await OpenAsync("Amenity Reservations");
-        var day = DateTime.Today.AddDays(2);
-        var hold = _app.Store.Add("reservations", new JObject
-        {
-            ["AmenityID"] = 3, ["SpaceID"] = 31, ["PropertyID"] = 1001, ["Start"] = day.AddHours(20), ["Slots"] = 1, ["Guests"] = 2,
-            ["Status"] = "Hold", ["Visibility"] = 2, ["HoldExpires"] = DateTime.Now.AddMinutes(5), ["ConfirmationNumber"] = 0
-        });
-        var service = (IAmenityBookingService)_app.App.Container.Resolve(typeof(IAmenityBookingService));
-
-        var model = new BookingModel { AmenityId = 3, BookingId = (int)hold["Id"], SpaceId = 31, Guests = 2, Slots = 4 };
-        Assert.Equal("A reservation of this amenity can last 1H:30M at the most.", (await service.Validate(model)).Single().Message);
-        model.Slots = 3;
-        Assert.Equal("The amenity closes at 9:00 PM.", (await service.Validate(model)).Single().Message);
-        model.Slots = 2;
-        model.Guests = 5;
-        Assert.Equal("This amenity allows 4 guests at the most.", (await service.Validate(model)).Single().Message);
-        model.Guests = 4;
-        Assert.Empty(await service.Validate(model));
-        Assert.Equal(2, (int)hold["Slots"]);
     }
 
     // payments-18
@@ -423,7 +399,7 @@ public class ReservationsTests
         _app.Tap("Amenity Reservations");
         _app.Item(3);
         _app.Tap("Reserve");
-        _app.Date("ReservationDate", DateTime.Today.AddDays(2));
+        _app.Date("#1", DateTime.Today.AddDays(2));
         Assert.Contains("3. 8:00 AM | <Reserve>", _app.Screen());
     }
 

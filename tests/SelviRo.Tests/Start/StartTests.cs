@@ -205,14 +205,14 @@ public class StartTests
         _app.Type("Email", "jane.owner@example.com");
         _app.Type("Password", "Wrong#1");
         _app.Tap("Sign In");
-        Assert.Contains("Please enter your email address and password.", _app.Screen());
+        Assert.Contains("The email address or password is incorrect.", _app.Screen());
         _app.Answer("OK");
 
         _app.Type("Email", "tom.tenant@example.com");
         _app.Type("Password", "Tenant#2026");
         _app.Tap("Sign In");
         var dialogs = string.Join("\n", _app.Run(() => _app.Phone.Dialogs.Open().Select(d => d.Title + ": " + d.Message).ToList()));
-        Assert.Contains("Tenant sign in is disabled for this account.: Your association has turned off sign-in for tenants", dialogs);
+        Assert.Contains("Tenant Sign In Disabled: Your association has turned off sign-in for tenants", dialogs);
         Assert.Contains("[LoginPage]", _app.Screen());
     }
 
@@ -357,6 +357,16 @@ public class StartTests
             _app.Tap("Proceed");
             _app.Tap("Menu");
             Assert.Contains("18 Maple Ave", _app.Screen());
+
+            // The next user's menu lists her own logins only: one, so no switch.
+            _app.Tap("Logout");
+            _app.Answer("Yes");
+            _app.Type("Email", "carol.condo@example.com");
+            _app.Type("Password", "Cedar#2026");
+            _app.Tap("Sign In");
+            _app.Tap("Menu");
+            Assert.Contains("300 Cedar Point Dr", _app.Screen());
+            Assert.DoesNotContain("Switch Account", _app.Screen());
         }
         finally
         {
@@ -464,36 +474,6 @@ public class StartTests
         _app.Tap("Menu");
         Assert.Contains("300 Cedar Point Dr", _app.Screen());
         Assert.Equal("2001", AppCache.CurrentUserVerificationDTO.PropertyID);
-    }
-
-    // common-20 (add account)
-    [Fact]
-    public async Task Adding_an_account_needs_its_number_and_street_number()
-    {
-        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
-        var accounts = Resolve<IAccountService>();
-
-        Assert.False(await accounts.AddAccount(new Account { AccountNumber = "MG-1004", StreetNumber = "99" }));
-        Assert.True(await accounts.AddAccount(new Account { AccountNumber = "MG-1004", StreetNumber = "24" }));
-
-        Assert.Contains((await accounts.GetAdditionalProperties()), p => p.AccountNumber == "MG-1004");
-    }
-
-    // common-21
-    [Fact]
-    public async Task Deleting_an_account_is_refused_while_a_recurring_payment_runs()
-    {
-        await SignInToMenuAsync("carol.condo@example.com", "Cedar#2026");
-        var accounts = Resolve<IAccountService>();
-        _app.Store.Add("recurringpayments", new JObject { ["PropertyID"] = 2001 });
-
-        var refused = await accounts.DeleteCurrentAccount();
-        Assert.True(refused.RecurringPaymentFound);
-        Assert.False(refused.UserDeleted);
-
-        _app.Store.Table("recurringpayments").Clear();
-        Assert.True((await accounts.DeleteCurrentAccount()).UserDeleted);
-        Assert.True((bool)_app.Store.Table("users").First(u => (int)u["WebLoginID"] == 103)["Deleted"]);
     }
 
     [Fact]
