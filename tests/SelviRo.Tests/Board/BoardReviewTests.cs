@@ -48,7 +48,7 @@ public class BoardReviewTests
         _app.Pick("View", "Violations w/Active Fines");
         _app.Tap("more");
         screen = _app.Screen();
-        Assert.Contains("Level - Fine Notice Fine Started : 11/01/2026 Roof - Black streaks on the shingles Fine Amt : $100", screen);
+        Assert.Contains("Level - Fine Notice / Fine Started : 11/01/2026 / Roof - Black streaks on the shingles Fine Amt : $100", screen);
         Assert.DoesNotContain("MG-1002", screen);
         // Association 2's balcony violation has active fines too, but it is not Bob's board.
         Assert.DoesNotContain("CP-2001", screen);
