@@ -250,9 +250,7 @@ namespace SelviRo.Host
         /// </summary>
         public void Scroll() => Run(() =>
         {
-            Current(out _);
-            Element top = Xamarin.CommunityToolkit.UI.Views.Popup.OpenPopups.LastOrDefault() ?? (Element)Screen.Visible;
-            var scrollViews = Descendants(top).OfType<ScrollView>().Where(v => v.IsVisible).ToList();
+            var scrollViews = Descendants(Top()).OfType<ScrollView>().Where(v => v.IsVisible).ToList();
             if (scrollViews.Count == 0)
             {
                 throw new InvalidOperationException("Nothing on screen scrolls.");
@@ -267,9 +265,7 @@ namespace SelviRo.Host
         /// <summary>Swipes the carousel of the open popup (else of the page) to its next item (a looping one from its last to its first).</summary>
         public void Swipe() => Run(() =>
         {
-            Current(out _);
-            Element top = Xamarin.CommunityToolkit.UI.Views.Popup.OpenPopups.LastOrDefault() ?? (Element)Screen.Visible;
-            var carousel = Descendants(top).OfType<CarouselView>().FirstOrDefault(v => v.IsVisible)
+            var carousel = Descendants(Top()).OfType<CarouselView>().FirstOrDefault(v => v.IsVisible)
                            ?? throw new InvalidOperationException("No carousel shows.");
             var items = carousel.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
             if (items.Count == 0 || (carousel.Position + 1 >= items.Count && !carousel.Loop))
@@ -282,6 +278,13 @@ namespace SelviRo.Host
             carousel.CurrentItem = items[next];
             carousel.Position = next;
         });
+
+        /// <summary>What a finger on the screen touches: the open popup, else the page (an open dialog covers both).</summary>
+        private Element Top()
+        {
+            Current(out _);
+            return Xamarin.CommunityToolkit.UI.Views.Popup.OpenPopups.LastOrDefault() ?? (Element)Screen.Visible;
+        }
 
         private static IEnumerable<Element> Descendants(Element element) =>
             ((IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));

@@ -484,11 +484,15 @@ namespace SelviRo.Core.ViewModels
             return PageNameConstants.NAMEOF_ADD_ACCOUNT_PAGE;//just in case
         }
 
+        /// <summary>Whether a file of this extension is an image that the app shows itself.</summary>
+        protected static bool IsImage(string fileExtension) =>
+            Regex.IsMatch(fileExtension, @"(((?i)(jpe?g|png|gif|bmp))$)", RegexOptions.IgnoreCase);
+
         protected async Task ViewAttachment(IAttachmentOriginal attachment)
         {
             // Image extensions open in the in-app attachment page; the match is at the end and
             // ignores case, so "JPEG" and "photo.png" both qualify.
-            if (Regex.IsMatch(attachment.FileExtension, @"(((?i)(jpe?g|png|gif|bmp))$)", RegexOptions.IgnoreCase))
+            if (IsImage(attachment.FileExtension))
             {
                 await NavigationService.NavigateAsync(PageNameConstants.NAMEOF_ATTACHMENT_PAGE, new NavigationParameters
                 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using SelviRo.Config.Services;
 using SelviRo.Core.DTOs;
@@ -145,7 +144,7 @@ namespace SelviRo.MessageCenter.ViewModels
                 if (item is AttachmentsDto attachment)
                 {
                     var content = await GetAttachmentContent(attachment);
-                    if (!Regex.IsMatch(content.FileExtension ?? string.Empty, "(jpe?g|png|gif|bmp)$", RegexOptions.IgnoreCase))
+                    if (!IsImage(content.FileExtension ?? string.Empty))
                     {
                         await ViewAttachment(content);
                         return;
