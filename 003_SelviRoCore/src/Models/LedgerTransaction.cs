@@ -35,7 +35,7 @@ namespace SelviRo.Core.Models
 
 		public string FormattedCharge =>
 			Amount == null ? "" :
-			Amount >= 0 ? (Amount.Value * -1).ToEnUsCurrencyFormat() : "";
+			Amount >= 0 ? Amount.Value.ToEnUsCurrencyFormat() : "";
 
 		/// <summary>
 		/// Balance is non-nullable, so it is always formatted, even at zero.
