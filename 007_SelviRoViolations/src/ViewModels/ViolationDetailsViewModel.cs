@@ -87,7 +87,7 @@ namespace SelviRo.Violations.ViewModels
                     var result = parameters.GetValue<bool>("FromSavingNote");
                     if (result)
                     {
-                        TaskWrapper.Run(async () =>
+                        MainThread.BeginInvokeOnMainThread(() =>
                         {
                             GetViolationDetailsById(ViolationID);
                         });
