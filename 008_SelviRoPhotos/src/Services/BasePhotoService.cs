@@ -175,8 +175,8 @@ namespace SelviRo.Photos.Services
             {
                 if (stream != null)
                 {
-                    // Called before _PhotoPath is updated, so the extension comes from whatever
-                    // path was set previously, or ".png" if none.
+                    // The previous path is cleared first, so the generated name takes ".png".
+                    _PhotoPath = null;
                     var filename = GenerateFileName();
                     var newFile = System.IO.Path.Combine(
                         FileSystem.CacheDirectory,
