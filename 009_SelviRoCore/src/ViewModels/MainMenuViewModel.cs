@@ -205,11 +205,13 @@ namespace SelviRo.Core.ViewModels
         /// <returns></returns>
         private Action<MoreMenuItem> GetNavigateAction()
         {
-            // The action is async void; its exceptions do not reach the try/catch in the calling
-            // method.
+            // The action is async void; its exceptions would not reach the try/catch in the calling
+            // method, so it handles them itself.
             return new Action<MoreMenuItem>(
                 async item =>
                 {
+                    try
+                    {
                     var content = item.Data as WSCCTDocumentsMobileAppListModel;
                     if (content != null)
                     {
@@ -260,6 +262,11 @@ namespace SelviRo.Core.ViewModels
                                 }
                             }
                         }
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(MainMenuViewModel), nameof(GetNavigateAction)), true);
                     }
                 });
         }
