@@ -41,9 +41,9 @@ namespace SelviRo.Core.ViewModels
             if (parameters.GetNavigationMode() != NavigationMode.Back
                 || AllowNavigateAllowBackReload?.Invoke() == true)
             {
-                // The load runs on a thread-pool thread and is not awaited, so navigation finishes
+                // The load is queued on the main thread and is not awaited, so navigation finishes
                 // before the data arrives.
-                Task.Run(async () =>
+                Device.BeginInvokeOnMainThread(async () =>
                 {
                     try
                     {
