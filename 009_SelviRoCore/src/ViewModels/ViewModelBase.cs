@@ -191,7 +191,7 @@ namespace SelviRo.Core.ViewModels
                 if (this.HelpTextModuleName != HelpTextModule.None)
                 {
                     var configDetails = this.ConfigService.ConfigDetails;
-                    return configDetails != null && this.GetHelpConfig(configDetails).ShowHelpText;
+                    return configDetails != null && this.GetHelpConfig(configDetails)?.ShowHelpText == true;
                 }
                 return false;
             }
