@@ -33,10 +33,10 @@ namespace SelviRo.Profile.ServiceClients
         {
             try
             {
-                // The response's Saved flag is ignored; success here only means no exception was
-                // thrown.
-                await Post<InterestGroupSaveResponseDTO>(ServiceUrls.SaveInterestGroups, request, true);
-                return true;
+                // Success here means no exception was thrown and the response's Saved flag is
+                // set.
+                var response = await Post<InterestGroupSaveResponseDTO>(ServiceUrls.SaveInterestGroups, request, true);
+                return response.Saved;
             }
             catch
             {
