@@ -287,7 +287,9 @@ namespace SelviRo.AccRequests.ViewModels
             {
                 return new Command(async (object item) =>
                 {
-                    // Anything other than an AccRequestAttachment throws here, outside any try.
+                    try
+                    {
+                    // Anything other than an AccRequestAttachment throws here and is reported below.
                     var docItem = (AccRequestAttachment)item;
                     // The PDF check uses FileExtension when present and the file name otherwise.
                     // The match is case-insensitive and anchored at the end, so "a.PDF" and "xpdf"
@@ -309,6 +311,11 @@ namespace SelviRo.AccRequests.ViewModels
                         {
                             await ViewAttachment(fileData);
                         }
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(AccRequestDetailsViewModel), nameof(NavigateToAccRequestAttachmentCommand)));
                     }
                 });
             }
