@@ -66,6 +66,7 @@ namespace SelviRo.AccRequests.ViewModels
             }
             catch (Exception e)
             {
+                IsBusy = false;
                 ExceptionHandlingSvc.HandleException(e, GetExceptionSource("ServiceRequestsViewModel", nameof(SetDataSource)));
             }
         }
