@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
@@ -86,8 +87,7 @@ namespace SelviRo.AccRequests.ViewModels
             }
             // The load runs as a fire-and-forget call on the main thread. The base call below runs
             // before the template arrives, and until then Template and CustomFields are null. Any
-            // exception thrown here is not caught by this handler, because the block has only a
-            // finally.
+            // exception thrown here is caught and reported below.
             MainThread.BeginInvokeOnMainThread(async () =>
             {
                 try
@@ -116,6 +116,10 @@ namespace SelviRo.AccRequests.ViewModels
                     // This has to run after Template is assigned, because most contact values are
                     // copied from the template rather than from the user profile.
                     InitializeModel(_userDataService.GetUser());
+                }
+                catch (Exception e)
+                {
+                    ExceptionHandlingSvc.HandleException(e, GetExceptionSource(nameof(NewAccRequestViewModel), nameof(OnNavigatedTo)), true);
                 }
                 finally
                 {
@@ -669,13 +673,13 @@ namespace SelviRo.AccRequests.ViewModels
             {
                 IsBusy = true;
                 // The date is formatted and parsed again so the template holds a date with no time
-                // of day. The parse uses the current culture, so MM/dd/yyyy reads back correctly
-                // only where month-first order is expected.
+                // of day. Both steps use the invariant culture, so MM/dd/yyyy reads back correctly
+                // in every device culture.
                 if (PlannedStartDate.HasValue)
-                    Template.PlannedStartDate = Convert.ToDateTime((PlannedStartDate.Value.ToString("MM/dd/yyyy")));
+                    Template.PlannedStartDate = Convert.ToDateTime((PlannedStartDate.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 
                 if (PlannedCompletionDate.HasValue)
-                    Template.PlannedCompletionDate = Convert.ToDateTime((PlannedCompletionDate.Value.ToString("MM/dd/yyyy")));
+                    Template.PlannedCompletionDate = Convert.ToDateTime((PlannedCompletionDate.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 
                 var fields = GetFieldList();
                 var customFields = GetCustomFieldList();
@@ -935,9 +939,9 @@ namespace SelviRo.AccRequests.ViewModels
                         {
                             customFields.Add(field.FieldName + ":" + field.OtherFieldTextAreaValue);
                         }
-                        else if (field.IsDisplayDisableDynamicTextBox && !IsIt.NullOrEmpty(field.OtherFieldTextAreaValue))
+                        else if (field.IsDisplayDisableDynamicTextArea && !IsIt.NullOrEmpty(field.FieldTextValue))
                         {
-                            customFields.Add(field.FieldName + ":" + field.OtherFieldTextAreaValue);
+                            customFields.Add(field.FieldName + ":" + field.FieldTextValue);
                         }
                         break;
                     case "TextBox":
@@ -1067,11 +1071,11 @@ namespace SelviRo.AccRequests.ViewModels
                             }
                             break;
                         case "Date":
-                            // A visible required date is judged by CustomDateValue, not by
-                            // OtherFieldDateValue, which the visible date input fills. A dynamic
+                            // A visible required date is judged by OtherFieldDateValue, which
+                            // the visible date input fills. A dynamic
                             // date must be a string that DateTime.TryParse accepts in the current
                             // culture.
-                            if (field.IsVisibleDate && !field.CustomDateValue.HasValue)
+                            if (field.IsVisibleDate && !field.OtherFieldDateValue.HasValue)
                             {
                                 hasRequiredCustomFields = true;
                             }
