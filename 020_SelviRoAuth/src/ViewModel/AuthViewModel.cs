@@ -171,8 +171,8 @@ namespace SelviRo.Auth.ViewModel
         }
 
         /// <summary>
-        /// Returns true when at least one account matched. Failures are logged and reported as
-        /// false, and the busy flag is always cleared.
+        /// Returns true when at least one account matched. Failures are logged, shown and reported
+        /// as false, and the busy flag is always cleared.
         /// </summary>
         private async Task<bool> Login()
         {
@@ -246,6 +246,7 @@ namespace SelviRo.Auth.ViewModel
             catch (Exception ex)
             {
                 Console.WriteLine(ex.StackTrace);
+                await _dialogService.ShowNotification(StringResources.ERROR, ex.Message, StringResources.DialogOKButton);
                 return false;
             }
             finally
