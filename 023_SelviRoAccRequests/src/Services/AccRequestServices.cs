@@ -189,11 +189,11 @@ namespace SelviRo.AccRequests.Services
 
         public async Task<bool> SaveTempAccRequestAttachment(string accRequestId, AttachmentModel attachment, bool needEncryptAccRequestId = true)
         {
-            // TempACCRequestID is an int, so the chosen string must parse as an integer. If it
+            // TempACCRequestID is an int, so accRequestId must parse as an integer. If it
             // does not, int.Parse throws FormatException before any call is made.
             TempACCRequestAttachmentDTO request = new TempACCRequestAttachmentDTO
             {
-                TempACCRequestID = int.Parse(needEncryptAccRequestId ? _encryptionService.Encrypt(accRequestId) : accRequestId),
+                TempACCRequestID = int.Parse(accRequestId),
                 FileName = attachment.FileName,
                 FileSize = attachment.FileSize,
                 AttachmentToBase64String = attachment.AttachmentToBase64String
