@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
@@ -31,6 +32,8 @@ namespace SelviRo.WorkOrder.ViewModels
         private ObservableCollection<AttachmentModel> _attachments = new ObservableCollection<AttachmentModel>();
 
         private WorkOrderForPortfolio _workOrderForPortfolio;
+        private string _createdWorkOrderId;
+        private readonly HashSet<AttachmentModel> _sentAttachments = new HashSet<AttachmentModel>();
 
         private readonly int maxLength;
         private readonly int minLength;
@@ -430,19 +433,18 @@ namespace SelviRo.WorkOrder.ViewModels
             {
                 WorkOrderResponse response = null;
 
-                if (_workOrderForPortfolio != null)
+                if (_createdWorkOrderId == null && _workOrderForPortfolio != null)
                 {
                     _workOrderForPortfolio.Description = ShortDescription.Value;
                     _workOrderForPortfolio.Note = Details;
-                    _workOrderForPortfolio.CategoryName = _workOrderForPortfolio.ResponsibilityMaintenanceItem.CategoryName;
-                    // This reads ResponsibilityMaintenanceItem without a null check, unlike
-                    // OnNavigatedTo, so a null item ends up in the catch below and no request is
-                    // sent.
-                    _workOrderForPortfolio.MaintenanceItemID =_workOrderForPortfolio.ResponsibilityMaintenanceItem.numPortfolioUsageMaintenanceItemID.ToString();
-                    _workOrderForPortfolio.MaintenanceItem = _workOrderForPortfolio.ResponsibilityMaintenanceItem.ItemDescription;
+                    _workOrderForPortfolio.CategoryName = _workOrderForPortfolio.ResponsibilityMaintenanceItem?.CategoryName;
+                    // ResponsibilityMaintenanceItem may be null, as OnNavigatedTo allows, so its
+                    // fields are read with null checks.
+                    _workOrderForPortfolio.MaintenanceItemID =_workOrderForPortfolio.ResponsibilityMaintenanceItem?.numPortfolioUsageMaintenanceItemID.ToString();
+                    _workOrderForPortfolio.MaintenanceItem = _workOrderForPortfolio.ResponsibilityMaintenanceItem?.ItemDescription;
                     response = await _workOrderService.AddWorkOrderNew(_workOrderForPortfolio);
                 }
-                else
+                else if (_createdWorkOrderId == null)
                 {
                     response = await _workOrderService.AddWorkOrder(ShortDescription.Value, Details);
                 }
@@ -450,10 +452,11 @@ namespace SelviRo.WorkOrder.ViewModels
                 // Attachments need the new work order's ID, so they are sent only after the work
                 // order is created. If an upload fails, SendAttachments has already shown its own
                 // alert, the page stays open and the work order is already stored on the server.
-                if (_workOrderService.GetIfRequestWasSuccessful(response))
+                if (_createdWorkOrderId != null || _workOrderService.GetIfRequestWasSuccessful(response))
                 {
+                    _createdWorkOrderId = _createdWorkOrderId ?? response.WorkOrderID;
                     //if we sucessfully sent attachments then show success message
-                    if (await SendAttachments(response.WorkOrderID))
+                    if (await SendAttachments(_createdWorkOrderId))
                     {
                         await DialogService.ShowNotification(StringResources.DialogSuccess,
                             StringResources.WorkOrderAddSuccess, StringResources.DialogOKButton);
@@ -577,6 +580,9 @@ namespace SelviRo.WorkOrder.ViewModels
                     //so that the WorkOrderIdNumber is saved correctly on the record. We can no longer do this on teh mobile (static)
                     foreach (var attachment in Attachments)
                     {
+                        if (_sentAttachments.Contains(attachment))
+                            continue;
+
                         // The false argument sends the attachment unencrypted, as the comment
                         // above explains.
                         if (!await _workOrderService.AddWorkOrderAttachment(encryptedWorkOrderId, attachment, false))
@@ -587,6 +593,8 @@ namespace SelviRo.WorkOrder.ViewModels
 
                             return false;
                         }
+
+                        _sentAttachments.Add(attachment);
                     }
                 }
                 
