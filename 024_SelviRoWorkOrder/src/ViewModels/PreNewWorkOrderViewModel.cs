@@ -170,13 +170,17 @@ namespace SelviRo.WorkOrder.ViewModels
                     && (previousMaintenanceCategory == null ||
                         previousMaintenanceCategory.numPortfolioUsageMaintenanceItemID !=
                         value.numPortfolioUsageMaintenanceItemID))
+                {
+                    _responsibilityMaintenanceItem = null;
                     TaskWrapper.Run(async () =>
                     {
                         var item = await _workOrderService.GetResponsibilityOfMaintenanceItemById(value.numPortfolioUsageMaintenanceItemID.ToString());
-                        // This is set in the background, so Continue can run before it is filled
-                        // or while it still holds the previous item's value.
-                        _responsibilityMaintenanceItem = item.PortfolioUsageMaintenanceItem;
+                        // Only the reply for the item still selected is kept; Continue does nothing
+                        // while it is null.
+                        if (_selectedMaintenanceItem?.numPortfolioUsageMaintenanceItemID == value.numPortfolioUsageMaintenanceItemID)
+                            _responsibilityMaintenanceItem = item.PortfolioUsageMaintenanceItem;
                     });
+                }
                 
                 if(value != null)
                 {
@@ -198,6 +202,7 @@ namespace SelviRo.WorkOrder.ViewModels
         /// </summary>
         public Command NewWorkOrderContinueCommand => new (async () =>
         {
+            if (_responsibilityMaintenanceItem == null) return;
             _workOrder.ResponsibilityMaintenanceItem = _responsibilityMaintenanceItem;
             var parameters = new NavigationParameters
             {
