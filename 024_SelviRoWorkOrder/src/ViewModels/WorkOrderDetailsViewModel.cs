@@ -343,6 +343,7 @@ namespace SelviRo.WorkOrder.ViewModels
             // This runs before the visibility flags, which all depend on it, so every extra field
             // is false here.
             ShouldShowMore = false;
+            ShowButtonText = StringResources.more;
             ShouldShowVendor = IsPortfolioEnabled && !string.IsNullOrWhiteSpace(workOrder.Vendor) && ShouldShowMore;
             ShouldShowHomePhone = !string.IsNullOrWhiteSpace(workOrder.Phone) && ShouldShowMore;
             ShouldShowEmail = !string.IsNullOrWhiteSpace(workOrder.EmailAddress) && ShouldShowMore;
@@ -473,10 +474,10 @@ namespace SelviRo.WorkOrder.ViewModels
                 {
                     try
                     {
-                        // ShowButtonText is set after the toggle, so it shows "more" while
-                        // expanded; the text is the label for the new state.
+                        // ShowButtonText is set after the toggle, so it shows "less" while
+                        // expanded; the text is the label for the next tap.
                         ShouldShowMore = !ShouldShowMore;
-                        ShowButtonText = ShouldShowMore ? StringResources.more : StringResources.less;
+                        ShowButtonText = ShouldShowMore ? StringResources.less : StringResources.more;
                         // These rules must stay in step with Populate. Vendor, category, item and
                         // dates also need portfolio mode, while phone and email do not.
                         ShouldShowVendor =
