@@ -10,7 +10,7 @@ namespace SelviRo.Modules
     /// <summary>
     /// This module only adds mappings; it does not override RegisterServices.
     /// </summary>
-    public class BoardOverviewModule : VelberelModuleBase
+    public partial class BoardOverviewModule : VelberelModuleBase
     {
         public override void RegisterMappings(IMapperConfigurationExpression expression)
         {
