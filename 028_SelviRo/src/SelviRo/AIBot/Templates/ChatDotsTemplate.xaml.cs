@@ -16,12 +16,15 @@ namespace SelviRo.AIBot.Templates
         }
 
         /// <summary>
-        /// Loops forever from construction; one pass scales each dot to 1.2 and back, 150 ms each
-        /// way, so a full cycle takes 900 ms.
+        /// Loops while the template is shown and has a parent; one pass scales each dot to 1.2 and
+        /// back, 150 ms each way, so a full cycle takes 900 ms.
         /// </summary>
         async void AnimateDots()
         {
-            while (true)
+            if (animating)
+                return;
+            animating = true;
+            while (Parent != null && IsVisible)
             {
                 await Dot1.ScaleTo(1.2, 150);
                 await Dot1.ScaleTo(1, 150);
@@ -30,6 +33,16 @@ namespace SelviRo.AIBot.Templates
                 await Dot3.ScaleTo(1.2, 150);
                 await Dot3.ScaleTo(1, 150);
             }
+            animating = false;
+        }
+
+        bool animating;
+
+        protected override void OnPropertyChanged(string propertyName = null)
+        {
+            base.OnPropertyChanged(propertyName);
+            if (propertyName == nameof(Parent) || propertyName == nameof(IsVisible))
+                AnimateDots();
         }
     }
 }
