@@ -123,9 +123,16 @@ namespace SelviRo.AIBot.ViewModels
 
         public override async void OnNavigatedFrom(INavigationParameters parameters)
         {
-            // Ends the session before the base handler runs; any exception from EndChat escapes
-            // this async void method.
-            await EndChat();
+            // Ends the session before the base handler runs; any exception from EndChat is handled
+            // here so it does not escape this async void method.
+            try
+            {
+                await EndChat();
+            }
+            catch (Exception e)
+            {
+                ExceptionHandlingSvc.HandleException(e, GetExceptionSource(nameof(AIBotViewModel), nameof(OnNavigatedFrom)), true, null, null, true);
+            }
             base.OnNavigatedFrom(parameters);
         }
 
