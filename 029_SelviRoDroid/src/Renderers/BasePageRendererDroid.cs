@@ -17,6 +17,7 @@ namespace SelviRo.Droid.Renderers
 
         public BasePageRendererDroid(Context context) : base(context)
         {
+            AnimationNavigationRenderer();
         }
 
         /// <summary>
