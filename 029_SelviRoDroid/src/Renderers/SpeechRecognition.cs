@@ -65,7 +65,7 @@ namespace SelviRo.Droid.Renderers
 
             public void OnError(SpeechRecognizerError error)
             {
-                tcs.SetResult(string.Empty);
+                tcs.TrySetResult(string.Empty);
             }
 
             public void OnBeginningOfSpeech() { }
