@@ -62,8 +62,11 @@ namespace SelviRo.Droid.Renderers
                 // A photo screen is popped only if it is on top and not the tab's root.
                 if (nav != null && nav.Count > 1 &&
                     _page.CurrentPage.Navigation.NavigationStack[nav.Count - 1] is PhotosPage)
+                {
+                    var leftNavigation = _page.CurrentPage.Navigation;
                     MainThread.BeginInvokeOnMainThread(async () =>
-                        await _page.CurrentPage.Navigation.PopAsync());
+                        await leftNavigation.PopAsync());
+                }
             }
 
             // Tab switching still goes through base; the queued pop runs later on the main thread.
