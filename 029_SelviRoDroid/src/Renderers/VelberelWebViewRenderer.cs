@@ -46,7 +46,7 @@ namespace SelviRo.Droid.Renderers
                     && !IsIt.NullOrEmpty(error.Url)
                     && IsWhitelistedHost(error.Url))
                 {
-                    handler.Proceed();
+                    handler.Cancel();
                 }
                 else
                 {
