@@ -95,10 +95,10 @@ namespace SelviRo.BoardOverview.Models.BoardAccReview
                             return displayText;
                         }
                         // Trailing whitespace is trimmed before cutting, so the result is 36
-                        // characters plus "....". This cannot throw: the branch is reached only
-                        // when the description is longer than 36, so the trimmed text is at least
-                        // 37 characters long.
-                        return displayText.TrimEnd().Substring(0, 36) + "....";
+                        // characters plus "....". If the trimmed text is 36 characters or fewer,
+                        // it is returned as is.
+                        var trimmedText = displayText.TrimEnd();
+                        return trimmedText.Length <= 36 ? trimmedText : trimmedText.Substring(0, 36) + "....";
                     }
                     else
                     {
