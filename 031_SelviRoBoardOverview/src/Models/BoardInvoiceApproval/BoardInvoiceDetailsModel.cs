@@ -111,6 +111,7 @@ namespace SelviRo.BoardOverview.Models.BoardInvoiceApproval
                 }
                 // The derived properties read this list, so they are announced together with it.
                 _listVendorAccountInformation = value;
+                _restVendorAccounts = null;
                 OnPropertyChanged(nameof(FirstVendorAccount));
                 OnPropertyChanged(nameof(RestVendorAccounts));
                 OnPropertyChanged(nameof(ShouldShowMoreOrLessButton));
@@ -217,8 +218,8 @@ namespace SelviRo.BoardOverview.Models.BoardInvoiceApproval
         public ObservableCollection<VendorAccountInformationModel> RestVendorAccounts
         {
             get { 
-                // Built once, on first read, from the list as it is at that moment. Later reads
-                // return the same collection.
+                // Built on first read after the list is assigned, from the list as it is at that
+                // moment. Later reads return the same collection until the list is replaced.
                 if (_restVendorAccounts == null)
                 {
                     _restVendorAccounts = new ObservableCollection<VendorAccountInformationModel>();
