@@ -51,7 +51,8 @@ namespace SelviRo.BoardOverview.Models
                 // Lines longer than 45 characters are cut to 45 after trailing whitespace is
                 // trimmed, then "..." is appended. For example, a 60-character line becomes 45
                 // characters plus "...".
-                return s.TrimEnd().Substring(0, 45) + "...";
+                var trimmed = s.TrimEnd();
+                return trimmed.Substring(0, Math.Min(45, trimmed.Length)) + "...";
             }
         }
 
