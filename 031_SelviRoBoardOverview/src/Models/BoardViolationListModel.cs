@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 
 namespace SelviRo.BoardOverview.Models
 {
@@ -57,7 +58,7 @@ namespace SelviRo.BoardOverview.Models
 
                 // The text is HTML with <br /> separators, so the consumer must render it as
                 // markup.
-                des = $"{this.PostedDate.ToString("MM/dd/yyyy")} - {this.TxtViolation} <br />";
+                des = $"{this.PostedDate.ToString("MM/dd/yyyy")} - {WebUtility.HtmlEncode(this.TxtViolation)} <br />";
                 des += $"Level - {this.Level} <br/>";
                 if (FineSatartdsOn > DateTime.MinValue)
                 {
@@ -102,21 +103,21 @@ namespace SelviRo.BoardOverview.Models
                     {
                         if (!string.IsNullOrWhiteSpace(this.Frequency))
                         {
-                            des += $"<input type='checkbox' style='width:12px' disabled  checked> {item}  Fine Amt : ${Math.Round(amount, 2)} Frequency: {Frequency} <br />";
+                            des += $"<input type='checkbox' style='width:12px' disabled  checked> {WebUtility.HtmlEncode(item)}  Fine Amt : ${Math.Round(amount, 2)} Frequency: {Frequency} <br />";
                         }
                         else if (amount != decimal.Zero)
                         {
-                            des += $"<input type='checkbox' style='width:12px' disabled  checked> {item}  Fine Amt : ${Math.Round(amount, 2)} <br />";
+                            des += $"<input type='checkbox' style='width:12px' disabled  checked> {WebUtility.HtmlEncode(item)}  Fine Amt : ${Math.Round(amount, 2)} <br />";
                         }
 
                         else
                         {
-                            des += $"<input type='checkbox' style='width:12px' disabled  checked>{item} <br />";
+                            des += $"<input type='checkbox' style='width:12px' disabled  checked>{WebUtility.HtmlEncode(item)} <br />";
                         }
                     }
                     else
                     {
-                        des += $"<input type='checkbox' style='width:12px' disabled  checked> {item}<br/>";
+                        des += $"<input type='checkbox' style='width:12px' disabled  checked> {WebUtility.HtmlEncode(item)}<br/>";
                     }
                 }
                 return des;
