@@ -292,16 +292,16 @@ namespace SelviRo.BoardOverview.ViewModels.AccReview
                     // Matches a trailing "pdf" in any letter case, e.g. "plan.PDF" or "pdf". When
                     // FileExtension is blank the file name is tested instead. On iOS a match opens
                     // the PDF in the browser by URL and nothing is downloaded here.
-                    if (Regex.IsMatch(string.IsNullOrWhiteSpace(attachment.FileExtension) ? attachment.FileName : attachment.FileExtension, "(((?i)(pdf))$)", RegexOptions.IgnoreCase) && DeviceInfo.Platform == DevicePlatform.iOS)
+                    if (Regex.IsMatch((string.IsNullOrWhiteSpace(attachment.FileExtension) ? attachment.FileName : attachment.FileExtension) ?? string.Empty, "(((?i)(pdf))$)", RegexOptions.IgnoreCase) && DeviceInfo.Platform == DevicePlatform.iOS)
                     {
                         await Browser.OpenAsync(PdfHelper.GetPdfUrl("ACCRequests", attachment.RequestID, attachment.ImageLinkID));
                     }
                     else
                     {
-                        var boardcorrespondenceImage = await _service.GetBoardACCAttachment(attachment.RequestID, attachment.ImageLinkID);
                         try
                         {
                             _canNavigateToAttachment = false;
+                            var boardcorrespondenceImage = await _service.GetBoardACCAttachment(attachment.RequestID, attachment.ImageLinkID);
                             // Second check, on the downloaded attachment's own extension, so an
                             // iOS PDF whose list entry did not look like one still opens in the
                             // browser. Unlike the first check it ignores the file name when the
