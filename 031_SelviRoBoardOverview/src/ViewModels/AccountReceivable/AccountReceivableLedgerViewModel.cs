@@ -33,6 +33,7 @@ namespace SelviRo.BoardOverview.ViewModels.AccountReceivable
         private decimal _totalBalance;
         private string _totalBalanceAmount;
         private List<LedgerPropertyModel> _items;
+        private int _ledgerRequestId;
         
         public AccountReceivableLedgerViewModel(IBoardAccountsReceivablesService service, IConfigService configService)
             : base(configService)
@@ -91,8 +92,13 @@ namespace SelviRo.BoardOverview.ViewModels.AccountReceivable
         {
             try
             {
+                var requestId = ++_ledgerRequestId;
                 TotalBalance = Convert.ToDecimal("0.00");
                 var response = await _service.GetBoardReceivableLedgerList(Convert.ToString(historyFilterId), Convert.ToString(propertyId));
+                if (requestId != _ledgerRequestId)
+                {
+                    return;
+                }
 
                 var branchMapping = new AccountLeaderResponseModel
                 {
