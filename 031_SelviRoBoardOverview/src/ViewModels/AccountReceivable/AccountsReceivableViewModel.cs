@@ -359,11 +359,10 @@ namespace SelviRo.BoardOverview.ViewModels.AccountReceivable
                 try
                 {
                     txtWithinDays = null;
-                    // These lists must already be set; a null here throws and is sent to the
-                    // exception handler.
-                    ListCollectionLevels.Clear();
-                    LisCollectionHoldReason.Clear();
-                    PaymentTypes.Clear();
+                    // Lists that were never set are skipped.
+                    ListCollectionLevels?.Clear();
+                    LisCollectionHoldReason?.Clear();
+                    PaymentTypes?.Clear();
 
                     await OnLoad();
 
