@@ -77,6 +77,10 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
                     await InitializeOpenItems();
                     await InitializeCompletedItems();
                 }
+                catch (Exception ex)
+                {
+                    ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(BoardOverviewPortfolioBoardActionItemsViewModel), nameof(InitializeValues)), true);
+                }
                 finally
                 {
                     IsBusy = false;
@@ -118,7 +122,6 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
         private async Task InitializeCompletedItems()
         {
           
-            _completedActionItems.Clear();
             // Completed items use the whole days from FromDate to ToDate as the date range.
             var x = (await _portfolioTaskService.GetPortfolioBoardTasks(
                 new PortfolioBoardTaskRequestModel()
@@ -128,6 +131,7 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
                     StartDate = FromDate.Date,
                     EndDate = ToDate.Date
                 })).ListPortfolioBoardTaskDetailResponsemodel;
+            _completedActionItems.Clear();
             var idx = 0;
             // Completed items are numbered through ClosedListSequenceId, kept separate from
             // ListSequenceId on open items.
@@ -209,7 +213,14 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
         /// </summary>
         public Command RefreshCompletedItems => new Command(async () =>
         {
-           await InitializeCompletedItems();
+            try
+            {
+                await InitializeCompletedItems();
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(BoardOverviewPortfolioBoardActionItemsViewModel), nameof(RefreshCompletedItems)), true);
+            }
         });
         public Command OnViolationsTapped => new Command(item =>
         {
