@@ -135,11 +135,11 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
                         await DialogService.ShowNotification(StringResources.Alert, StringResources.BoardInvoice_DeclineInvoiceUnsuccessMessage, StringResources.DialogOKButton, null);
 
                     // Navigation runs after either notification, so a failed decline still leaves
-                    // the screen. The path climbs one level from the list, two from details, and
+                    // the screen. The path climbs one level from the main page, two from details, and
                     // three for any other origin.
                     switch (declineFrom)
                     {
-                        case DeclineInvoiceFrom.ListPage:
+                        case DeclineInvoiceFrom.MainPage:
                             await NavigationService.NavigateAsync("../");
                             break;
                         case DeclineInvoiceFrom.DetailsPage:
