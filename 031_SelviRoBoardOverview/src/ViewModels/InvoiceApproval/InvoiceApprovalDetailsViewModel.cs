@@ -273,15 +273,23 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
                     {
                         MainThread.BeginInvokeOnMainThread(async () =>
                         {
-                            IsBusy = true;
-                            // Has no bounds check. It relies on the left arrow being hidden at
-                            // index 0.
-                            _currentIndex--;
-                            // InitializeValues looks up this invoice's InvoiceID again, so with
-                            // duplicate IDs the index lands on the first match.
-                            CurrentInvoice = BoardInvoices[_currentIndex];
-                            await InitializeValues();
-                            IsBusy = false;
+                            try
+                            {
+                                IsBusy = true;
+                                // Has no bounds check. It relies on the left arrow being hidden at
+                                // index 0.
+                                _currentIndex--;
+                                // InitializeValues looks up this invoice's InvoiceID again, so with
+                                // duplicate IDs the index lands on the first match.
+                                CurrentInvoice = BoardInvoices[_currentIndex];
+                                await InitializeValues();
+                                IsBusy = false;
+                            }
+                            catch (Exception exception)
+                            {
+                                ExceptionHandlingSvc.HandleException(exception, GetExceptionSource(nameof(InvoiceApprovalDetailsViewModel), "NavigateToPreviousCommand"));
+                                IsBusy = false;
+                            }
                         });
                     }
                     catch (Exception exception)
@@ -302,13 +310,21 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
                     {
                         MainThread.BeginInvokeOnMainThread(async () =>
                         {
-                            IsBusy = true;
-                            // Has no bounds check. It relies on the right arrow being hidden on
-                            // the last item.
-                            _currentIndex++;
-                            CurrentInvoice = BoardInvoices[_currentIndex];
-                            await InitializeValues();
-                            IsBusy = false;
+                            try
+                            {
+                                IsBusy = true;
+                                // Has no bounds check. It relies on the right arrow being hidden on
+                                // the last item.
+                                _currentIndex++;
+                                CurrentInvoice = BoardInvoices[_currentIndex];
+                                await InitializeValues();
+                                IsBusy = false;
+                            }
+                            catch (Exception exception)
+                            {
+                                ExceptionHandlingSvc.HandleException(exception, GetExceptionSource(nameof(InvoiceApprovalDetailsViewModel), "NavigateToNextCommand"));
+                                IsBusy = false;
+                            }
                         });
                     }
                     catch (Exception exception)
@@ -353,9 +369,17 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
                     // the detail has loaded.
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
-                        IsBusy = true;
-                        await InitializeValues();
-                        IsBusy = false;
+                        try
+                        {
+                            IsBusy = true;
+                            await InitializeValues();
+                            IsBusy = false;
+                        }
+                        catch (Exception exception)
+                        {
+                            ExceptionHandlingSvc.HandleException(exception, GetExceptionSource(nameof(InvoiceApprovalApproveViewModel), "OnNavigatedTo"));
+                            IsBusy = false;
+                        }
                     });
                 }
 
