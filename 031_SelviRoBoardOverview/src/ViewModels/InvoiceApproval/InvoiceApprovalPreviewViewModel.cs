@@ -104,7 +104,7 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
                     _invoice = parameters.GetValue<BoardInvoiceModel>("invoice");
 
                     // This is only queued, not awaited, so the surrounding try does not catch
-                    // errors raised while loading.
+                    // errors raised while loading; InitializeValues handles them itself.
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
                         IsBusy = true;
@@ -143,6 +143,10 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
                 // The page has nothing to show without attachments, so it closes after the
                 // message.
                 await NavigationService.GoBackAsync();
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(InvoiceApprovalPreviewViewModel), nameof(InitializeValues)));
             }
         }
         /// <summary>
