@@ -188,6 +188,8 @@ namespace SelviRo.BoardOverview.ViewModels.Tasks
                     // filters to empty.
                     if (SelectedCategory == null)
                         SelectedCategory = (!string.IsNullOrEmpty(selectedCategory) && Categories.Contains(selectedCategory)) ? selectedCategory : Categories[0];
+                    else
+                        FilterTasks(SelectedCategory);
                 }
             }
             catch (Exception ex)
