@@ -252,6 +252,8 @@ namespace SelviRo.BoardOverview.ViewModels.Violations
 
         public Command NavigateToAttachmentCommand => new Command(async (object item) =>
         {
+            try
+            {
             // The parameter must be a ViolationAttachmentResponse: anything else fails the cast,
             // and null fails on the next line.
             var attachment = (ViolationAttachmentResponse)item;
@@ -280,6 +282,11 @@ namespace SelviRo.BoardOverview.ViewModels.Violations
                 {
                     await ViewAttachment(attachmentDetails);
                 }
+            }
+            }
+            catch (Exception exception)
+            {
+                ExceptionHandlingSvc.HandleException(exception, this.GetExceptionSource(nameof(BoardViolationDetailsViewModel), nameof(NavigateToAttachmentCommand)), showMessage: true);
             }
         });
 
