@@ -27,6 +27,7 @@ namespace SelviRo.BoardOverview.ViewModels.Violations
     {
         readonly IBoardViolationService _boardViolationService;
         bool _initialized;
+        int _violationLoadVersion;
 
         private BoardViolationTypesModel _selectedBoardViolationType;
         private string NoboardViolationData = "No Data Found.";
@@ -492,7 +493,11 @@ namespace SelviRo.BoardOverview.ViewModels.Violations
         {
             try
             {
+                var loadVersion = ++_violationLoadVersion;
                 var violationsLists = await _boardViolationService.GetBoardViolationList(violationoption);
+                // A newer category selection has started its own load; drop this result.
+                if (loadVersion != _violationLoadVersion)
+                    return;
                 if (violationsLists != null)
                 {
                     var list = new List<BoardViolationListModel>();
