@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using SelviRo.BoardOverview.Models.BoardWorkOrdersReview;
@@ -50,8 +51,11 @@ namespace SelviRo.BoardOverview.ViewModels.WorkOrders
                     {
                         // The toggles are cleared before the colour is set, because the toggle
                         // handler turns the button silver while either toggle is on.
-                        IsAll = false;
-                        IsOpen = false;
+                        _isAll = false;
+                        _isOpen = false;
+                        OnPropertyChanged(nameof(ShowFilterCommand));
+                        OnPropertyChanged(nameof(IsAll));
+                        OnPropertyChanged(nameof(IsOpen));
                         FilterButtonColor = Color.FromHex(AppCache.Resources[ServicesConstants.APP_CUSTOMIZATION_BUTTON_BACKGROUND_COLOR_KEY].ToString());
                     }
                     else
@@ -96,8 +100,8 @@ namespace SelviRo.BoardOverview.ViewModels.WorkOrders
             // "AllOpen" if only IsOpen is set, and otherwise the selected location type id.
             var workOrderReview = await _boardWorkOrderService.GetBoardWorkOrder(new BoardWorkOrderRequest
             {
-                FromDate = FilterCriteria.FromDateTime.Date.ToString("MM/dd/yyyy"),
-                ToDate = FilterCriteria.ToDateTime.Date.ToString("MM/dd/yyyy"),
+                FromDate = FilterCriteria.FromDateTime.Date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture),
+                ToDate = FilterCriteria.ToDateTime.Date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture),
                 numWorkOrderTypeID = FilterCriteria.SelectedWorkOrderType == null || FilterCriteria.SelectedWorkOrderType.numWorkOrderTypeID == 0 || FilterCriteria.SelectedWorkOrderType.numWorkOrderTypeID == DefaultId ? null : FilterCriteria.SelectedWorkOrderType.numWorkOrderTypeID.ToString(),
                 numWorkOrderStatusID = !isOpenAll ? FilterCriteria.SelectedWorkOrderStatus?.WorkOrderStatusID != DefaultId ? FilterCriteria.SelectedWorkOrderStatus?.WorkOrderStatusID.ToString() : null : "-1",  
                 txtContactType = IsAll || IsOpen ? IsAll ? "All" : "AllOpen" : FilterCriteria.SelectedLocationType?.WOLocationTypeID,
