@@ -113,10 +113,9 @@ namespace SelviRo.Calendar.ViewModels
                     OnPropertyChanged(nameof(OnNextMonthTapped));
                     OnPropertyChanged(nameof(SelectedDate));
 
-                    // The returned Task is not awaited. An exception thrown after the first await
-                    // in GetCalendarData does not reach this catch. Only a synchronous failure
-                    // before that point is logged here.
-                    GetCalendarData(_selectedDate);
+                    // The load is not awaited here. LoadCalendarData logs its own failures and
+                    // ignores results of loads that a later month change has superseded.
+                    LoadCalendarData(_selectedDate);
                 }
                 catch (Exception ex)
                 {
@@ -180,15 +179,15 @@ namespace SelviRo.Calendar.ViewModels
                         // lambda are not caught by the surrounding try.
                         MainThread.BeginInvokeOnMainThread (async () =>
                         {
-                            // Times are sent as strings in "MM/dd/yyyy hh:mm tt".
+                            // Times are sent as strings in the current culture's general format.
                             // EventDetailsViewModel parses them back with Convert.ToDateTime under
                             // the current culture, so the two formats must stay compatible.
                             var navParams = new NavigationParameters
                             {
                                 {  "subject", calendarEventDataItem.Subject },
                                 {  "location", calendarEventDataItem.Location },
-                                {  "starttime", calendarEventDataItem.StartTime.ToString("MM/dd/yyyy hh:mm tt") },
-                                {  "endtime", calendarEventDataItem.EndTime.ToString("MM/dd/yyyy hh:mm tt") },
+                                {  "starttime", calendarEventDataItem.StartTime.ToString("G") },
+                                {  "endtime", calendarEventDataItem.EndTime.ToString("G") },
                                 {  "description", calendarEventDataItem.Description },
                             };
                             await NavigationService.NavigateAsync(nameof(Views.EventDetailsPage), navParams);
@@ -242,8 +241,31 @@ namespace SelviRo.Calendar.ViewModels
 
         #region -- Private helpers --
 
+        private int _loadVersion;
+
+        private async void LoadCalendarData(DateTime selectedDate)
+        {
+            var version = _loadVersion;
+            try
+            {
+                var task = GetCalendarData(selectedDate);
+                version = _loadVersion;
+                await task;
+            }
+            catch (Exception ex)
+            {
+                AppCache.Logger.Log(ex);
+                if (version == _loadVersion)
+                {
+                    _calendarEvents = new List<CalendarEventResponseDTO>();
+                    CalendarEventData = new List<CalendarEventResponseDTO>();
+                }
+            }
+        }
+
         private async Task GetCalendarData(DateTime selectedDate)
         {
+            var version = ++_loadVersion;
             DateTime begindate = new DateTime(selectedDate.Year, selectedDate.Month, 1);
             // Last day of the month: the first of the next month minus one day. For example, 15
             // Feb 2024 gives 02/01/2024 to 02/29/2024.
@@ -253,6 +275,10 @@ namespace SelviRo.Calendar.ViewModels
             // inside the range. The begin string has no time part, so it starts at midnight.
             var criteria = new CalendarCriteria(begindate.ToString("MM/dd/yyyy"), enddate.ToString("MM/dd/yyyy 23:59:59"));                        
             var calendarResponse = await _calendarService.GetCalendarData(criteria);
+            if (version != _loadVersion)
+            {
+                return;
+            }
 
             // This must be assigned before SelectedCategory is set below, because that setter
             // filters _calendarEvents.
