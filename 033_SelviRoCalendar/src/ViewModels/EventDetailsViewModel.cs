@@ -183,8 +183,7 @@ namespace SelviRo.Calendar.ViewModels
             {
                 Subject = parameters.GetValue<string>("subject");
                 Location = parameters.GetValue<string>("location");
-                // Parsing uses the current culture. Under a day-first culture, "03/04/2024" is
-                // read as 3 April, and a day above 12 throws, which is handled by the catch below.
+                // Parsing uses the current culture, in which CalendarViewModel formats the times.
                 StartDateTime = Convert.ToDateTime(parameters.GetValue<string>("starttime"));
                 EndDateTime = Convert.ToDateTime(parameters.GetValue<string>("endtime"));
                 Description = parameters.GetValue<string>("description");
@@ -193,9 +192,9 @@ namespace SelviRo.Calendar.ViewModels
                 EndDate = EndDateTime.ToString("MM/dd/yyyy");
                 EndTime = EndDateTime.ToString("hh:mm tt");
 
-                // Subtracts the date-only strings, so the time of day is ignored. For example, 11
+                // Subtracts the date parts only, so the time of day is ignored. For example, 11
                 // PM to 1 AM the next day gives Days = 1.
-                TimeSpan span = Convert.ToDateTime(EndDate) - Convert.ToDateTime(StartDate);
+                TimeSpan span = EndDateTime.Date - StartDateTime.Date;
                 // Multi-day events repeat the end date. Same-day events show only the end time,
                 // for example "03/04/2024 09:00 AM - 11:00 AM".
                 if (span.Days > 0)
