@@ -94,13 +94,23 @@ namespace SelviRo.Common.ViewModels.About
 
         void PrivacyPolicy()
         {
-            // Reads AboutApp without a null check, so this runs only after OnNavigatedTo has
-            // loaded the details; new Uri throws if the string is null or not an absolute URI.
+            // Does nothing until OnNavigatedTo has loaded the details;
+            // new Uri throws if the string is null or not an absolute URI.
+            if (AboutApp == null)
+            {
+                return;
+            }
+
             Browser.OpenAsync(new Uri(AboutApp.PrivacyPolicyAgreement), Xamarin.Essentials.BrowserLaunchMode.SystemPreferred);
         }
 
         void TermsConditions()
         {
+            if (AboutApp == null)
+            {
+                return;
+            }
+
             Browser.OpenAsync(new Uri(AboutApp.TermsAndConditions), Xamarin.Essentials.BrowserLaunchMode.SystemPreferred);
         }
     }
