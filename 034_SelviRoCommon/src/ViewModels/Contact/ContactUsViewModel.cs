@@ -234,7 +234,7 @@ namespace SelviRo.Common.ViewModels.Contact
                 Name.IsModified = false;
                 RaisePropertyChanged(() => Name);
 
-                PropertyAddress.IsValid = false;
+                PropertyAddress.IsValid = true;
                 PropertyAddress.IsModified = false;
                 RaisePropertyChanged(() => PropertyAddress);
 
