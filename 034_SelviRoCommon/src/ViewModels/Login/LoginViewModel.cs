@@ -483,9 +483,8 @@ namespace SelviRo.Common.ViewModels.Login
             try
             {
                 await MainThread.InvokeOnMainThreadAsync(() => IsBusy = true);
-                // Both callers' password values pass through Decrypt before the criteria are
-                // built.
-                password = EncryptionService.Decrypt(password);
+                // The password arrives in plain text; the biometric caller decrypts its stored
+                // value before calling.
                 var loginResult = await _loginService.Login(new LoginCriteria(username, password, false));
 
                 if (loginResult)
@@ -631,7 +630,7 @@ namespace SelviRo.Common.ViewModels.Login
                     {
                         // The token is read without a null check here. Both callers reach this
                         // only after ShowFaceId confirmed a token.
-                        await ProcessLoginRequest(AppCache.BiometricToken.EmailAddress, AppCache.BiometricToken.Password);
+                        await ProcessLoginRequest(AppCache.BiometricToken.EmailAddress, EncryptionService.Decrypt(AppCache.BiometricToken.Password));
                     }
                     else if (result == BiometricResult.Cancelled)
                     {
