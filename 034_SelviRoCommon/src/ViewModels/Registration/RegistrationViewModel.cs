@@ -48,6 +48,8 @@ namespace SelviRo.Common.ViewModels.Registration
                     // before the options, states and validation rules arrive.
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
+                        try
+                        {
                         // DynamicOptions must be set before anything reads IsHomeOwner, IsTenant
                         // or IsFormValid, because those getters read its members.
                         DynamicOptions = await _service.GetDynamicRegistrationOptions();
@@ -72,6 +74,11 @@ namespace SelviRo.Common.ViewModels.Registration
                         // Must run after DynamicOptions is set, since it reads the mandatory-field
                         // flags and the membership flag.
                         InitializeValidatableObjects();
+                        }
+                        catch (Exception ex)
+                        {
+                            ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(RegistrationViewModel), "OnNavigatedTo"));
+                        }
                     });
                 }
                 base.OnNavigatedTo(parameters);
@@ -232,6 +239,10 @@ namespace SelviRo.Common.ViewModels.Registration
                     }
                 }
             }
+            catch (Exception ex)
+            {
+                ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(RegistrationViewModel), "OnAutoMatch"));
+            }
             finally
             {
                 // Always clears the busy flag, even when the lookup throws.
@@ -356,7 +367,7 @@ namespace SelviRo.Common.ViewModels.Registration
         /// <summary>
         /// Holds the picker index. -1 means no state is selected.
         /// </summary>
-        private int _selectedState;
+        private int _selectedState = -1;
         public int SelectedStateIndex
         {
             get => _selectedState;
