@@ -32,13 +32,13 @@ namespace SelviRo.Common.ServiceClients
         }
 
         /// <summary>
-        /// Dates go as month/day/year text using the current culture's calendar; for example 3
+        /// Dates go as month/day/year text using the invariant culture's calendar; for example 3
         /// January 2024 becomes "01/03/2024".
         /// </summary>
         public async Task<AccountInformationResponseDTO> GetAccountLedgerDetails(System.DateTime fromDate, System.DateTime toDate)
         {
             return await Post<AccountInformationResponseDTO>(ServiceUrls.GetLedgerDetailsUrl,
-                new AccountInformationRequestDTO { FromDate = fromDate.ToString("MM/dd/yyyy"), ToDate = toDate.ToString("MM/dd/yyyy") });
+                new AccountInformationRequestDTO { FromDate = fromDate.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), ToDate = toDate.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) });
         }
     }
 }
