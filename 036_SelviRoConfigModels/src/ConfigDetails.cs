@@ -170,7 +170,8 @@ public class ConfigDetails : IConfigDetails
             SunnyAI,
             ContentHub,
             PropertyContactModule,
-            CurrentBalanceMessage
+            CurrentBalanceMessage,
+            AssessmentBalanceMessage
         };
     }
 
