@@ -75,10 +75,9 @@ namespace SelviRo.Core.Utility
 
     private static double ConvertToDouble(this object value)
     {
-      // decimal.ToString uses the current culture, so a comma decimal separator can parse wrongly
-      // under en-US.
-      if (!double.TryParse(value.ToString(), NumberStyles.Currency, CommonUtility.ApplicationCulture,
-        out var dblValue))
+      // The value is formatted in the application culture, so it parses back with the same separators.
+      if (!double.TryParse(Convert.ToString(value, CommonUtility.ApplicationCulture), NumberStyles.Currency,
+        CommonUtility.ApplicationCulture, out var dblValue))
         return 0;
 
       return dblValue;
