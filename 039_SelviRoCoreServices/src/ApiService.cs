@@ -184,8 +184,15 @@ namespace SelviRo.Core.Services
                     // Get the message from the exception returned by the server
                     if (!response.IsSuccessStatusCode)
                     {
-                        var result = JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<string, object>>(value);
-                        if (result.TryGetValue("exceptionMessage", out object exceptionMessage))
+                        System.Collections.Generic.Dictionary<string, object> result = null;
+                        try
+                        {
+                            result = JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<string, object>>(value);
+                        }
+                        catch (JsonException)
+                        {
+                        }
+                        if (result != null && result.TryGetValue("exceptionMessage", out object exceptionMessage))
                         {
                             throw new ResponseException(exceptionMessage.ToString());
                         }
