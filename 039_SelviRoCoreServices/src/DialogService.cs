@@ -32,7 +32,7 @@ namespace SelviRo.Core.Services
         {
             bool result = await Xamarin.Forms.Application.Current.MainPage.DisplayAlert(title, message, confirmText, cancelText);
 
-            if (confirmationAction != null)
+            if (result && confirmationAction != null)
             {
                 confirmationAction.Invoke();
             }
@@ -48,7 +48,10 @@ namespace SelviRo.Core.Services
         public async Task<string> ShowPrompt(string title, string message, string confirmText, string cancelText, Action confirmationAction = null)
         {
             string result = await Xamarin.Forms.Application.Current.MainPage.DisplayPromptAsync(title, message, confirmText, cancelText);
-            confirmationAction?.Invoke();
+            if (result != null)
+            {
+                confirmationAction?.Invoke();
+            }
 
             return result;
         }
