@@ -30,6 +30,10 @@ namespace SelviRo.Core.Controls
         /// </summary>
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
+            Children.Clear();
+            ColumnDefinitions.Clear();
+            RowDefinitions.Clear();
             ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(BadgeWidth) });
             RowDefinitions.Add(new RowDefinition { Height = new GridLength(BadgeHeight) });
 
