@@ -31,16 +31,30 @@ namespace SelviRo.Core.Controls
         /// </summary>
         protected override void OnBindingContextChanged()
         {
-            Behaviors.Add(new EntryValidatorBehavior(ValidatableObject));
-            Triggers.Add(CreateMultiTrigger(ValidatableObject, nameof(ValidatableObject.IsValid), false, Color.Silver, false));
-            Triggers.Add(CreateMultiTrigger(ValidatableObject, nameof(ValidatableObject.IsValid), false, Color.Red, true));
-            Triggers.Add(CreateMultiTrigger(ValidatableObject, nameof(ValidatableObject.IsValid), true, Color.Green, true));
-            Triggers.Add(CreateMultiTrigger(ValidatableObject, nameof(ValidatableObject.IsValid), true, Color.Silver, false));
-            // Because CreateMultiTrigger also adds the IsModified condition, navy shows only while
-            // focused and IsModified is false.
-            Triggers.Add(CreateMultiTrigger(this, nameof(IsFocused), true, Color.Navy, false));
+            if (_validatorBehavior != null)
+                Behaviors.Remove(_validatorBehavior);
+            if (_lineTriggers != null)
+                foreach (var old in _lineTriggers)
+                    Triggers.Remove(old);
+            _validatorBehavior = new EntryValidatorBehavior(ValidatableObject);
+            Behaviors.Add(_validatorBehavior);
+            _lineTriggers = new TriggerBase[]
+            {
+                CreateMultiTrigger(ValidatableObject, nameof(ValidatableObject.IsValid), false, Color.Silver, false),
+                CreateMultiTrigger(ValidatableObject, nameof(ValidatableObject.IsValid), false, Color.Red, true),
+                CreateMultiTrigger(ValidatableObject, nameof(ValidatableObject.IsValid), true, Color.Green, true),
+                CreateMultiTrigger(ValidatableObject, nameof(ValidatableObject.IsValid), true, Color.Silver, false),
+                // Because CreateMultiTrigger also adds the IsModified condition, navy shows only while
+                // focused and IsModified is false.
+                CreateMultiTrigger(this, nameof(IsFocused), true, Color.Navy, false)
+            };
+            foreach (var t in _lineTriggers)
+                Triggers.Add(t);
             base.OnBindingContextChanged();
         }
+
+        private Behavior _validatorBehavior;
+        private TriggerBase[] _lineTriggers;
 
         private MultiTrigger CreateMultiTrigger(object source, string path, bool value, Color color, bool modified)
         {
