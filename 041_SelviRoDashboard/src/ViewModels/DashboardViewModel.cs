@@ -198,6 +198,11 @@ namespace SelviRo.Dashboard.ViewModels
                             {
                                 SelectedAccountType = AccountBalanceTypeList[0]; // Set default
                             }
+                            else
+                            {
+                                SelectedAccountType = AccountBalanceTypeList.FirstOrDefault(a => a.AccountBalanceID == SelectedAccountType.AccountBalanceID) ?? AccountBalanceTypeList[0];
+                                OnPropertyChanged(nameof(SelectedAccountType));
+                            }
                         }
                         else
                         {
