@@ -36,7 +36,7 @@ namespace SelviRo.Dashboard.Views
 				// view model rather than from the card's own account item.
 				futureBalanceText.SetBinding(VisualElement.IsVisibleProperty, new Binding("BindingContext.ShowFutureBalance", source: this));
 				futureBalanceText.SetBinding(Label.TextProperty, new Binding("formattedFutureBalance"));
-				futureBalanceText.SetBinding(Label.TextColorProperty, new Binding("balanceColor"));
+				futureBalanceText.SetBinding(Label.TextColorProperty, new Binding("futureBalanceColor"));
 				var balanceLabel = new Label()
 				{
 					FontAttributes = FontAttributes.Bold,
@@ -48,7 +48,7 @@ namespace SelviRo.Dashboard.Views
 				// labels is visible on each card.
 				balanceLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("BindingContext.ShowFutureBalance", source: this, converter: new Xamarin.CommunityToolkit.Converters.InvertedBoolConverter()));
 				balanceLabel.SetBinding(Label.TextProperty, new Binding("formattedBalance"));
-				balanceLabel.SetBinding(Label.TextColorProperty, new Binding("futureBalanceColor"));
+				balanceLabel.SetBinding(Label.TextColorProperty, new Binding("balanceColor"));
 				// The order of these children sets the card's top-to-bottom order.
 				stackLayout.Children.Add(titleLabel);
 				stackLayout.Children.Add(futureBalanceText);
