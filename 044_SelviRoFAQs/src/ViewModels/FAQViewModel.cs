@@ -46,9 +46,9 @@ namespace SelviRo.FAQs.ViewModels
         {
             try
             {
-                // Category id zero is sent when nothing is selected; a null reply becomes an empty
-                // list so the insert below still works.
-                var result = await _faqService.GetAllQuestions(SelectedCategory == null ? 0 : int.Parse(SelectedCategory.Id)) ?? new List<QuestionCategory>();
+                // Category id zero is always sent so every category is listed; a null reply becomes
+                // an empty list so the insert below still works.
+                var result = await _faqService.GetAllQuestions(0) ?? new List<QuestionCategory>();
                 // Index zero is always the synthetic "all categories" entry with id "0", which is
                 // why resetting the index to zero means no category filter.
                 result.Insert(0, new QuestionCategory { Id = "0", Name = StringResources.AllCategories, FrequentlyAskedQuestions = new List<FAQModel>() });
@@ -109,9 +109,9 @@ namespace SelviRo.FAQs.ViewModels
         {
             get
             {
-                // A negative index or an empty list yields null, which the service calls treat as
-                // category zero.
-                if (SelectedCategoryIndex >= 0 && !IsIt.NullOrEmpty(Categories))
+                // A negative index, an index past the end or an empty list yields null, which the
+                // service calls treat as category zero.
+                if (SelectedCategoryIndex >= 0 && !IsIt.NullOrEmpty(Categories) && SelectedCategoryIndex < Categories.Count)
                     return Categories[SelectedCategoryIndex];
                 return null;
             }
