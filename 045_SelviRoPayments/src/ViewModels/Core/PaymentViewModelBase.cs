@@ -28,6 +28,8 @@ namespace SelviRo.Payments.ViewModels.Core
     {
         protected readonly IPaymentService PaymentService;
 
+        private string _shownAccountNumber;
+
         protected PaymentViewModelBase(IPaymentService paymentService, IConfigService configService) : base(configService)
         {
             PaymentService = paymentService;
@@ -43,10 +45,11 @@ namespace SelviRo.Payments.ViewModels.Core
 
             try
             {
-                // If the signed-in account has changed since this screen was built, return to the
+                // If the signed-in account has changed since this screen was first shown, return to the
                 // root. The check does not stop the rest of this method, so values still load
                 // before the navigation runs.
-                if (!HeaderAccountNumber.Equals(AppCache.CurrentUserVerificationDTO.AccountNumber))
+                _shownAccountNumber = _shownAccountNumber ?? HeaderAccountNumber;
+                if (!_shownAccountNumber.Equals(AppCache.CurrentUserVerificationDTO.AccountNumber))
                 {
                     TaskWrapper.Run(async () =>
                     {
