@@ -168,6 +168,10 @@ namespace SelviRo.Payments.ViewModels
                         // https://docs.revopay.com/hoiframe/develop/hoiframe-getting-started/
                         InitializeValues();
                     }
+                    catch (Exception ex)
+                    {
+                        ExceptionHandlingSvc.HandleException(ex, "CreditCardDetailViewModel.OnOnNavigatedTo");
+                    }
                     finally
                     {
                         IsBusy = false;
