@@ -323,7 +323,11 @@ namespace SelviRo.Payments.ViewModels
 
             MinPaymentDate = Convert.ToDateTime(minPaymentDate);
             // PaymentDates refers to the same object as the message's dates; the write to Day
-            // below changes the message too. A null there would make that line throw.
+            // below changes the message too. A missing dates object is created first.
+            if (RecurringPaymentMessage.RecurringPaymentDates == null)
+            {
+                RecurringPaymentMessage.RecurringPaymentDates = new RecurringPaymentDates();
+            }
             PaymentDates = RecurringPaymentMessage.RecurringPaymentDates;
 
             PaymentText = RecurringPaymentMessage.FrequencyId;
