@@ -48,7 +48,7 @@ namespace SelviRo.Payments.ViewModels
             htmlSource.AppendLine("    <div id=\"pay-component-1\"></div>");
             // Starts hidden; functionCallBackReady shows it only when the component reports
             // data[1] as true, and hides it otherwise.
-            htmlSource.AppendLine("    <button id=\"btnx\" className=\"hidden\">Submit</button>");
+            htmlSource.AppendLine("    <button id=\"btnx\" class=\"hidden\">Submit</button>");
             
             // Sandbox mode always loads the fixed sandbox script with data-test, and componentUrl
             // is ignored.
