@@ -71,9 +71,9 @@ namespace SelviRo.Payments.ViewModels
                         IsBusy = true;
 
                         // The header is reloaded from the user service only when the shown account
-                        // differs from the verified account; if HeaderAccountNumber is null this
-                        // line throws inside the dispatched lambda, not in the outer try.
-                        if (!HeaderAccountNumber.Equals(AppCache.CurrentUserVerificationDTO.AccountNumber))
+                        // differs from the verified account; a null account number on one side only
+                        // counts as a difference.
+                        if (!string.Equals(HeaderAccountNumber, AppCache.CurrentUserVerificationDTO?.AccountNumber, StringComparison.Ordinal))
                         {
                             var user = _userDataService.GetUser();
 
@@ -89,6 +89,12 @@ namespace SelviRo.Payments.ViewModels
                         // present.
                         Options = await _paymentService.GetPaymentOptions();
                         PaymentResponseModel = await _paymentService.GetPayment();
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionHandlingSvc.HandleException(ex, this.GetExceptionSource(nameof(PaymentsViewModel),
+                                                                                         nameof(OnNavigatedTo)),
+                                                             true);
                     }
                     finally
                     {
