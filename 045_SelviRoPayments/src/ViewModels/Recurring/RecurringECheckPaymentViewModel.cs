@@ -832,8 +832,7 @@ namespace SelviRo.Payments.ViewModels.Recurring
             {
                 response = await _payabliService.Fee(feeRequest);
                 // Only a status of "1" is accepted. Any other status throws, so the handler can
-                // show the first server error, and the method returns a fee of zero with no setup
-                // id.
+                // show the first server error before the failure is passed on to the caller.
                 if (response.Status == "1")
                 {
                     fee.ConvenienceFee = Convert.ToDecimal(response.Fee);
@@ -846,11 +845,12 @@ namespace SelviRo.Payments.ViewModels.Recurring
             }
             catch (Exception e)
             {
-                // Failures are reported but never rethrown, so the caller always gets a fee
-                // object. On failure the save goes on with a zero fee.
+                // Failures are reported and then rethrown, so the save does not go on without a
+                // valid fee.
                 ExceptionHandlingSvc.HandleException(e,
                     GetExceptionSource(nameof(RecurringPayabliViewModel), nameof(CalculatePayabliFee)), true,
                     null, IsIt.NullOrEmpty(response.Errors) ? null : response.Errors.First(), true);
+                throw;
             }
 
             return fee;
@@ -979,14 +979,14 @@ namespace SelviRo.Payments.ViewModels.Recurring
                         else
                         {
                             ConvenienceFeeResponseDTO feeDTO =
-                                await _paymentService.GetRecurringAiECheckFee(_payment.PaymentAmount);
+                                await _paymentService.GetRecurringAiECheckFee(Convert.ToDouble(PaymentDetail.PaymentAmount));
                             PaymentDetail.Fee = feeDTO.ConvenienceFee;
                         }
                     }
                     else
                     {
                         ConvenienceFeeResponseDTO feeDTO =
-                            await _paymentService.GetRecurringAiECheckFee(_payment.PaymentAmount);
+                            await _paymentService.GetRecurringAiECheckFee(Convert.ToDouble(PaymentDetail.PaymentAmount));
                         PaymentDetail.Fee = feeDTO.ConvenienceFee;
                     }
                     
