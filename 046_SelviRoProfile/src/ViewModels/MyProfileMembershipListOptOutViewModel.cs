@@ -223,8 +223,8 @@ namespace SelviRo.Profile.ViewModels
 
                 // OptIn and OptOut act as a pair. Turning one on while the other is on turns the
                 // other off. It also stamps today's date in month/day/year format, switches to the
-                // editable signature and refills it with the profile's full name. This needs
-                // MyProfile to be loaded.
+                // editable signature and refills it with the profile's full name once MyProfile
+                // is loaded.
                 _optIn = value;
                 OnPropertyChanged(nameof(OptInTapped));
                 if (_optIn && OptOut)
@@ -235,7 +235,8 @@ namespace SelviRo.Profile.ViewModels
                     MembershipOptDate = test; //UGLY HACK - BOUND PROPERTIES MATTER
                     IsSignatureNonEditablevisible = false;
                     IsSignatureEditable = true;
-                    ValidatableSignature.Value = MyProfile.FirstName + " " + MyProfile.LastName;
+                    if (MyProfile != null)
+                        ValidatableSignature.Value = MyProfile.FirstName + " " + MyProfile.LastName;
                     // OptOut is raised again here because the nested setter's notification came
                     // before this block finished.
                     RaisePropertyChanged(nameof(OptOut));
@@ -266,7 +267,8 @@ namespace SelviRo.Profile.ViewModels
                     MembershipOptDate = test; //UGLY HACK - BOUND PROPERTIES MATTER
                     IsSignatureNonEditablevisible = false;
                     IsSignatureEditable = true;
-                    ValidatableSignature.Value = MyProfile.FirstName + " " + MyProfile.LastName;
+                    if (MyProfile != null)
+                        ValidatableSignature.Value = MyProfile.FirstName + " " + MyProfile.LastName;
                     RaisePropertyChanged(nameof(OptIn));
                 }
                 RaisePropertyChanged(nameof(OptOut));
@@ -470,7 +472,7 @@ namespace SelviRo.Profile.ViewModels
         {
             try
             {
-                if (!GetBackButtonValidation())
+                if (MembershipListOptDetails != null && !GetBackButtonValidation())
                 {
                     if (await DialogService.ShowMessage(StringResources.TenantAlert, StringResources.ConfirmCancelProfileChanges, StringResources.DialogYes, StringResources.DialogNo, null))
                     {
