@@ -48,7 +48,7 @@ namespace SelviRo.Profile.ViewModels
 			try
 			{
 				// The switch is set to the requested value on success and to the opposite on
-				// failure. An exception leaves it unchanged.
+				// failure or on an exception.
 				if (await _profileService.UpdateTenantLoginAllowed(enable))
 				{
 					IsTenantLoginAllowed = enable;
@@ -61,6 +61,7 @@ namespace SelviRo.Profile.ViewModels
 			}
 			catch (Exception e)
 			{
+				IsTenantLoginAllowed = !enable;
 				ExceptionHandlingSvc.HandleException(e, GetExceptionSource(nameof(MyProfileTenantLoginsViewModel),
 				                                                           nameof(OnNavigatedTo)));
 			}
@@ -326,9 +327,14 @@ namespace SelviRo.Profile.ViewModels
 						                   {
 							                   if (tenantChanged)
 							                   {
-								                   await UpdateTenantLoginAllowed(IsTenantLoginAllowed);
-								                   // Marked saved even when the service call failed.
-								                   // The failure already flipped the switch back.
+								                   var requestedTenantLogin = IsTenantLoginAllowed;
+								                   await UpdateTenantLoginAllowed(requestedTenantLogin);
+								                   // A failed service call flipped the switch back,
+								                   // so nothing is marked saved and the page stays.
+								                   if (IsTenantLoginAllowed != requestedTenantLogin)
+								                   {
+									                   return;
+								                   }
 								                   TenantLoginEnabledOrig = IsTenantLoginAllowed;
 							                   }
 
