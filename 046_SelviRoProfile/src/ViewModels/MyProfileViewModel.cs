@@ -499,13 +499,13 @@ namespace SelviRo.Profile.ViewModels
         }
 
         /// <summary>
-        /// These visibility flags read and write MyProfile directly, so they throw while MyProfile
-        /// is null. Changes are kept on the profile object and are sent to the server only by
+        /// These visibility flags read and write MyProfile directly; they read as false while
+        /// MyProfile is null. Changes are kept on the profile object and are sent to the server only by
         /// SaveAccount.
         /// </summary>
         public bool DisplayPhoneNumbers
         {
-            get => MyProfile.DisplayPhoneNumbers;
+            get => MyProfile?.DisplayPhoneNumbers ?? false;
             set
             {
                 if (DisplayPhoneNumbers == value)
@@ -519,7 +519,7 @@ namespace SelviRo.Profile.ViewModels
         }
         public bool DisplayName
         {
-            get => MyProfile.DisplayName;
+            get => MyProfile?.DisplayName ?? false;
             set
             {
                 if (DisplayName == value)
@@ -533,7 +533,7 @@ namespace SelviRo.Profile.ViewModels
         }
         public bool DisplayAddress
         {
-            get => MyProfile.DisplayAddress;
+            get => MyProfile?.DisplayAddress ?? false;
             set
             {
                 if (DisplayAddress == value)
@@ -547,7 +547,7 @@ namespace SelviRo.Profile.ViewModels
         }
         public bool DisplayEmailAddress
         {
-            get => MyProfile.DisplayEmailAddress;
+            get => MyProfile?.DisplayEmailAddress ?? false;
             set
             {
                 if (DisplayEmailAddress == value)
