@@ -512,10 +512,9 @@ namespace SelviRo.Profile.ViewModels
                         await DialogService.ShowNotification(StringResources.SuccesSaveInfo, StringResources.DialogOKButton);
                         var parameters = AppCache.CurrentUserVerificationDTO;
                         parameters.EmailAddress = Email.Value;
-                        // The cached password goes through EncryptionService.Decrypt here, the
-                        // same way VerifyCurrentPassword reads it back, so the cache must store
-                        // the decrypted form of what this method writes.
-                        parameters.Password = EncryptionService.Decrypt(model.Password);
+                        // The cached password is stored encrypted, because VerifyCurrentPassword
+                        // reads it back through EncryptionService.Decrypt.
+                        parameters.Password = EncryptionService.Encrypt(model.Password);
                         // The cache is updated only after the server confirms, so later
                         // current-password checks compare against the new credentials.
                         AppCache.CurrentUserVerificationDTO = parameters;
