@@ -328,7 +328,7 @@ namespace SelviRo.Profile.ViewModels.PropertyAddress
 
 				// FindIndex returns -1 when no state has a matching Id, which clears the
 				// selection. Setting the index raises IsFormValid and the save notifications.
-				SelectedStateIndex = IsIt.NullOrEmpty(States) ? -1 : States.FindIndex(model => model.Id == value.Id);
+				SelectedStateIndex = value == null || IsIt.NullOrEmpty(States) ? -1 : States.FindIndex(model => model.Id == value.Id);
 				RaisePropertyChanged(nameof(SelectedStateIndex));
 				OnPropertyChanged(nameof(CanExecuteSave));
 				OnPropertyChanged(nameof(SaveCommand));
@@ -355,6 +355,8 @@ namespace SelviRo.Profile.ViewModels.PropertyAddress
 		    {
                 Device.BeginInvokeOnMainThread(async () =>
                 {
+                  try
+                  {
                     PropertyAddressModel.AddressTypeId = SelectedAddressType.Id;
                     PropertyAddressModel.AddressTypeDescription = SelectedAddressType.Name;
                     // NumericValidationRule and RequiredStringValidationRule gate saving, so the
@@ -374,6 +376,11 @@ namespace SelviRo.Profile.ViewModels.PropertyAddress
                     await DialogService.ShowNotification("Address updated successfully", StringResources.DialogOKButton);
 
                     await NavigationService.GoBackAsync();
+                  }
+                  catch (Exception e)
+                  {
+                    ExceptionHandlingSvc.HandleException(e, GetExceptionSource(nameof(PropertyAddressDetailViewModel), nameof(SaveCommand)), true);
+                  }
                 });
 			}
 			catch (Exception e)
