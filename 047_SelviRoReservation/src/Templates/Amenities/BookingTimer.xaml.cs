@@ -137,7 +137,7 @@ namespace SelviRo.Reservation.Templates.Amenities
             if (timeLeft.TotalMilliseconds < 0 || timeLeft.TotalMilliseconds < 1000)
             {
                 _timer.Stop();
-                ExpiredCommand?.Execute(null);
+                MainThread.BeginInvokeOnMainThread(() => ExpiredCommand?.Execute(null));
                 _timer.Dispose();
             }
         }
