@@ -35,6 +35,7 @@ namespace SelviRo.Reservation.Templates.Amenities
 
             var spacePicker = new Picker();
             spacePicker.SetBinding(Picker.ItemsSourceProperty, "Spaces");
+            spacePicker.SetBinding(Picker.SelectedItemProperty, "SelectedSpace", BindingMode.TwoWay);
             spacePicker.SetBinding(Picker.TitleProperty, "SelectedSpace.Name");
 
             // Setting BindingContext to FirstName makes any content placed in this view bind
