@@ -387,6 +387,9 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     if (SetProperty<bool>(ref _disclosureAccepted, value, nameof(DisclosureAccepted)))
                     {
                         NoPayCommand.ChangeCanExecute();
+                        OnPropertyChanged(cc.PayNowCommand);
+                        OnPropertyChanged(cc.PayLaterCommand);
+                        OnPropertyChanged(cc.NoPayCommand);
 
                         IsConfirmEnabled = value;
                         RaisePropertyChanged(nameof(IsConfirmEnabled));
@@ -1943,7 +1946,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
         private int GetNumberOfSlots()
         {
             int selectedSlots = 1;
-            if (string.IsNullOrWhiteSpace(EndTime.Name))
+            if (string.IsNullOrWhiteSpace(EndTime?.Name))
             {
                 return selectedSlots;
             }
