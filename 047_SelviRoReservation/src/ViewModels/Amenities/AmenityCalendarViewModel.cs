@@ -432,6 +432,8 @@ namespace SelviRo.Reservation.ViewModels.Amenities
         private async Task InitializeModel(string id)
         {
             IsLoading = true;
+            try
+            {
             // An id that does not parse loads amenity 0.
             _amenityId = int.TryParse(id, out int parsedId) ? parsedId : 0;
             SelectedDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
@@ -466,7 +468,11 @@ namespace SelviRo.Reservation.ViewModels.Amenities
             Guests = guestsPickerItem;
             SelectedGuest = Guests.FirstOrDefault();
             SelectedIndex = 0;
-            IsLoading = false;
+            }
+            finally
+            {
+                IsLoading = false;
+            }
         }
     }
 }
