@@ -127,6 +127,12 @@ namespace SelviRo.Reservation.ViewModels.Reservations
                             Model = await _service.FindById(id);
                             InitializeViewModel();
                         }
+                        catch (Exception ex)
+                        {
+                            await DialogService.ShowNotification(
+                                "Error loading reservation: " + ex.Message,
+                                StringResources.DialogOKButton);
+                        }
                         finally
                         {
                             // The busy indicator is cleared even if FindById throws.
