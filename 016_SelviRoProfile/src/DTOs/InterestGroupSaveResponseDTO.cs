@@ -17,8 +17,7 @@ namespace SelviRo.Profile.DTOs
             ExceptionMessages = new List<ExceptionMessage>();
         }
         /// <summary>
-        /// Not read by ProfileServiceClient, which treats any response without an exception as
-        /// saved.
+        /// Read by ProfileServiceClient, which reports the save as done only when this is set.
         /// </summary>
         public bool Saved { get; set; }
     }
