@@ -30,8 +30,8 @@ namespace SelviRo.AccRequests.Services
         Task<bool> AddNewAccRequestAttachment(string accRequestId, AttachmentModel attachment, bool needEncryptAccRequestId = true);
         Task<ACCRequestTempResponseModel> SaveTempACCRequest(string requestType, string description);
         /// <summary>
-        /// Same encryption rule as AddNewAccRequestAttachment, applied to an attachment on a
-        /// request saved by SaveTempACCRequest.
+        /// For an attachment on a request saved by SaveTempACCRequest. Its id is sent as the plain
+        /// integer, never encrypted, whatever needEncryptAccRequestId says.
         /// </summary>
         Task<bool> SaveTempAccRequestAttachment(string accRequestId, AttachmentModel attachment, bool needEncryptAccRequestId = true);
         /// <summary>
