@@ -232,13 +232,14 @@ public class WorkOrdersTests
     {
         await OpenWorkOrdersAsync();
         _app.Item(2);
-        _app.Tap("less");
+        _app.Tap("more");
         Assert.Contains("Hill Country Fencing", _app.Screen());
+        Assert.Contains("<less>", _app.Screen());
         Assert.Contains("Perimeter fence", _app.Screen());
 
         await OpenWorkOrdersAsync(portfolio: false);
         _app.Item(1);
-        _app.Tap("less");
+        _app.Tap("more");
         var screen = _app.Screen();
         Assert.Contains("Home Phone", screen);
         Assert.DoesNotContain("Capitol Elevator", screen);
