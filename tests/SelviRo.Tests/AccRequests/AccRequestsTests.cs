@@ -106,6 +106,39 @@ public class AccRequestsTests
     }
 
     [Fact]
+    public async Task The_planned_dates_of_a_custom_request_keep_month_and_day_on_a_day_first_phone()
+    {
+        await OpenListAsync("carol.condo@example.com", "Cedar#2026");
+        var culture = _app.Run(() => System.Globalization.CultureInfo.CurrentCulture);
+        _app.Run(() => System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-GB"));
+        try
+        {
+            _app.Tap("Add ACC Request");
+            _app.Date("Planned completion date", new DateTime(2027, 3, 10));
+            _app.Date("Planned start date", new DateTime(2027, 3, 4));
+            _app.Pick("ACC Type", "Hard flooring");
+            _app.Type("Contractor", "Oak & Stone Floors LLC");
+            _app.Type("Scope of work", "Engineered oak on an acoustic underlayment.");
+            _app.Tap("Add Attachment");
+            _app.Answer("Gallery");
+            _app.Answer(Photo());
+            _app.Toggle("Work will not begin before written approval from the committee");
+            _app.Toggle("Contractors carry liability insurance and will use the service elevator");
+            _app.Tap("Submit");
+            _app.Answer("Yes");
+            _app.Answer("OK");
+        }
+        finally
+        {
+            _app.Run(() => System.Globalization.CultureInfo.CurrentCulture = culture);
+        }
+
+        var description = (string)Stored(2001)["Description"];
+        Assert.Contains("PlannedStartDate : 03/04/2027", description);
+        Assert.Contains("PlannedCompletionDate : 03/10/2027", description);
+    }
+
+    [Fact]
     public async Task Details_show_status_date_description_notes_and_attachments()
     {
         await OpenRequestAsync(2);
