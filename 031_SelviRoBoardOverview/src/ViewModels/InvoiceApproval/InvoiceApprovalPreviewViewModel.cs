@@ -73,6 +73,8 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
         public Command NavigateToAttachmentCommand => new Command(
             async (item) =>
             {
+                try
+                {
                 InvoiceAttachmentModel attachment = (InvoiceAttachmentModel)item;
                 // When the extension is blank the file name is tested instead, and any name ending
                 // in "pdf", in any case, counts as a PDF.
@@ -85,6 +87,11 @@ namespace SelviRo.BoardOverview.ViewModels.InvoiceApproval
                     return;
                 }
                 await ViewAttachment(attachment);
+                }
+                catch (Exception ex)
+                {
+                    ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(InvoiceApprovalPreviewViewModel), nameof(NavigateToAttachmentCommand)));
+                }
             });
 
         #endregion
