@@ -160,6 +160,23 @@ public class BoardReceivablesTests
     }
 
     [Fact]
+    public async Task A_span_picked_before_the_last_one_loaded_totals_only_the_last()
+    {
+        await OpenBirchCourt();
+        _app.Tap("$2220.00");
+        var ledger = _app.ViewModel<AccountReceivableLedgerViewModel>();
+
+        _app.Run(() =>
+        {
+            ledger.SelectedHistoryFilter = ledger.HistoryFilters[1];
+            ledger.SelectedHistoryFilter = ledger.HistoryFilters[^1];
+        });
+
+        Assert.Contains("All History", _app.Screen());
+        Assert.Contains("TOTAL BALANCE: $2220.00", _app.Screen());
+    }
+
+    [Fact]
     public async Task The_invoice_list_shows_the_invoices_waiting_for_the_member_and_approves_from_the_list()
     {
         await OpenAsBob("Invoice Approval");
