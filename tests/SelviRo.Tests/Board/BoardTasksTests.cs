@@ -1,5 +1,7 @@
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using SelviRo.BoardOverview.Services.Tasks;
+using SelviRo.BoardOverview.ViewModels.ActionItems;
 using SelviRo.Core.Exceptions;
 using SelviRo.Host.Devices;
 using Xunit;
@@ -198,6 +200,25 @@ public class BoardTasksTests
         _app.Tap("refresh.png");
         Assert.DoesNotContain("Fence colour appeal", _app.Screen());
         Assert.Contains("1. Annual budget approval", _app.Screen());
+    }
+
+    [Fact]
+    public async Task Completed_action_items_refreshed_twice_at_once_show_each_item_once()
+    {
+        await OpenAsBob("Action Items");
+        _app.Tap("Completed Actions");
+        _app.Date("From", new DateTime(2026, 11, 1));
+        var actionItems = _app.ViewModel<BoardOverviewPortfolioBoardActionItemsViewModel>();
+
+        _app.Run(() =>
+        {
+            actionItems.RefreshCompletedItems.Execute(null);
+            actionItems.RefreshCompletedItems.Execute(null);
+        });
+
+        var completed = _app.Screen();
+        Assert.Contains("2. Annual budget approval", completed);
+        Assert.Single(Regex.Matches(completed, "Annual budget approval"));
     }
 
     [Fact]
