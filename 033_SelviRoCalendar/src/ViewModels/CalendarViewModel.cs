@@ -8,6 +8,7 @@ using SelviRo.Core.ViewModels;
 using Prism.Navigation;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Unity;
@@ -273,7 +274,7 @@ namespace SelviRo.Calendar.ViewModels
             
             // The end string carries 23:59:59 so that events on the last day of the month fall
             // inside the range. The begin string has no time part, so it starts at midnight.
-            var criteria = new CalendarCriteria(begindate.ToString("MM/dd/yyyy"), enddate.ToString("MM/dd/yyyy 23:59:59"));                        
+            var criteria = new CalendarCriteria(begindate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), enddate.ToString("MM/dd/yyyy 23:59:59", CultureInfo.InvariantCulture));                        
             var calendarResponse = await _calendarService.GetCalendarData(criteria);
             if (version != _loadVersion)
             {
