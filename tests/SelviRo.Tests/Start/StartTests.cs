@@ -396,6 +396,26 @@ public class StartTests
         Assert.Equal(1, (int)message["AssociationID"]);
     }
 
+    [Fact]
+    public async Task Contact_us_sends_a_second_message_after_the_first()
+    {
+        await SignInToMenuAsync("jane.owner@example.com", "Maple#2026");
+        _app.Tap("Contact Us");
+        foreach (var details in new[] { "The east gate does not close.", "The pool light is out." })
+        {
+            _app.Type("Name *", "Jane Owner");
+            _app.Type("Email", "jane.owner@example.com");
+            _app.Type("Telephone", "5125550111");
+            _app.Type("AddDetailsEditor", details);
+            _app.Tap("Submit");
+            Assert.Contains("Your message was sent.", _app.Screen());
+            _app.Answer("OK");
+        }
+
+        Assert.Equal(new[] { "The east gate does not close.", "The pool light is out." },
+            _app.Store.Table("contactmessages").Select(m => (string)m["Details"]));
+    }
+
     // common-14
     [Fact]
     public async Task Contact_info_shows_the_association_or_the_management_company_as_configured()
