@@ -135,6 +135,30 @@ public class PhotosCalendarTests
     }
 
     [Fact]
+    public async Task On_a_phone_set_to_german_the_month_lists_its_events_and_an_event_shows_its_own_date()
+    {
+        await _app.SignInAsync("carol.condo@example.com", "Cedar#2026");
+        var german = System.Globalization.CultureInfo.GetCultureInfo("de-DE");
+        var culture = _app.Run(() => System.Globalization.CultureInfo.CurrentCulture);
+        _app.Run(() => System.Globalization.CultureInfo.CurrentCulture = german);
+        try
+        {
+            _app.Tap("Calendar");
+            _app.Tap("Next");
+            _app.Item(1);
+
+            var screen = _app.Screen();
+            Assert.Contains("Fire alarm test", screen);
+            var day = DateTime.Today.AddDays(1 - DateTime.Today.Day).AddMonths(1).AddDays(5);
+            Assert.Contains($"{day.ToString("MM/dd/yyyy", german)} 08:00 AM - 10:00 AM", screen);
+        }
+        finally
+        {
+            _app.Run(() => System.Globalization.CultureInfo.CurrentCulture = culture);
+        }
+    }
+
+    [Fact]
     public async Task Faqs_list_the_questions_by_category_and_search_questions_and_answers()
     {
         await OpenFromMenu("jane.owner@example.com", "Maple#2026", "FAQs");
