@@ -330,11 +330,17 @@ Actual amount to pay.*/
             // was typed and the chosen account type.
             if (parameters.GetNavigationMode().Equals(NavigationMode.New)) {
                 MainThread.BeginInvokeOnMainThread(async () => {
-                    this.PaymentResponseModel = await this.PaymentService.GetPayment();
-                    this.IsAiCustomer = await PaymentService.GetIsAiCustomer();
-                    // InitializeValues needs both PaymentResponseModel and IsAiCustomer, because
-                    // the allowed account types depend on IsAiCustomer.
-                    InitializeValues();
+                    try {
+                        this.PaymentResponseModel = await this.PaymentService.GetPayment();
+                        this.IsAiCustomer = await PaymentService.GetIsAiCustomer();
+                        // InitializeValues needs both PaymentResponseModel and IsAiCustomer, because
+                        // the allowed account types depend on IsAiCustomer.
+                        InitializeValues();
+                    }
+                    catch (Exception exception) {
+                        this.ExceptionHandlingSvc.HandleException(exception,
+                            GetExceptionSource("ECheckDetailViewModel", "OnOnNavigatedTo"));
+                    }
                 });
             }
         }
