@@ -236,6 +236,10 @@ namespace SelviRo.Payments.ViewModels
                         ShowAutoPayMsg = _paymentResponseModel.ShowACHActiveFlag;
                         InitializeValues();
                     }
+                    catch (Exception ex)
+                    {
+                        ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(GeneralInfoViewModel), nameof(OnOnNavigatedTo)));
+                    }
                     finally
                     {
                         IsBusy = false;
