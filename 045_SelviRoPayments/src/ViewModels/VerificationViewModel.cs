@@ -565,9 +565,16 @@ namespace SelviRo.Payments.ViewModels
                 // the authorization text both branch on it.
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
-                    IsAiCustomer = await PaymentService.GetIsAiCustomer();
-                    await InitializeValues();
-                    IsSubLedgerEnabled = ConfigService.ConfigDetails.PaymentModAvailable.SubledgersEnabled;
+                    try
+                    {
+                        IsAiCustomer = await PaymentService.GetIsAiCustomer();
+                        await InitializeValues();
+                        IsSubLedgerEnabled = ConfigService.ConfigDetails.PaymentModAvailable.SubledgersEnabled;
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionHandlingSvc.HandleException(ex, GetExceptionSource(nameof(VerificationViewModel), nameof(OnOnNavigatedTo)));
+                    }
                 });
             }
         }
