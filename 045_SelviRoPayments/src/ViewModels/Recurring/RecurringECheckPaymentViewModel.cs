@@ -719,6 +719,11 @@ namespace SelviRo.Payments.ViewModels.Recurring
                             IsBusy = true;
                             await InitializeValues();
                         }
+                        catch (Exception ex)
+                        {
+                            ExceptionHandlingSvc.HandleException(ex,
+                                GetExceptionSource(nameof(RecurringPaymentsViewModel), nameof(OnNavigatedTo)), true);
+                        }
                         finally
                         {
                             IsBusy = false;
