@@ -6,7 +6,7 @@ namespace SelviRo.Reservation.Templates.Amenities
 {
     public partial class ConfirmBookingTemplate : ContentView
     {
-        private sealed partial class br
+        private sealed partial class DocumentButtonTemplateLoader
         {
             internal object LoadDataTemplate()
             {

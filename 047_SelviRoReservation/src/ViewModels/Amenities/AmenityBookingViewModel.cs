@@ -50,7 +50,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _isLoading = value;
-                OnPropertyChanged(cc.IsLoading);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsLoading);
             }
         }
 
@@ -245,7 +245,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _showStepOne = value;
-                OnPropertyChanged(cc.ShowStepOne);
+                OnPropertyChanged(AmenityBookingChangedArgs.ShowStepOne);
             }
         }
 
@@ -258,7 +258,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _showStepTwo = value;
-                OnPropertyChanged(cc.ShowStepTwo);
+                OnPropertyChanged(AmenityBookingChangedArgs.ShowStepTwo);
             }
         }
 
@@ -271,7 +271,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _showStepThree = value;
-                OnPropertyChanged(cc.ShowStepThree);
+                OnPropertyChanged(AmenityBookingChangedArgs.ShowStepThree);
             }
         }
 
@@ -284,7 +284,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _showStepFour = value;
-                OnPropertyChanged(cc.ShowStepFour);
+                OnPropertyChanged(AmenityBookingChangedArgs.ShowStepFour);
             }
         }
 
@@ -297,7 +297,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _showCreditCardPayment = value;
-                OnPropertyChanged(cc.ShowCreditCardPayment);
+                OnPropertyChanged(AmenityBookingChangedArgs.ShowCreditCardPayment);
             }
         }
 
@@ -310,7 +310,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _showCreditCardConfirmation = value;
-                OnPropertyChanged(cc.ShowCreditCardConfirmation);
+                OnPropertyChanged(AmenityBookingChangedArgs.ShowCreditCardConfirmation);
             }
         }
 
@@ -323,7 +323,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _showTransactionCompleted = value;
-                OnPropertyChanged(cc.ShowTransactionCompleted);
+                OnPropertyChanged(AmenityBookingChangedArgs.ShowTransactionCompleted);
             }
         }
 
@@ -336,7 +336,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _timerEnabled = value;
-                OnPropertyChanged(cc.TimerEnabled);
+                OnPropertyChanged(AmenityBookingChangedArgs.TimerEnabled);
             }
         }
 
@@ -349,7 +349,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _isConfirmEnabled = value;
-                OnPropertyChanged(cc.IsConfirmEnabled);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsConfirmEnabled);
             }
         }
 
@@ -373,9 +373,9 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     // The command getters build a fresh Command each time. Raising their names
                     // makes bindings fetch a new instance whose can-execute reflects the current
                     // flags.
-                    OnPropertyChanged(cc.PayNowCommand);
-                    OnPropertyChanged(cc.PayLaterCommand);
-                    OnPropertyChanged(cc.NoPayCommand);
+                    OnPropertyChanged(AmenityBookingChangedArgs.PayNowCommand);
+                    OnPropertyChanged(AmenityBookingChangedArgs.PayLaterCommand);
+                    OnPropertyChanged(AmenityBookingChangedArgs.NoPayCommand);
                     RaisePropertyChanged(nameof(DisclosureAccepted));
                     
                     Application.Current.MainPage.DisplayAlert("Alert", "Please scroll to the bottom of the disclosure to proceed.", "OK");
@@ -387,9 +387,9 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     if (SetProperty<bool>(ref _disclosureAccepted, value, nameof(DisclosureAccepted)))
                     {
                         NoPayCommand.ChangeCanExecute();
-                        OnPropertyChanged(cc.PayNowCommand);
-                        OnPropertyChanged(cc.PayLaterCommand);
-                        OnPropertyChanged(cc.NoPayCommand);
+                        OnPropertyChanged(AmenityBookingChangedArgs.PayNowCommand);
+                        OnPropertyChanged(AmenityBookingChangedArgs.PayLaterCommand);
+                        OnPropertyChanged(AmenityBookingChangedArgs.NoPayCommand);
 
                         IsConfirmEnabled = value;
                         RaisePropertyChanged(nameof(IsConfirmEnabled));
@@ -418,9 +418,9 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     PayNowCommand.ChangeCanExecute();
                     PayLaterCommand.ChangeCanExecute();
                 }
-                OnPropertyChanged(cc.PayNowCommand);
-                OnPropertyChanged(cc.PayLaterCommand);
-                OnPropertyChanged(cc.NoPayCommand);
+                OnPropertyChanged(AmenityBookingChangedArgs.PayNowCommand);
+                OnPropertyChanged(AmenityBookingChangedArgs.PayLaterCommand);
+                OnPropertyChanged(AmenityBookingChangedArgs.NoPayCommand);
             }
         }
         
@@ -448,7 +448,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _securityDeposit = value;
-                OnPropertyChanged(cc.SecurityDeposit);
+                OnPropertyChanged(AmenityBookingChangedArgs.SecurityDeposit);
             }
         }
 
@@ -461,7 +461,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _endTime = value;
-                OnPropertyChanged(cc.EndTime);
+                OnPropertyChanged(AmenityBookingChangedArgs.EndTime);
             }
         }
 
@@ -474,7 +474,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _endingTimes = value;
-                OnPropertyChanged(cc.EndingTimes);
+                OnPropertyChanged(AmenityBookingChangedArgs.EndingTimes);
             }
         }
 
@@ -487,7 +487,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _visibility = value;
-                OnPropertyChanged(cc.Visibility);
+                OnPropertyChanged(AmenityBookingChangedArgs.Visibility);
             }
         }
 
@@ -500,7 +500,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
                 
                 _isVisibilityEnabled = value;
-                OnPropertyChanged(cc.IsVisibilityEnabled);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsVisibilityEnabled);
             }
         }
 
@@ -513,7 +513,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _selectedVisibilityIndex = value;
-                OnPropertyChanged(cc.SelectedVisibilityIndex);
+                OnPropertyChanged(AmenityBookingChangedArgs.SelectedVisibilityIndex);
             }
         }
 
@@ -544,9 +544,9 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _billingSameAsProperty = value;
-                OnPropertyChanged(cc.IsValid);
-                OnPropertyChanged(cc.BillingAddress);
-                OnPropertyChanged(cc.BillingSameAsProperty);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsValid);
+                OnPropertyChanged(AmenityBookingChangedArgs.BillingAddress);
+                OnPropertyChanged(AmenityBookingChangedArgs.BillingSameAsProperty);
             }
         }
 
@@ -587,8 +587,8 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _address = value;
-                OnPropertyChanged(cc.BillingAddress);
-                OnPropertyChanged(cc.PropertyAddress);
+                OnPropertyChanged(AmenityBookingChangedArgs.BillingAddress);
+                OnPropertyChanged(AmenityBookingChangedArgs.PropertyAddress);
             }
         }
 
@@ -601,8 +601,8 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _model = value;
-                OnPropertyChanged(cc.IsConfirmVisible);
-                OnPropertyChanged(cc.Model);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsConfirmVisible);
+                OnPropertyChanged(AmenityBookingChangedArgs.Model);
             }
         }
 
@@ -615,7 +615,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _selectedGuest = value;
-                OnPropertyChanged(cc.SelectedGuest);
+                OnPropertyChanged(AmenityBookingChangedArgs.SelectedGuest);
             }
         }
 
@@ -628,7 +628,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _selectedIndex = value;
-                OnPropertyChanged(cc.SelectedIndex);
+                OnPropertyChanged(AmenityBookingChangedArgs.SelectedIndex);
             }
         }
 
@@ -641,7 +641,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _guests = value;
-                OnPropertyChanged(cc.Guests);
+                OnPropertyChanged(AmenityBookingChangedArgs.Guests);
             }
         }
 
@@ -654,7 +654,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _selectedSpace = value;
-                OnPropertyChanged(cc.SelectedSpace);
+                OnPropertyChanged(AmenityBookingChangedArgs.SelectedSpace);
             }
         }
 
@@ -667,7 +667,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _spaces = value;
-                OnPropertyChanged(cc.Spaces);
+                OnPropertyChanged(AmenityBookingChangedArgs.Spaces);
             }
         }
 
@@ -680,7 +680,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _selectedTimeSlot = value;
-                OnPropertyChanged(cc.SelectedTimeSlot);
+                OnPropertyChanged(AmenityBookingChangedArgs.SelectedTimeSlot);
             }
         }
 
@@ -693,7 +693,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _amenityId = value;
-                OnPropertyChanged(cc.AmenityId);
+                OnPropertyChanged(AmenityBookingChangedArgs.AmenityId);
             }
         }
 
@@ -706,7 +706,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _selectedDate = value;
-                OnPropertyChanged(cc.SelectedDate);
+                OnPropertyChanged(AmenityBookingChangedArgs.SelectedDate);
             }
         }
 
@@ -719,8 +719,8 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _firstName = value;
-                OnPropertyChanged(cc.IsValid);
-                OnPropertyChanged(cc.FirstName);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsValid);
+                OnPropertyChanged(AmenityBookingChangedArgs.FirstName);
             }
         }
 
@@ -733,8 +733,8 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _lastName = value;
-                OnPropertyChanged(cc.IsValid);
-                OnPropertyChanged(cc.LastName);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsValid);
+                OnPropertyChanged(AmenityBookingChangedArgs.LastName);
             }
         }
 
@@ -747,8 +747,8 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _email = value;
-                OnPropertyChanged(cc.IsValid);
-                OnPropertyChanged(cc.Email);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsValid);
+                OnPropertyChanged(AmenityBookingChangedArgs.Email);
             }
         }
 
@@ -761,8 +761,8 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _phone = value;
-                OnPropertyChanged(cc.IsValid);
-                OnPropertyChanged(cc.Phone);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsValid);
+                OnPropertyChanged(AmenityBookingChangedArgs.Phone);
             }
         }
 
@@ -775,9 +775,9 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _billingAddressAddress1 = value;
-                OnPropertyChanged(cc.IsValid);
-                OnPropertyChanged(cc.BillingAddress);
-                OnPropertyChanged(cc.BillingAddressAddress1);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsValid);
+                OnPropertyChanged(AmenityBookingChangedArgs.BillingAddress);
+                OnPropertyChanged(AmenityBookingChangedArgs.BillingAddressAddress1);
             }
         }
 
@@ -790,9 +790,9 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _billingAddressCity = value;
-                OnPropertyChanged(cc.IsValid);
-                OnPropertyChanged(cc.BillingAddress);
-                OnPropertyChanged(cc.BillingAddressCity);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsValid);
+                OnPropertyChanged(AmenityBookingChangedArgs.BillingAddress);
+                OnPropertyChanged(AmenityBookingChangedArgs.BillingAddressCity);
             }
         }
 
@@ -805,9 +805,9 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _billingAddressState = value;
-                OnPropertyChanged(cc.IsValid);
-                OnPropertyChanged(cc.BillingAddress);
-                OnPropertyChanged(cc.BillingAddressState);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsValid);
+                OnPropertyChanged(AmenityBookingChangedArgs.BillingAddress);
+                OnPropertyChanged(AmenityBookingChangedArgs.BillingAddressState);
             }
         }
 
@@ -820,9 +820,9 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _billingAddressZip = value;
-                OnPropertyChanged(cc.IsValid);
-                OnPropertyChanged(cc.BillingAddress);
-                OnPropertyChanged(cc.BillingAddressZip);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsValid);
+                OnPropertyChanged(AmenityBookingChangedArgs.BillingAddress);
+                OnPropertyChanged(AmenityBookingChangedArgs.BillingAddressZip);
             }
         }
 
@@ -835,7 +835,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _notes = value;
-                OnPropertyChanged(cc.Notes);
+                OnPropertyChanged(AmenityBookingChangedArgs.Notes);
             }
         }
         
@@ -848,7 +848,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _notesText = value;
-                OnPropertyChanged(cc.NotesText);
+                OnPropertyChanged(AmenityBookingChangedArgs.NotesText);
             }
         }
 
@@ -866,7 +866,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _isPayNowEnabled = value;
-                OnPropertyChanged(cc.IsPayNowEnabled);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsPayNowEnabled);
             }
         }
 
@@ -879,7 +879,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _isPayLaterEnabled = value;
-                OnPropertyChanged(cc.IsPayLaterEnabled);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsPayLaterEnabled);
             }
         }
 
@@ -892,7 +892,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _user = value;
-                OnPropertyChanged(cc.User);
+                OnPropertyChanged(AmenityBookingChangedArgs.User);
             }
         }
 
@@ -905,7 +905,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _freeAmenity = value;
-                OnPropertyChanged(cc.FreeAmenity);
+                OnPropertyChanged(AmenityBookingChangedArgs.FreeAmenity);
             }
         }
 
@@ -918,7 +918,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _paymentAmount = value;
-                OnPropertyChanged(cc.PaymentAmount);
+                OnPropertyChanged(AmenityBookingChangedArgs.PaymentAmount);
             }
         }
 
@@ -931,7 +931,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _webViewSource = value;
-                OnPropertyChanged(cc.WebViewSource);
+                OnPropertyChanged(AmenityBookingChangedArgs.WebViewSource);
             }
         }
 
@@ -944,7 +944,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _payload = value;
-                OnPropertyChanged(cc.Payload);
+                OnPropertyChanged(AmenityBookingChangedArgs.Payload);
             }
         }
 
@@ -957,7 +957,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _token = value;
-                OnPropertyChanged(cc.Token);
+                OnPropertyChanged(AmenityBookingChangedArgs.Token);
             }
         }
 
@@ -970,7 +970,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _dataResponse = value;
-                OnPropertyChanged(cc.DataResponse);
+                OnPropertyChanged(AmenityBookingChangedArgs.DataResponse);
             }
         }
 
@@ -983,7 +983,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _velberelPaymentToken = value;
-                OnPropertyChanged(cc.VelberelPaymentToken);
+                OnPropertyChanged(AmenityBookingChangedArgs.VelberelPaymentToken);
             }
         }
 
@@ -996,7 +996,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _confirmationNumber = value;
-                OnPropertyChanged(cc.ConfirmationNumber);
+                OnPropertyChanged(AmenityBookingChangedArgs.ConfirmationNumber);
             }
         }
 
@@ -1009,7 +1009,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _depositDate = value;
-                OnPropertyChanged(cc.DepositDate);
+                OnPropertyChanged(AmenityBookingChangedArgs.DepositDate);
             }
         }
 
@@ -1022,7 +1022,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _lastFour = value;
-                OnPropertyChanged(cc.LastFour);
+                OnPropertyChanged(AmenityBookingChangedArgs.LastFour);
             }
         }
 
@@ -1035,7 +1035,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _expirationMmyy = value;
-                OnPropertyChanged(cc.ExpirationMMYY);
+                OnPropertyChanged(AmenityBookingChangedArgs.ExpirationMMYY);
             }
         }
 
@@ -1048,7 +1048,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _tokenId = value;
-                OnPropertyChanged(cc.TokenId);
+                OnPropertyChanged(AmenityBookingChangedArgs.TokenId);
             }
         }
 
@@ -2146,7 +2146,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _paymentOptions = value;
-                OnPropertyChanged(cc.PaymentOptions);
+                OnPropertyChanged(AmenityBookingChangedArgs.PaymentOptions);
             }
         }
 
@@ -2159,7 +2159,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _isPayabliEnabled = value;
-                OnPropertyChanged(cc.IsPayabliEnabled);
+                OnPropertyChanged(AmenityBookingChangedArgs.IsPayabliEnabled);
             }
         }
 
@@ -2172,7 +2172,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _requireHomeownerNote = value;
-                OnPropertyChanged(cc.RequireHomeownerNote);
+                OnPropertyChanged(AmenityBookingChangedArgs.RequireHomeownerNote);
             }
         }
 
@@ -2185,7 +2185,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
 
                 _noteInstructions = value;
-                OnPropertyChanged(cc.NoteInstructions);
+                OnPropertyChanged(AmenityBookingChangedArgs.NoteInstructions);
             }
         }
 
@@ -2198,7 +2198,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
                     return;
                 
                 _noteInstructionsVisible = value;
-                OnPropertyChanged(cc.NoteInstructionsVisible);
+                OnPropertyChanged(AmenityBookingChangedArgs.NoteInstructionsVisible);
             }
         }
         

@@ -301,7 +301,7 @@ namespace SelviRo.Reservation.Views.Amenities
             TimeSlotListView.SelectionMode = ListViewSelectionMode.None;
 
             var timeSlotTemplate = new DataTemplate();
-            var templateLoader = new c
+            var templateLoader = new TimeSlotTemplateLoader
             {
                 parentValues = new object[] { timeSlotTemplate, TimeSlotListView, contentLayout, frame, mainLayout, this },
                 root = this

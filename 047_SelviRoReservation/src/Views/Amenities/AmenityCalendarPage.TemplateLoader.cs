@@ -8,7 +8,7 @@ namespace SelviRo.Reservation.Views.Amenities
         /// <summary>
         /// Loads a time slot's row for the list the page builds in code.
         /// </summary>
-        private sealed class c
+        private sealed class TimeSlotTemplateLoader
         {
             public object[] parentValues;
             public AmenityCalendarPage root;

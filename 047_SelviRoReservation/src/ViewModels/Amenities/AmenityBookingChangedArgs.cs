@@ -6,7 +6,7 @@ namespace SelviRo.Reservation.ViewModels.Amenities
     /// The change notices of AmenityBookingViewModel's properties, one shared instance a property,
     /// so raising a change allocates nothing.
     /// </summary>
-    internal static class cc
+    internal static class AmenityBookingChangedArgs
     {
         internal static readonly PropertyChangedEventArgs AmenityId = new PropertyChangedEventArgs(nameof(AmenityId));
         internal static readonly PropertyChangedEventArgs BillingAddress = new PropertyChangedEventArgs(nameof(BillingAddress));
