@@ -52,7 +52,7 @@ namespace SelviRo.Core.Models
 		/// For items driven by a Navigate action: there is no navigation path and there are no
 		/// parameters.
 		/// </summary>
-		public MoreMenuItem(string title, FontImageSource contentHub, Action<MoreMenuItem> navigate, int v = 0) : this(title, (ImageSource) contentHub, (string)null, v, null, navigate)
+		public MoreMenuItem(string title, FontImageSource contentHub, Action<MoreMenuItem> navigate, int order = 0) : this(title, (ImageSource) contentHub, (string)null, order, null, navigate)
 		{
 			this.Title = title;
 		}

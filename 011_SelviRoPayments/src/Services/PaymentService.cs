@@ -53,9 +53,9 @@ namespace SelviRo.Payments.Services
             var requestDto = _mapperService.Map<PaymentRequestDTO>(requestModel);
             // Encryption must come after mapping; plain values in the request model stay
             // unchanged.
-            var encryResequestDTO = EncryptRequest(requestDto);
-            var reponseDto = await _serviceClient.SavePayment(encryResequestDTO);
-            var model = _mapperService.Map<ECheckPaymentResponseModel>(reponseDto);
+            var encryptedRequestDto = EncryptRequest(requestDto);
+            var responseDto = await _serviceClient.SavePayment(encryptedRequestDto);
+            var model = _mapperService.Map<ECheckPaymentResponseModel>(responseDto);
             return model;
         }
 

@@ -35,7 +35,7 @@ namespace SelviRo.BoardOverview.Models
             get
             {
                 // MinValue means "no fine date" and suppresses the fine line below.
-                var FineSatartdsOn = DateTime.MinValue;
+                var fineStartsOn = DateTime.MinValue;
 
                 // The branches are tested in order. With escalation days and no fines yet, the
                 // start is NoteDate plus EscalationDays; for example, a NoteDate of 03/01 with 10
@@ -43,15 +43,15 @@ namespace SelviRo.BoardOverview.Models
                 // approved one uses ActualStartDate.
                 if (this.EscalationDays > 0 && this.NoteDate > DateTime.MinValue && this.NumAccessFine == 0)
                 {
-                    FineSatartdsOn = this.NoteDate.AddDays(EscalationDays);
+                    fineStartsOn = this.NoteDate.AddDays(EscalationDays);
                 }
                 else if (this.NoteDate > DateTime.MinValue && this.NumAccessFine > 0 && this.ApprovalID <= 0)
                 {
-                    FineSatartdsOn = NoteDate;
+                    fineStartsOn = NoteDate;
                 }
                 else if (this.NoteDate > DateTime.MinValue && this.NumAccessFine > 0 && this.ApprovalID > 0)
                 {
-                    FineSatartdsOn = this.ActualStartDate;
+                    fineStartsOn = this.ActualStartDate;
                 }
 
                 string des = string.Empty;
@@ -60,23 +60,23 @@ namespace SelviRo.BoardOverview.Models
                 // markup.
                 des = $"{this.PostedDate.ToString("MM/dd/yyyy")} - {WebUtility.HtmlEncode(this.TxtViolation)} <br />";
                 des += $"Level - {this.Level} <br/>";
-                if (FineSatartdsOn > DateTime.MinValue)
+                if (fineStartsOn > DateTime.MinValue)
                 {
                     // SearchType 0 or 1 reads "Starts On" and 2 reads "Started". Other values fall
                     // back to the approval state, where an approved existing fine reads "Started".
                     if (this.SearchType == 0 || this.SearchType == 1)
-                        des += $"Fine Starts On : {FineSatartdsOn.ToString("MM/dd/yyyy")} <br />";
+                        des += $"Fine Starts On : {fineStartsOn.ToString("MM/dd/yyyy")} <br />";
                     else if (this.SearchType == 2)
                     {
-                        des += $"Fine Started : {FineSatartdsOn.ToString("MM/dd/yyyy")} <br />";
+                        des += $"Fine Started : {fineStartsOn.ToString("MM/dd/yyyy")} <br />";
                     }
                     else if (NumAccessFine > 0 && this.ApprovalID > 0)
                     {
-                        des += $"Fine Started : {FineSatartdsOn.ToString("MM/dd/yyyy")} <br />";
+                        des += $"Fine Started : {fineStartsOn.ToString("MM/dd/yyyy")} <br />";
                     }
                     else if (NumAccessFine >= 0)
                     {
-                        des += $"Fine Starts On : {FineSatartdsOn.ToString("MM/dd/yyyy")} <br />";
+                        des += $"Fine Starts On : {fineStartsOn.ToString("MM/dd/yyyy")} <br />";
                     }
 
                 }

@@ -41,7 +41,7 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
         /// Public and created once per view model, so a second submit from the same screen reuses
         /// the same object and any earlier attachment list on it.
         /// </summary>
-        public InsertPortfolioBoardTaskNewMessagesModel Insrtlstattachment = new InsertPortfolioBoardTaskNewMessagesModel();
+        public InsertPortfolioBoardTaskNewMessagesModel newMessageRequest = new InsertPortfolioBoardTaskNewMessagesModel();
         private AttachmentModel _attachment;
         private DateTime? _enteredDate;
         private ValidatableObject<string> _subject = new ValidatableObject<string>();
@@ -149,7 +149,7 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
                 _isModified = true;
                 // Empty or null, shorter than 3 or longer than 2000 characters fails; for example
                 // a 2-character note turns the box red and a 3-character note turns it green.
-                if (string.IsNullOrEmpty(_note) || _note.Length < 3 || _note.Length > NoteMaxLength)
+                if (string.IsNullOrEmpty(_note) || _note.Length < MinLength || _note.Length > NoteMaxLength)
                 {
                     BoxBackgroundColor = Color.Red;
                     validateNote = false;
@@ -274,18 +274,18 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
                 // re-queried.
                 if (IsFormValid)
                 {
-                    Insrtlstattachment.strBoardTaskId = _boardTasksitems.PortfolioBoardTaskId;
-                    Insrtlstattachment.EnteredDate = ConvertToEasternTime(EnteredDate.Value);
-                    Insrtlstattachment.Subject = Subject.Value;
-                    Insrtlstattachment.Message = Note;
+                    newMessageRequest.strBoardTaskId = _boardTasksitems.PortfolioBoardTaskId;
+                    newMessageRequest.EnteredDate = ConvertToEasternTime(EnteredDate.Value);
+                    newMessageRequest.Subject = Subject.Value;
+                    newMessageRequest.Message = Note;
                     if (Attachment != null)
                     {
                         // A one-element list is built only when a photo is attached; otherwise
                         // listAttachment keeps any earlier value on the shared object.
-                        Insrtlstattachment.listAttachment = new List<AttachmentModel>();
-                        Insrtlstattachment.listAttachment.Add(Attachment);
+                        newMessageRequest.listAttachment = new List<AttachmentModel>();
+                        newMessageRequest.listAttachment.Add(Attachment);
                     }
-                    var response = await _portfolioBoardTaskService.SaveMessage(Insrtlstattachment, Attachment);
+                    var response = await _portfolioBoardTaskService.SaveMessage(newMessageRequest, Attachment);
                     if (response)
                     {
                         await DialogService.ShowNotification("Message added successfully", StringResources.DialogOKButton);

@@ -94,7 +94,7 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
             _openActionItems.Clear();
             // Open items are always requested for today only; FromDate and ToDate have no effect
             // on them.
-            var x = (await _portfolioTaskService.GetPortfolioBoardTasks(
+            var openTasks = (await _portfolioTaskService.GetPortfolioBoardTasks(
                 new PortfolioBoardTaskRequestModel()
                 {
                     OpenPendingTask = "1",
@@ -105,9 +105,9 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
             var idx = 0;
             // Items without a PropertyHOId get OpenShowVisibility set. ListSequenceId numbers the
             // items 0, 1, 2… in service order.
-            x.ForEach((model) =>
+            openTasks.ForEach((model) =>
             {
-                model.OpenShowVisibility = (bool)IsIt.NullOrEmpty(model.PropertyHOId);
+                model.OpenShowVisibility = IsIt.NullOrEmpty(model.PropertyHOId);
                 model.ListSequenceId = idx++;
                 _openActionItems.Add(model);
             });
@@ -123,7 +123,7 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
         {
           
             // Completed items use the whole days from FromDate to ToDate as the date range.
-            var x = (await _portfolioTaskService.GetPortfolioBoardTasks(
+            var completedTasks = (await _portfolioTaskService.GetPortfolioBoardTasks(
                 new PortfolioBoardTaskRequestModel()
                 {
                     OpenPendingTask = "0",
@@ -135,9 +135,9 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
             var idx = 0;
             // Completed items are numbered through ClosedListSequenceId, kept separate from
             // ListSequenceId on open items.
-            x.ForEach((model) =>
+            completedTasks.ForEach((model) =>
             {
-                model.OpenShowVisibility = (bool)IsIt.NullOrEmpty(model.PropertyHOId);
+                model.OpenShowVisibility = IsIt.NullOrEmpty(model.PropertyHOId);
                 model.ClosedListSequenceId = idx++;
                 _completedActionItems.Add(model);
             });

@@ -173,11 +173,11 @@ namespace SelviRo.Common.ViewModels.OnBoarding
                 // empty value falls back to the built-in string for that page. A key present with
                 // a null value would make ToString throw, and the whole collection would then stay
                 // unset.
-                var checkOnBorDingweclometext = AppCache.Resources.ContainsKey("WelcomeText") ? AppCache.Resources[("WelcomeText")].ToString() : string.Empty;
+                var checkOnBoardingWelcomeText = AppCache.Resources.ContainsKey("WelcomeText") ? AppCache.Resources[("WelcomeText")].ToString() : string.Empty;
                 var checkOnBoardingDashBoardText = AppCache.Resources.ContainsKey("DashboardText") ? AppCache.Resources[("DashboardText")].ToString() : string.Empty;
                 var checkOnBoardingAccountText = AppCache.Resources.ContainsKey("AccountText") ? AppCache.Resources[("AccountText")].ToString() : string.Empty;
                 var checkOnBoardingPaymentText = AppCache.Resources.ContainsKey("PaymentsText") ? AppCache.Resources[("PaymentsText")].ToString() : string.Empty;
-                var checkOnBoardingAccrequestext = AppCache.Resources.ContainsKey("AccRequestText") ? AppCache.Resources[("AccRequestText")].ToString() : string.Empty;
+                var checkOnBoardingAccRequestText = AppCache.Resources.ContainsKey("AccRequestText") ? AppCache.Resources[("AccRequestText")].ToString() : string.Empty;
 
                 OnboardingModels = new ObservableCollection<OnboardingModel>
             
@@ -189,7 +189,7 @@ namespace SelviRo.Common.ViewModels.OnBoarding
                         // example, a customised title of "Oak Park" gives the title format filled
                         // with "OAK PARK".
                         Title = string.Format(StringResources.OnBoardingWelcomeTitle,(string.IsNullOrWhiteSpace(appCustomizationSettings?.AppTitle))? AppInfo.Name : appCustomizationSettings.AppTitle.ToUpperInvariant()),
-                        Content = !string.IsNullOrEmpty(checkOnBorDingweclometext) ? checkOnBorDingweclometext : StringResources.OnBoardingWelcomeText,
+                        Content = !string.IsNullOrEmpty(checkOnBoardingWelcomeText) ? checkOnBoardingWelcomeText : StringResources.OnBoardingWelcomeText,
                         ImageUrl = "onboardingimage1.svg",
                         ImageSource = GetImageSource("WelcomeImage", "onboardingimage1.svg")
                     },
@@ -217,7 +217,7 @@ namespace SelviRo.Common.ViewModels.OnBoarding
                     new OnboardingModel()
                     {
                         Title = "",
-                        Content = !string.IsNullOrEmpty(checkOnBoardingAccrequestext) ? checkOnBoardingAccrequestext : StringResources.OnBoardingAccText,
+                        Content = !string.IsNullOrEmpty(checkOnBoardingAccRequestText) ? checkOnBoardingAccRequestText : StringResources.OnBoardingAccText,
                         ImageUrl = "onboardingimage5.svg",
                         ImageSource = GetImageSource("AccRequestImage", "onboardingimage5.svg")
                     }
