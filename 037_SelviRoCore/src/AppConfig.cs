@@ -8,7 +8,7 @@ namespace SelviRo.Core
   public static class AppConfig
   {
     /// <summary>
-    /// The interval at which a background message request is performed (in seconds)
+    /// The interval at which a background message request is performed (in minutes)
     /// </summary>
     public static int BackgroundMessageInterval = 5;
 

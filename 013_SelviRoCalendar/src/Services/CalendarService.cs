@@ -25,10 +25,7 @@ namespace SelviRo.Calendar.Services
                 return null;
             }
 
-            // The variable name aside, this holds calendar events for the requested range, not a
-            // balance.
-            var accountBalance = await _calendarServiceClient.GetCalendarData(calendarCriteria);
-            return accountBalance;
+            return await _calendarServiceClient.GetCalendarData(calendarCriteria);
         }
 
     }

@@ -230,9 +230,7 @@ namespace SelviRo.Profile.ViewModels
                 if (_optIn && OptOut)
                 {
                     OptOut = false;
-                    var currentDate = DateTime.Now;
-                    var test= currentDate.ToString("MM/dd/yyyy");                              
-                    MembershipOptDate = test; //UGLY HACK - BOUND PROPERTIES MATTER
+                    MembershipOptDate = DateTime.Now.ToString("MM/dd/yyyy"); //UGLY HACK - BOUND PROPERTIES MATTER
                     IsSignatureNonEditablevisible = false;
                     IsSignatureEditable = true;
                     if (MyProfile != null)
@@ -262,9 +260,7 @@ namespace SelviRo.Profile.ViewModels
                 if (_optOut && OptIn)
                 {
                     OptIn = false;
-                    var currentDate = DateTime.Now;
-                    var test = currentDate.ToString("MM/dd/yyyy");
-                    MembershipOptDate = test; //UGLY HACK - BOUND PROPERTIES MATTER
+                    MembershipOptDate = DateTime.Now.ToString("MM/dd/yyyy"); //UGLY HACK - BOUND PROPERTIES MATTER
                     IsSignatureNonEditablevisible = false;
                     IsSignatureEditable = true;
                     if (MyProfile != null)

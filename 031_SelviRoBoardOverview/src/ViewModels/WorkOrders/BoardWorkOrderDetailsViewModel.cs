@@ -16,8 +16,6 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.CommunityToolkit.Extensions;
-using T = SelviRo.WorkOrder.Extensions.NavigationExtensions;
-using P = SelviRo.Core.Extensions.NavigationServiceExtensions;
 using Task = System.Threading.Tasks.Task;
 using SelviRo.Config.Services;
 using SelviRo.Core;

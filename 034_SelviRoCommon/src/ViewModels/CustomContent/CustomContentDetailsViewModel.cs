@@ -1,4 +1,3 @@
-using FffLoader = FFImageLoading.Svg.Forms.SvgCachedImage;
 using Prism.Navigation;
 using System;
 using System.Net.Http;
