@@ -7,8 +7,6 @@ namespace SelviRo.BoardOverview.ViewModels.Enums
     {
         MainPage,
         DetailsPage,
-        PreviewPage,
-        // The decline page names the list page so.
-        ListPage = MainPage
+        PreviewPage
     }
 }
