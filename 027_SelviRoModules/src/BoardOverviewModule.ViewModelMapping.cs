@@ -46,18 +46,16 @@ namespace SelviRo.Modules
 
             containerRegistry.Register<IBoardOverviewService, BoardOverviewService>();
 
-            //#79508 To show work orders dashboard 
+            // To show work orders dashboard
             containerRegistry.Register<IBoardWorkOrderService, BoardWorkOrderService>();
 
-            //#82549
             containerRegistry.Register<IBoardWorkOrderReviewService, BoardWorkOrderReviewService>();
 
-            //#82539,#78147
             containerRegistry.Register<IBoardWorkOrderPhotosReviewService, BoardWorkOrderPhotosReviewService>();
 
             containerRegistry.Register<IViolationReviewService, ViolationReviewService>();
 
-            //#85520 For Invoice Approval
+            // For Invoice Approval
             containerRegistry.Register<IInvoiceApprovalService, InvoiceApprovalService>();
 
             containerRegistry.Register<IInvoiceVendorService, InvoiceVendorService>();
@@ -242,21 +240,19 @@ namespace SelviRo.Modules
             containerRegistry.RegisterForNavigation<BoardOverviewPage, BoardOverviewPageViewModel>();
             containerRegistry.RegisterForNavigation<BoardOverviewDetailsPage, BoardOverviewDetailsViewModel>();
             
-            // #78539 To navigate to Dashboard page.
+            // To navigate to Dashboard page.
             containerRegistry.RegisterForNavigation<BoardWorkOrderDashBoard, BoardWorkOrderViewModel>();
             containerRegistry.RegisterForNavigation<WorkOrderRequestApproval, WorkOrderRequestApprovalViewModel>();
 
-            //#82549
             containerRegistry.RegisterForNavigation<BoardWorkOrderReviewPage, BoardWorkOrderReviewViewModel>();
             containerRegistry.RegisterForNavigation<WorkOrderReviewDetailPage, WorkOrderReviewDetailViewModel>();
 
-            //#82539,#78147
             containerRegistry.RegisterForNavigation<BoardWorkOrderPhotosReview, BoardWorkOrderPhotosReviewViewModel>();
             // AttachmentDownloadView is paired with the photo review view model, while the invoice
             // attachments page above uses a different one.
             containerRegistry.RegisterForNavigation<AttachmentDownloadView, BoardWorkOrderPhotosReviewViewModel>();
 
-            //Accounts Receivables #40882
+            //Accounts Receivables
             containerRegistry.RegisterForNavigation<AccountsReceivablesHomePage, AccountsReceivablesHomePageViewModel>();
             containerRegistry.RegisterForNavigation<PaymentArrangementListPage, PaymentArrangementListViewModel>();
             containerRegistry.RegisterForNavigation<ChargeAdjustmentPage, ChargeAdjustmentViewModel>();
