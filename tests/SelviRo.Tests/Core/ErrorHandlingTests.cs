@@ -12,7 +12,7 @@ namespace SelviRo.Tests.Core;
 
 /// <summary>
 /// How the service clients turn the server's refusals into exceptions, and what the exception
-/// handling then shows the user (core-14).
+/// handling then shows the user.
 /// </summary>
 [Collection("app")]
 public class ErrorHandlingTests

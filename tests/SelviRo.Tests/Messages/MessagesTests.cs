@@ -25,7 +25,6 @@ public class MessagesTests
         _app = app;
     }
 
-    // profile-18
     [Fact]
     public async Task The_message_center_lists_inbox_and_sent_messages_refreshes_and_badges_the_unread_count()
     {
@@ -54,7 +53,6 @@ public class MessagesTests
         Assert.Equal(2, CrossBadge.Current.Count);
     }
 
-    // profile-19
     [Fact]
     public async Task A_message_opens_with_its_image_in_the_viewer_and_a_document_in_the_launcher_and_is_then_read()
     {
@@ -83,7 +81,6 @@ public class MessagesTests
         Assert.Equal(Convert.FromBase64String((string)stored["Base64"]), File.ReadAllBytes(Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "temp.txt")));
     }
 
-    // profile-20
     [Fact]
     public async Task A_new_message_with_a_photo_is_stored_and_shows_in_the_sent_list_and_the_board_members_inbox()
     {
@@ -114,7 +111,6 @@ public class MessagesTests
         Assert.Contains("Water leak at the mailbox", _app.Screen());
     }
 
-    // profile-21
     [Fact]
     public async Task A_reply_goes_back_to_the_sender_and_shows_in_the_sent_list()
     {
@@ -135,7 +131,6 @@ public class MessagesTests
         Assert.Equal("Maple Grove Homeowners Association Management", (string)reply["ToName"]);
     }
 
-    // profile-22
     [Fact]
     public async Task The_background_sync_puts_the_unread_count_on_the_badge()
     {
@@ -148,7 +143,6 @@ public class MessagesTests
         Assert.Equal(1, CrossBadge.Current.Count);
     }
 
-    // profile-23
     [Fact]
     public async Task The_assistant_answers_from_the_associations_own_data_and_ends_its_session()
     {
@@ -164,7 +158,6 @@ public class MessagesTests
         Assert.Empty(_app.Store.Table("aisessions"));
     }
 
-    // profile-24
     [Fact]
     public async Task The_news_lists_the_running_messages_of_the_association_and_searches_them()
     {
@@ -183,7 +176,6 @@ public class MessagesTests
         Assert.DoesNotContain("Holiday lights contest", news);
     }
 
-    // profile-25
     [Fact]
     public async Task News_given_as_a_link_shows_the_page_fetched_from_it()
     {
@@ -197,7 +189,6 @@ public class MessagesTests
         Assert.Contains("reopens for reservations on February 1", html);
     }
 
-    // profile-26
     [Fact]
     public async Task The_HOAst_page_shows_the_configured_texts_and_opens_the_voting_address()
     {

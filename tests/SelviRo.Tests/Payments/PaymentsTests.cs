@@ -84,7 +84,6 @@ public class PaymentsTests
         }
     }
 
-    // payments-1
     [Fact]
     public async Task The_payments_tab_offers_the_payment_options_of_the_owners_account()
     {
@@ -108,7 +107,6 @@ public class PaymentsTests
         Assert.DoesNotContain("Payments", _app.Screen().Split('\n').Single(l => l.StartsWith("tabs:")));
     }
 
-    // payments-2
     [Fact]
     public async Task The_payment_form_shows_the_balance_and_sub_ledgers_the_server_computes_from_the_ledger()
     {
@@ -143,7 +141,6 @@ public class PaymentsTests
         Assert.DoesNotContain("Parking", screen);
     }
 
-    // payments-7 (with payments-5 and payments-6)
     [Fact]
     public async Task A_one_time_eCheck_is_verified_submitted_confirmed_and_posted_to_the_ledger()
     {
@@ -212,7 +209,6 @@ public class PaymentsTests
         Assert.Equal(420m, Balance(1001));
     }
 
-    // payments-3
     [Fact]
     public async Task A_one_time_card_payment_through_Payabli_is_declined_unless_the_gateway_approves()
     {
@@ -234,7 +230,7 @@ public class PaymentsTests
             var verify = _app.Screen();
             Assert.Contains("[VerificationPage]", verify);
             Assert.Contains("Card: XXXX-1111", verify);
-            // payments-8: the card fee, 2.95% of the payment
+            // the card fee, 2.95% of the payment
             Assert.Contains("Convenience Fee\n$2.95", verify);
             Assert.Contains("Total Amount\n$102.95", verify);
 
@@ -249,7 +245,6 @@ public class PaymentsTests
         Assert.Equal(320m, Balance(1001));
     }
 
-    // payments-4
     [Fact]
     public async Task A_one_time_card_payment_through_RevoPay_is_confirmed_when_the_gateway_approves()
     {
@@ -266,7 +261,7 @@ public class PaymentsTests
             var verify = _app.Screen();
             Assert.Contains("Card: XXXX-4444", verify);
             Assert.Contains("Expires: 11/29", verify);
-            // payments-8: 3.25% of 150, set when the card was saved
+            // 3.25% of 150, set when the card was saved
             Assert.Contains("Convenience Fee\n$4.88", verify);
 
             _app.Tap("Submit Payment");
@@ -295,7 +290,6 @@ public class PaymentsTests
         Assert.Equal(620m, Balance(2001));
     }
 
-    // payments-8
     [Fact]
     public async Task The_eCheck_fee_is_the_associations_and_a_recurring_eCheck_fee_can_be_waived()
     {
@@ -322,7 +316,6 @@ public class PaymentsTests
         return JObject.FromObject(response);
     });
 
-    // payments-9
     [Fact]
     public async Task The_recurring_payments_list_shows_the_accounts_plans()
     {
@@ -335,7 +328,7 @@ public class PaymentsTests
         Assert.DoesNotContain("Day 10 of every month", screen);
     }
 
-    // payments-10 and payments-13 (new frequency)
+    // new frequency
     [Fact]
     public async Task A_recurring_eCheck_paying_the_current_balance_is_set_up_with_its_frequency()
     {
@@ -366,7 +359,6 @@ public class PaymentsTests
         Assert.Contains($"Confirmation Number\n{plan["Id"]}", _app.Screen());
     }
 
-    // payments-11
     [Fact]
     public async Task A_recurring_card_plan_through_Payabli_is_set_up_on_the_approved_card()
     {
@@ -395,7 +387,7 @@ public class PaymentsTests
         Assert.NotNull(PaymentGateway.Find((string)plan["StoredMethodId"]));
     }
 
-    // payments-12 and payments-13 (edit frequency)
+    // edit frequency
     [Fact]
     public async Task A_recurring_plan_is_opened_changed_and_deleted()
     {

@@ -80,7 +80,6 @@ public class ReservationsTests
         }
     }
 
-    // payments-14
     [Fact]
     public async Task The_amenity_list_shows_the_associations_amenities_and_searches_them()
     {
@@ -98,7 +97,6 @@ public class ReservationsTests
         Assert.DoesNotContain("Tennis Courts", screen);
     }
 
-    // payments-15
     [Fact]
     public async Task The_details_show_the_amenity_with_its_photos_from_the_gallery_and_lead_to_its_calendar()
     {
@@ -115,7 +113,6 @@ public class ReservationsTests
         Assert.Contains("Reserve - Community Pool [AmenityCalendarPage]", _app.Screen());
     }
 
-    // payments-16
     [Fact]
     public async Task The_calendar_shows_the_slots_the_bookings_take_and_holds_a_free_one()
     {
@@ -172,7 +169,7 @@ public class ReservationsTests
         Assert.DoesNotContain(Reservations(1001), r => (string)r["Status"] == "Hold");
     }
 
-    // payments-17: a free amenity
+    // a free amenity
     [Fact]
     public async Task A_free_booking_is_confirmed_and_takes_its_time_on_the_calendar()
     {
@@ -203,7 +200,7 @@ public class ReservationsTests
         Assert.Contains("8. 10:30 AM | <Reserve>", screen);
     }
 
-    // payments-17: pay now with Payabli
+    // pay now with Payabli
     [Fact]
     public async Task A_clubhouse_booking_paid_now_by_card_is_charged_with_its_fees_and_waits_for_approval()
     {
@@ -238,7 +235,7 @@ public class ReservationsTests
         });
     }
 
-    // payments-17: pay now with RevoPay
+    // pay now with RevoPay
     [Fact]
     public async Task A_party_room_charged_by_the_hour_is_paid_by_card_and_completed_at_once()
     {
@@ -286,7 +283,7 @@ public class ReservationsTests
         Assert.Null(hold["PendingCard"]);
     }
 
-    // payments-17: pay later
+    // pay later
     [Fact]
     public async Task A_booking_paid_later_is_stored_with_its_payment_due()
     {
@@ -350,7 +347,6 @@ public class ReservationsTests
         Assert.DoesNotContain(Reservations(1001), r => (string)r["Status"] == "Hold");
     }
 
-    // payments-18
     [Fact]
     public async Task My_reservations_are_filtered_by_status_and_searched()
     {
@@ -375,7 +371,6 @@ public class ReservationsTests
         Assert.DoesNotContain("Clubhouse", screen);
     }
 
-    // payments-19
     [Fact]
     public async Task A_reservation_is_shown_and_cancelled_and_its_time_is_free_again()
     {
@@ -418,7 +413,6 @@ public class ReservationsTests
         Assert.Equal("Approved", (string)_app.Store.Table("reservations").Single(r => (int)r["ConfirmationNumber"] == 70011)["Status"]);
     }
 
-    // payments-20
     [Fact]
     public async Task The_reservation_calendar_leads_to_a_days_details()
     {

@@ -58,7 +58,6 @@ public class StartTests
     private void OpenInMenuTab(string page) =>
         _app.Run(() => _ = _app.ViewModel<MainMenuViewModel>().NavigateToPage(page));
 
-    // core-1
     [Fact]
     public async Task The_start_loads_the_branding_from_the_server_and_reaches_it_at_SELVIRO_API_URL()
     {
@@ -69,7 +68,6 @@ public class StartTests
         Assert.Equal("2.4", AppCache.ApiVersion);
     }
 
-    // core-2, core-3, common-12
     [Fact]
     public async Task After_sign_in_the_menu_tab_shows_the_resident_and_the_builders_items_in_their_sections()
     {
@@ -87,7 +85,6 @@ public class StartTests
         Assert.DoesNotContain("Switch Account", screen);
     }
 
-    // core-4, common-16
     [Fact]
     public async Task Menu_items_open_their_pages_in_the_menu_tab_and_custom_content_shows_its_html()
     {
@@ -107,7 +104,6 @@ public class StartTests
         Assert.Contains("Fences may be up to 6 ft", html.Html);
     }
 
-    // core-5, common-22
     [Fact]
     public async Task Logout_asks_first_and_then_returns_to_the_login_page()
     {
@@ -123,7 +119,6 @@ public class StartTests
         Assert.Null(AppCache.MenuItems);
     }
 
-    // core-6, common-15
     [Fact]
     public async Task About_shows_the_version_and_opens_the_privacy_policy_and_terms()
     {
@@ -137,7 +132,6 @@ public class StartTests
         Assert.Contains("/MobileAPI/legal/terms", Browsed(() => _app.Tap("Terms and Conditions")));
     }
 
-    // core-10
     [Fact]
     public async Task The_help_button_shows_the_modules_help_text()
     {
@@ -149,7 +143,6 @@ public class StartTests
         Assert.Contains("Help for Contact Us", _app.Screen());
     }
 
-    // core-11, common-23
     [Fact]
     public async Task Sign_in_subscribes_the_device_to_push_when_the_message_center_is_on()
     {
@@ -160,7 +153,6 @@ public class StartTests
         Assert.Equal(101, (int)subscription["WebLoginID"]);
     }
 
-    // core-14
     [Fact]
     public async Task A_failure_on_a_page_is_shown_and_reported_to_the_servers_log()
     {
@@ -175,7 +167,6 @@ public class StartTests
         Assert.Contains(_app.Store.Table("exceptionlog"), e => ((string)e["Source"]).Contains(nameof(CustomContentDetailsViewModel)));
     }
 
-    // common-1
     [Fact]
     public async Task Onboarding_pages_through_its_slides_and_skip_leads_to_login()
     {
@@ -197,7 +188,6 @@ public class StartTests
         Assert.True(AppCache.IsOnBoardingShown);
     }
 
-    // common-2
     [Fact]
     public async Task Login_shows_its_own_message_for_a_wrong_password_and_for_a_disabled_tenant()
     {
@@ -216,7 +206,6 @@ public class StartTests
         Assert.Contains("[LoginPage]", _app.Screen());
     }
 
-    // common-3, common-4
     [Fact]
     public async Task Remember_me_keeps_the_email_and_biometrics_sign_in_again_after_logout()
     {
@@ -240,7 +229,6 @@ public class StartTests
         Assert.Contains("tabs:", _app.Screen());
     }
 
-    // common-5
     [Fact]
     public async Task The_version_check_offers_the_store_only_when_it_lists_a_newer_version()
     {
@@ -263,7 +251,6 @@ public class StartTests
         public Task OpenAppInStore() => Task.CompletedTask;
     }
 
-    // common-6
     [Fact]
     public async Task Forgot_password_sends_a_reset_for_a_registered_email_only()
     {
@@ -280,7 +267,6 @@ public class StartTests
         Assert.Equal(101, (int)Assert.Single(_app.Store.Table("passwordresets"))["WebLoginID"]);
     }
 
-    // common-7
     [Fact]
     public async Task App_info_shows_the_server_and_the_api_version()
     {
@@ -294,7 +280,6 @@ public class StartTests
         Assert.Contains("2.4", screen);
     }
 
-    // common-8, common-9, core-12
     [Fact]
     public async Task Registration_prefills_a_matched_account_is_stored_and_confirmed_and_refuses_a_known_email()
     {
@@ -324,7 +309,6 @@ public class StartTests
         Assert.Contains("[LoginPage]", _app.Screen());
     }
 
-    // common-10, common-11, core-6
     [Fact]
     public async Task A_franchise_build_signs_in_on_the_auth_page_and_switches_between_the_users_logins()
     {
@@ -375,7 +359,6 @@ public class StartTests
         }
     }
 
-    // common-13
     [Fact]
     public async Task Contact_us_needs_a_valid_phone_and_stores_the_message()
     {
@@ -416,7 +399,6 @@ public class StartTests
             _app.Store.Table("contactmessages").Select(m => (string)m["Details"]));
     }
 
-    // common-14
     [Fact]
     public async Task Contact_info_shows_the_association_or_the_management_company_as_configured()
     {
@@ -430,7 +412,6 @@ public class StartTests
         Assert.Contains("900 Congress Ave", _app.Screen());
     }
 
-    // common-17
     [Fact]
     public async Task Content_hub_opens_the_configured_address_in_the_browser()
     {
@@ -439,7 +420,6 @@ public class StartTests
         Assert.Contains("/contenthub", Browsed(() => _app.Tap("Content Hub")));
     }
 
-    // common-18
     [Fact]
     public async Task Account_info_lists_the_ledger_with_running_balances()
     {
@@ -455,7 +435,6 @@ public class StartTests
         Assert.Contains("The start date must not be after the end date.", _app.Screen());
     }
 
-    // common-19
     [Fact]
     public async Task The_sub_ledger_popup_lists_the_accounts_with_their_balances_and_returns_the_one_tapped()
     {
@@ -477,7 +456,6 @@ public class StartTests
         Assert.Equal(1, picked?.Id);
     }
 
-    // common-20
     [Fact]
     public async Task Switch_account_needs_a_choice_then_signs_in_to_the_chosen_account()
     {
