@@ -246,11 +246,10 @@ namespace SelviRo.Calendar.ViewModels
 
         private async void LoadCalendarData(DateTime selectedDate)
         {
+            var task = GetCalendarData(selectedDate);
             var version = _loadVersion;
             try
             {
-                var task = GetCalendarData(selectedDate);
-                version = _loadVersion;
                 await task;
             }
             catch (Exception ex)

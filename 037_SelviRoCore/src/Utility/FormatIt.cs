@@ -45,10 +45,7 @@ namespace SelviRo.Core.Utility
       if (IsIt.NullOrEmpty(value))
         return ToCurrency(0, showSymbol);
 
-      if (!double.TryParse(System.Convert.ToString(value, CommonUtility.ApplicationCulture), NumberStyles.Currency, CommonUtility.ApplicationCulture, out var number))
-        return ToCurrency(0, showSymbol);
-
-      return ToCurrency(number, showSymbol);
+      return ToCurrency(value.ConvertToDouble(), showSymbol);
     }
   }
 }

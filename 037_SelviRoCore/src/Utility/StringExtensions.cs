@@ -73,7 +73,7 @@ namespace SelviRo.Core.Utility
       return ConvertToDouble(value);
     }
 
-    private static double ConvertToDouble(this object value)
+    internal static double ConvertToDouble(this object value)
     {
       // The value is formatted in the application culture, so it parses back with the same separators.
       if (!double.TryParse(Convert.ToString(value, CommonUtility.ApplicationCulture), NumberStyles.Currency,
