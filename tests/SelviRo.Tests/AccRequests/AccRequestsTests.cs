@@ -41,6 +41,17 @@ public class AccRequestsTests
     private JObject Stored(int propertyId) =>
         _app.Store.Table("accrequests").Where(r => (int)r["PropertyID"] == propertyId).OrderByDescending(r => (int)r["RequestID"]).First();
 
+    /// <summary>Fills Carol's custom form for a hard flooring request, with a photo attached.</summary>
+    private void FillHardFlooringForm()
+    {
+        _app.Pick("ACC Type", "Hard flooring");
+        _app.Type("Contractor", "Oak & Stone Floors LLC");
+        _app.Type("Scope of work", "Engineered oak on an acoustic underlayment.");
+        _app.Tap("Add Attachment");
+        _app.Answer("Gallery");
+        _app.Answer(Photo());
+    }
+
     [Fact]
     public async Task The_list_shows_the_owners_requests_newest_first_with_type_and_status()
     {
@@ -83,12 +94,7 @@ public class AccRequestsTests
         await OpenListAsync("carol.condo@example.com", "Cedar#2026");
         _app.Tap("Add ACC Request");
         Assert.Contains("Cedar Point Unit Modification Request", _app.Screen());
-        _app.Pick("ACC Type", "Hard flooring");
-        _app.Type("Contractor", "Oak & Stone Floors LLC");
-        _app.Type("Scope of work", "Engineered oak on an acoustic underlayment.");
-        _app.Tap("Add Attachment");
-        _app.Answer("Gallery");
-        _app.Answer(Photo());
+        FillHardFlooringForm();
         _app.Tap("Submit");
         Assert.Contains("Acknowledgement1 is required.", _app.Screen());
         _app.Answer("OK");
@@ -116,12 +122,7 @@ public class AccRequestsTests
             _app.Tap("Add ACC Request");
             _app.Date("Planned completion date", new DateTime(2027, 3, 10));
             _app.Date("Planned start date", new DateTime(2027, 3, 4));
-            _app.Pick("ACC Type", "Hard flooring");
-            _app.Type("Contractor", "Oak & Stone Floors LLC");
-            _app.Type("Scope of work", "Engineered oak on an acoustic underlayment.");
-            _app.Tap("Add Attachment");
-            _app.Answer("Gallery");
-            _app.Answer(Photo());
+            FillHardFlooringForm();
             _app.Toggle("Work will not begin before written approval from the committee");
             _app.Toggle("Contractors carry liability insurance and will use the service elevator");
             _app.Tap("Submit");

@@ -101,29 +101,6 @@ public class WorkOrdersTests
     }
 
     [Fact]
-    public async Task Submitting_again_after_a_failed_attachment_creates_no_second_work_order()
-    {
-        await OpenWorkOrdersAsync(portfolio: false);
-        _app.Tap("New Work Order");
-        _app.Type("Short Description", "Mailbox lock jammed");
-        _app.Type("Describe the problem", "The key no longer turns in box 12.");
-        _app.Tap("Add Attachment");
-        _app.Answer("Gallery");
-        _app.Answer(File("lock.png", Png));
-        _app.Tap("Add Attachment");
-        _app.Answer("Gallery");
-        _app.Answer(File("empty.png", new byte[0]));
-        _app.Tap("Submit");
-        Assert.Contains("The attachment could not be saved.", _app.Screen());
-        _app.Answer("OK");
-        _app.Tap("Submit");
-        _app.Answer("OK");
-
-        var order = _app.Store.Table("workorders").Single(o => (string)o["WorkOrderDescription"] == "Mailbox lock jammed");
-        Assert.Single(Rows("workorderattachments", (int)order["WorkOrderID"]));
-    }
-
-    [Fact]
     public async Task The_details_show_the_order_and_the_info_popup_its_contact_data()
     {
         await OpenWorkOrdersAsync();
@@ -311,5 +288,11 @@ public class WorkOrdersTests
         Assert.Contains("[NewWorkOrderPage]", _app.Screen());
         var order = _app.Store.Table("workorders").Single(o => (string)o["WorkOrderDescription"] == "Mailbox lock");
         Assert.Empty(Rows("workorderattachments", (int)order["WorkOrderID"]));
+
+        // Submitting again sends the attachment again, not a second work order.
+        _app.Tap("Submit");
+        Assert.Contains("The attachment could not be saved.", _app.Screen());
+        _app.Answer("OK");
+        Assert.Single(_app.Store.Table("workorders"), o => (string)o["WorkOrderDescription"] == "Mailbox lock");
     }
 }
