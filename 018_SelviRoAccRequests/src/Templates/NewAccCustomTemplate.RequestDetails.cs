@@ -1,3 +1,4 @@
+using SelviRo.Core.Templates;
 using Xamarin.CommunityToolkit.Behaviors;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Essentials;
@@ -14,7 +15,7 @@ namespace SelviRo.AccRequests.Templates
         private void BuildRequestDetails()
         {
             var attachments = new StackLayout();
-            BindableLayout.SetItemTemplate(attachments, new DataTemplate(() => new CustomItemTemplate()));
+            BindableLayout.SetItemTemplate(attachments, new DataTemplate(() => new AttachmentListItemTemplate()));
             attachments.SetBinding(BindableLayout.ItemsSourceProperty, "Attachments");
             Children.Add(attachments);
 

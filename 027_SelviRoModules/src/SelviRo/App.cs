@@ -38,6 +38,7 @@ namespace SelviRo
     public partial class App : PrismExtender
     {
         private IUnityContainer _appContainer;
+        private bool _backgroundSyncStarted;
 
         public App(IPlatformInitializer initializer = null)
             : base(initializer)
@@ -248,6 +249,13 @@ namespace SelviRo
         }
         private void RunInBackground()
         {
+            // One timer serves start, sleep and resume: it keeps repeating, so a later call
+            // starts no second one.
+            if (_backgroundSyncStarted)
+            {
+                return;
+            }
+            _backgroundSyncStarted = true;
             // Returning true from the callback keeps the timer repeating at the configured
             // interval in minutes. Task.Run keeps the badge sync off the UI thread.
             Device.StartTimer(TimeSpan.FromMinutes(AppConfig.BackgroundMessageInterval), () =>

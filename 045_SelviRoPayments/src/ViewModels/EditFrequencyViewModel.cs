@@ -212,14 +212,25 @@ namespace SelviRo.Payments.ViewModels
         {
             try
             {
-                // All five values are written back whatever the frequency, so fields that were
-                // never loaded carry their current values into the detail, such as
-                // default(DateTime) for unused dates.
-                PaymentDetail.MonthlyProcessDay = MonthlyProcessDay;
-                PaymentDetail.RecurringPaymentDate.PaymentDate1 = PaymentDate1;
-                PaymentDetail.RecurringPaymentDate.PaymentDate2 = PaymentDate2;
-                PaymentDetail.RecurringPaymentDate.PaymentDate3 = PaymentDate3;
-                PaymentDetail.RecurringPaymentDate.PaymentDate4 = PaymentDate4;
+                // Only the values that InitializeProperties loaded for this frequency are written
+                // back, so the others keep what the detail holds.
+                if (IsMonthly)
+                {
+                    PaymentDetail.MonthlyProcessDay = MonthlyProcessDay;
+                }
+                if (IsQuarterly || IsSemiAnnual || IsAnnual)
+                {
+                    PaymentDetail.RecurringPaymentDate.PaymentDate1 = PaymentDate1;
+                }
+                if (IsQuarterly || IsSemiAnnual)
+                {
+                    PaymentDetail.RecurringPaymentDate.PaymentDate2 = PaymentDate2;
+                }
+                if (IsQuarterly)
+                {
+                    PaymentDetail.RecurringPaymentDate.PaymentDate3 = PaymentDate3;
+                    PaymentDetail.RecurringPaymentDate.PaymentDate4 = PaymentDate4;
+                }
 
                 // The edited PaymentDetail is the object received as a parameter and is changed in
                 // place, so going back passes no parameters; the previous screen sees the changes

@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using AutoMapper;
 using SelviRo.Config.Services;
+using SelviRo.Core;
 using SelviRo.Core.DTOs;
 using SelviRo.Core.Enums;
 using SelviRo.Core.Extensions;
@@ -736,9 +737,11 @@ namespace SelviRo.Profile.ViewModels
                     if (AccountDeleteResponse.UserDeleted)
                     {
                         await DialogService.ShowNotification("Account Deletion","User account has been deleted. ", StringResources.DialogOKButton);
-                        // Shown only after a successful deletion; the other outcomes keep the user
-                        // on this page.
-                        await NavigationService.NavigateAsync("MyProfilePage");
+                        // Only a successful deletion signs out, as the menu's Logout does; the
+                        // other outcomes keep the user on this page.
+                        AppCache.MenuItems = null;
+                        await NavigationService.NavigateAsync($"/../{(AppConfig.IsFranchise ? PageNameConstants.NAMEOF_AUTH_PAGE : PageNameConstants.NAMEOF_LOGIN_PAGE)}",
+                            new NavigationParameters { { "LoggedOutFromApp", true } });
                     }
                     else
                     {

@@ -160,6 +160,25 @@ public class BoardReceivablesTests
     }
 
     [Fact]
+    public async Task A_years_total_counts_the_balance_brought_forward_as_its_last_row_does()
+    {
+        await OpenBirchCourt();
+        lock (_app.Store.Sync)
+        {
+            _app.Store.Add("ledger", new JObject
+            {
+                ["PropertyID"] = 1003, ["SubledgerID"] = 1, ["Trandate"] = DateTime.Today.AddYears(-2), ["Descr"] = "Late fee",
+                ["Amount"] = 100.0, ["TranDescr"] = "Charge", ["TranTypeID"] = 1
+            }, "PropertyTranId");
+        }
+
+        _app.Tap("$2220.00");
+
+        Assert.EndsWith("Balance | $2,320.00", Rows()[^1]);
+        Assert.Contains("TOTAL BALANCE: $2320.00", _app.Screen());
+    }
+
+    [Fact]
     public async Task A_span_picked_before_the_last_one_loaded_totals_only_the_last()
     {
         await OpenBirchCourt();

@@ -195,6 +195,10 @@ public class BoardTasksTests
         var completed = _app.Screen();
         Assert.Contains("1. Fence colour appeal | Category | Homeowner | Status | Completed", completed);
         Assert.Contains("2. Annual budget approval | Category | Finance | Status | Completed", completed);
+        _app.Pick("Category", "Homeowner");
+        _app.Tap("refresh.png");
+        _app.Pick("Category", "Finance");
+        Assert.Contains("1. Annual budget approval", _app.Screen());
 
         _app.Date("From", new DateTime(2026, 11, 20));
         _app.Tap("refresh.png");

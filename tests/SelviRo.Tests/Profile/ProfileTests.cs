@@ -322,6 +322,7 @@ public class ProfileTests
         _app.Item(2);
 
         _app.Type("City", "Boulder");
+        _app.Pick("State", "Arizona");
         _app.Toggle("Mailing Address");
         _app.Tap("Save");
         _app.Answer("OK");
@@ -329,7 +330,7 @@ public class ProfileTests
         var row = _app.Store.Table("propertyaddresses").Single(a => (int)a["Id"] == 2);
         Assert.Equal("Boulder", (string)row["City"]);
         Assert.True((bool)row["IsMailingAddress"]);
-        Assert.Contains("2. Seasonal Address | 88 Lakeshore Dr | Boulder, Colorado 80203 | Mailing Address | (on)", _app.Screen());
+        Assert.Contains("2. Seasonal Address | 88 Lakeshore Dr | Boulder, Arizona 80203 | Mailing Address | (on)", _app.Screen());
     }
 
     [Fact]
@@ -342,14 +343,14 @@ public class ProfileTests
         _app.Type("Address Number", "1200");
         _app.Type("Street Address", "Congress Ave");
         _app.Type("City", "Austin");
-        _app.Pick("State", "Texas");
+        _app.Pick("State", "Arizona");
         _app.Type("Zip", "787");
         Assert.Contains("<Save> (disabled)", _app.Screen());
         _app.Type("Zip", "78701");
         _app.Tap("Save");
         _app.Answer("OK");
 
-        Assert.Contains("3. Work Address | 1200 Congress Ave | Austin, Texas 78701 | Mailing Address | (off)", _app.Screen());
+        Assert.Contains("3. Work Address | 1200 Congress Ave | Austin, Arizona 78701 | Mailing Address | (off)", _app.Screen());
         Assert.Equal(3, Rows("propertyaddresses", 103).Count());
     }
 
@@ -419,9 +420,10 @@ public class ProfileTests
 
         _app.Tap("Delete Account");
         _app.Answer("Yes");
-        AnswerAll("OK", "OK");
+        _app.Answer("OK");
 
         Assert.Contains("[LoginPage]", _app.Screen());
+        Assert.Null(_app.Phone.Dialogs.Top);
         Assert.True((bool)User(102)["Deleted"]);
         _app.Type("Email", Bob);
         _app.Type("Password", Passwords[Bob]);

@@ -108,6 +108,9 @@ namespace SelviRo.BoardOverview.ViewModels.AccountReceivable
                 };
 
                 var PreviousBalance = branchMapping.PreviousBalance;
+                // The total starts from the previous balance too, so it matches the last row's
+                // running balance.
+                TotalBalance = PreviousBalance;
                 // Running balance starts from the previous balance, e.g. 100 then +50 and -30
                 // gives 150 and 120.
                 if (branchMapping.ListLedgerPropertyModel.Any())
@@ -144,9 +147,8 @@ namespace SelviRo.BoardOverview.ViewModels.AccountReceivable
                 {
                     // The first row hides its date; for limited spans that is the opening row.
                     branchMapping.ListLedgerPropertyModel[i].ShowHideDate = i != 0;
-                    // Total sums MoneyAmount only; the inserted opening row adds nothing unless
-                    // the model sets MoneyAmount itself, so the total excludes the previous
-                    // balance.
+                    // The inserted opening row has no MoneyAmount, so its previous balance is
+                    // counted only once, from the start of the total.
                     TotalBalance += branchMapping.ListLedgerPropertyModel[i].MoneyAmount;
                 }
 

@@ -115,8 +115,8 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
             // explicitly to re-read the filtered OpenItems.
             RaisePropertyChanged(nameof(OpenItems)); 
 
-            // Categories are rebuilt from OpenItems, which is already filtered. With a category
-            // such as "Pool" selected, the new list holds only "All" and "Pool".
+            // Categories are rebuilt from all open items, not the filtered OpenItems, so a
+            // selected category such as "Pool" leaves the others selectable.
             GetOpenItemsCategories();
         }
         private async Task InitializeCompletedItems()
@@ -150,7 +150,7 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
         {
             // Distinct, then ordered, so each category appears once. A null TaskCategory sorts
             // ahead of the others but still comes after "All".
-            List<string> c = (from bt in OpenItems
+            List<string> c = (from bt in _openActionItems
                               select bt.TaskCategory).Distinct().OrderBy(c => c).ToList();
 
             c.Insert(0, AllCategory);
@@ -163,7 +163,7 @@ namespace SelviRo.BoardOverview.ViewModels.ActionItems
         }
         private void GetCompletedItemsCategories()
         {
-            List<string> c = (from bt in CompletedItems
+            List<string> c = (from bt in _completedActionItems
                               select bt.TaskCategory).Distinct().OrderBy(c => c).ToList();
 
             c.Insert(0, AllCategory);

@@ -204,13 +204,13 @@ namespace SelviRo.Profile.ViewModels.PropertyAddress
 
         private bool ValidateProperties()
         {
-            // A state counts only when SelectedStateIndex is above zero, so index 0 and the -1
-            // "none" value both leave the form invalid.
+            // Any state in the list counts, the first one at index 0 included; only the -1
+            // "none" value leaves the form invalid.
             return StreetNumber.IsValid &&
                    Address1.IsValid &&
                    City.IsValid &&
                    Zip.IsValid &&
-                   SelectedStateIndex > 0;
+                   SelectedStateIndex >= 0;
         }
 
         public List<StateModel> States

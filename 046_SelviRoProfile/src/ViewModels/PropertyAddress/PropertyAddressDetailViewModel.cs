@@ -247,8 +247,8 @@ namespace SelviRo.Profile.ViewModels.PropertyAddress
 		public bool IsFormValid => ValidateProperties();
 
 		/// <summary>
-		/// The state is checked through the picker index rather than the State field. Index 0 never
-		/// counts as a valid choice, and neither does -1, which means no selection.
+		/// The state is checked through the picker index rather than the State field. Any index in
+		/// the list counts, 0 included; -1 means no selection.
 		/// </summary>
 		private bool ValidateProperties()
 		{
@@ -256,7 +256,7 @@ namespace SelviRo.Profile.ViewModels.PropertyAddress
 			       && Address1.IsValid
 			       && City.IsValid
 			       && Zip.IsValid
-				   && SelectedStateIndex > 0;
+				   && SelectedStateIndex >= 0;
 		}
 
 		/// <summary>
